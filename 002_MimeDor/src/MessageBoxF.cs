@@ -21,15 +21,15 @@ namespace MimeDor
             Titlu = titlu;
         }
 
-        public MessageBoxF(int tip, string mesaj, string titlu, string explicatii)
+        public MessageBoxF(int numar, string text, string title, string mesaj = "")
         {
             InitializeComponent();
             Criptare c = new Criptare();
             c.FindAllControls(this);
-            Mesaj = mesaj;
-            tipF = tip;
-            Explicatii = explicatii;
-            Titlu = titlu;
+            Mesaj = text;
+            tipF = numar;
+            Explicatii = mesaj;
+            Titlu = title;
         }
 
         /// <summary>

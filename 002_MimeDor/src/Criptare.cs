@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Windows.Forms;
+
+namespace MimeDor
+{
+	/// <summary>
+	/// Ajutoarele proiectului: cifrul reversibil al valorilor tinute ascunse (datele licentei din
+	/// admin, liniile de log) si functiile comune ferestrelor.
+	/// </summary>
+	public class Criptare
+	{
+		// cheia cifrului; textul se face UTF-8, fiecare octet se combina cu cheia, rezultatul in Base64
+		private static readonly byte[] Cheie = Encoding.UTF8.GetBytes("MimeDor-date.mid");
+
+		public string Cript(string text)
+		{
+			byte[] b = Encoding.UTF8.GetBytes(text);
+			for (int i = 0; i < b.Length; i++) b[i] ^= (byte)(Cheie[i % Cheie.Length] + i);
+			return Convert.ToBase64String(b);
+		}
+
+		/// <summary>
+		/// Inversul lui Cript; un text care nu a fost criptat da sirul gol.
+		/// </summary>
+		public string DeCript(string text)
+		{
+			byte[] b;
+			try { b = Convert.FromBase64String(text); }
+			catch { return ""; }
+			for (int i = 0; i < b.Length; i++) b[i] ^= (byte)(Cheie[i % Cheie.Length] + i);
+			return Encoding.UTF8.GetString(b);
+		}
+
+		/// <summary>
+		/// Toate controalele ferestrei, cu cele din interiorul lor; se cheama dupa InitializeComponent.
+		/// </summary>
+		public List<Control> FindAllControls(Control parinte)
+		{
+			List<Control> lista = new List<Control>();
+			foreach (Control c in parinte.Controls)
+			{
+				lista.Add(c);
+				lista.AddRange(FindAllControls(c));
+			}
+			return lista;
+		}
+	}
+}

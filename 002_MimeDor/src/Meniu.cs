@@ -1,0 +1,50 @@
+using System;
+using System.Windows.Forms;
+
+namespace MimeDor
+{
+	/// <summary>
+	/// Fereastra principala: containerul MDI al ferestrelor programului, cu meniul si bara de stare
+	/// (panoul 0 perioada de proba, panoul 1 numele firmei).
+	/// </summary>
+	public class Meniu : Form
+	{
+		public string Conect = "";
+		public string DIR = "";
+		public DateFirma d = new DateFirma();
+		public UserP user = new UserP();
+		// true cat timp programul este in perioada de proba
+		public bool trial = false;
+		public StatusBar Bar1;
+		private MainMenu mainMenu1;
+		private MenuItem menuIesire;
+
+		public Meniu()
+		{
+			InitializeComponent();
+		}
+
+		private void InitializeComponent()
+		{
+			this.mainMenu1 = new MainMenu();
+			this.menuIesire = new MenuItem("Iesire", new EventHandler(this.menuIesire_Click));
+			this.mainMenu1.MenuItems.Add(this.menuIesire);
+			this.Bar1 = new StatusBar();
+			this.Bar1.ShowPanels = true;
+			this.Bar1.Panels.Add(new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Contents });
+			this.Bar1.Panels.Add(new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Spring });
+			this.Controls.Add(this.Bar1);
+			this.IsMdiContainer = true;
+			this.Menu = this.mainMenu1;
+			this.ClientSize = new System.Drawing.Size(1000, 700);
+			this.Name = "Meniu";
+			this.Text = "MimeDor";
+			this.WindowState = FormWindowState.Maximized;
+		}
+
+		private void menuIesire_Click(object sender, EventArgs e)
+		{
+			this.Close();
+		}
+	}
+}

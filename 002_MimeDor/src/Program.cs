@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace MimeDor
+{
+	public static class Program
+	{
+		/// <summary>
+		/// Pornirea: baza de date din folderul curent (folderul programului, ca la Ident si MidBase),
+		/// creata din date.sql daca lipseste, verificarea perioadei de proba / licentei, firma curenta si
+		/// fereastra principala.
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver = new PdfSharp.Snippets.Font.FailsafeFontResolver();
+			string DIR = Directory.GetCurrentDirectory();
+			int rez = Identifica(DIR);
+			if (rez > 1)
+			{
+				new MessageBoxF(3, MotivOprire(rez), "ATENTIE !!!", "").ShowDialog();
+				return;
+			}
+			Application.Run(FereastraPrincipala(DIR, rez));
+		}
+
+		public static string GetConect(string DIR)
+		{
+			return "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + DIR + "/date.mid;Persist Security Info=True;Jet OLEDB:Database Password=<JET_PASSWORD>;";
+		}
+
+		/// <summary>
+		/// Creeaza date.mid din date.sql (langa program) daca lipseste, apoi intoarce raspunsul lui
+		/// Ident.Identificare: 1 licentiat, 0 sau mai mic perioada de proba (minus zilele ramase),
+		/// altceva oprire.
+		/// </summary>
+		public static int Identifica(string DIR)
+		{
+			string Conect = GetConect(DIR);
+			if (!File.Exists(DIR + "/date.mid"))
+			{
+				MidBase mb = new MidBase(Conect);
+				mb.DeschideBD();
+				using (var c = GlobalClass.GlobalSqlite.CreateCommand())
+				{
+					c.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "date.sql"));
+					c.ExecuteNonQuery();
+				}
+			}
+			return new Ident().Identificare(Conect, DIR);
+		}
+
+		public static string MotivOprire(int rez)
+		{
+			if (rez == 2) return "Perioada de proba a expirat sau programul nu este inregistrat pe acest calculator !!!";
+			if (rez == 5) return "Datele de inregistrare ale programului sunt deteriorate !!!";
+			return "Nu se pot scrie datele de inregistrare in baza de date (date.mid) !!! Cod " + rez.ToString();
+		}
+
+		/// <summary>
+		/// Fereastra principala cu firma curenta (admin IdFirma) si utilizatorul calculatorului.
+		/// </summary>
+		public static Meniu FereastraPrincipala(string DIR, int rez)
+		{
+			Meniu m = new Meniu();
+			m.DIR = DIR;
+			m.Conect = GetConect(DIR);
+			m.trial = rez <= 0;
+			m.user.nume = Environment.UserName;
+			string IdFirma = "1";
+			foreach (System.Collections.ArrayList r in new MidBase(m.Conect).ExecSql("select Valoare from admin where Nume='IdFirma'"))
+				if (r[0].ToString().Length > 0) IdFirma = r[0].ToString();
+			m.d.GetDate(m.Conect, IdFirma, DIR);
+			m.Bar1.Panels[0].Text = m.trial ? "Perioada de proba : " + (-rez).ToString() + " zile ramase" : "Program inregistrat";
+			m.Bar1.Panels[1].Text = m.d.NumeFirma;
+			return m;
+		}
+	}
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Collections;
+using System.Data.SQLite;
+using System.IO;
+using MimeDor;
+using Xunit;
+
+namespace Teste
+{
+	/// <summary>Pornirea programului si clasele lui de baza.</summary>
+	public class MimeDorTeste
+	{
+		[Fact]
+		public void PornireaPeFolderGolCreeazaBazaCriptataSiPerioadaDeProba()
+		{
+			int rez;
+			string DIR = Comun.BazaNoua(out rez);
+			Assert.Equal(-30, rez);
+			Assert.True(File.Exists(DIR + "/date.mid"));
+			Comun.InchideBaza();
+			using (var c = new SQLiteConnection("Data Source=" + DIR + "/date.mid"))
+			{
+				c.Open();
+				Assert.Throws<SQLiteException>(() => new SQLiteCommand("select count(*) from admin", c).ExecuteScalar());
+			}
+			Meniu m = Program.FereastraPrincipala(DIR, rez);
+			Assert.True(m.trial);
+			Assert.Contains("30", m.Bar1.Panels[0].Text);
+			Assert.Equal("Firma mea", m.Bar1.Panels[1].Text);
+		}
+
+		[Fact]
+		public void PerioadaDeProbaIncheiataOpresteProgramul()
+		{
+			string DIR = Comun.BazaNoua();
+			string inceput = new Criptare().Cript(DateTime.Now.AddDays(-31).ToString("yyyy-MM-dd") + " 30");
+			Assert.True(new MidBase(Program.GetConect(DIR)).ExecSqlFara("update admin set Valoare='" + inceput + "' where Nume='Data1'"));
+			Assert.Equal(2, Program.Identifica(DIR));
+		}
+
+		[Fact]
+		public void CriptareIntoarceTextul()
+		{
+			Criptare c = new Criptare();
+			string text = "Societatea „Ăşţ” SRL: 'îâșț' \"ghilimele\"";
+			Assert.NotEqual(text, c.Cript(text));
+			Assert.Equal(text, c.DeCript(c.Cript(text)));
+		}
+
+		[Fact]
+		public void MidBaseScrieCitesteSiRaporteazaEroarea()
+		{
+			MidBase mb = new MidBase(Program.GetConect(Comun.BazaNoua()));
+			Assert.True(mb.ExecSqlFara("insert into admin (Nume,Valoare) values ('Test','abc')"));
+			ArrayList a = mb.ExecSql("select Nume,Valoare from admin where Nume='Test'");
+			Assert.Equal("abc", ((ArrayList)a[0])[1].ToString());
+			GlobalClass.GlobalErr = "";
+			Assert.False(mb.ExecSqlFara("insert into tabela_inexistenta values (1)"));
+			Assert.Contains("tabela_inexistenta", GlobalClass.GlobalErr);
+		}
+	}
+}
