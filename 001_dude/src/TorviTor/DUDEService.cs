@@ -243,7 +243,9 @@ namespace TorviTor
         {
             try
             {
-                serv = (CFD_DUDE)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("A5A6DCE0-449A-43FC-B31C-3CE5442B1CCF")));
+                // Unde lipseste COM (Mono), CLSID-ul duce la clasa gestionata cu acelasi [Guid] (inlocuitorul din stubs/).
+                var clsid = new Guid("A5A6DCE0-449A-43FC-B31C-3CE5442B1CCF");
+                serv = (CFD_DUDE)Activator.CreateInstance(Type.GetType("Mono.Runtime") == null ? Type.GetTypeFromCLSID(clsid) : typeof(CFD_DUDE).Assembly.GetTypes().First(t => t.GUID == clsid));
             }
             catch (Exception e)
             {
@@ -504,7 +506,8 @@ namespace TorviTor
                         inCommand = false;
                         // Message boxes and opening the folder run through the UI dispatcher, not
                         // the pool thread.
-                        uiDispatcher.BeginInvoke(new Action(() => {
+                        // Mono nu are BeginInvoke(Delegate) (NotImplementedException); cu prioritatea Normal, ca implicit.
+                        uiDispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => {
                             if (error_Code != 0)
                             {
                                 System.Windows.Forms.MessageBox.Show(serv.lastError_Message);
