@@ -5,3 +5,6 @@ create table LastDate (LastModifiedTime integer, DayLastModified text);
 create table date_firma (Id integer primary key, IdFirma integer, IdVal integer, Valoare text default '');
 insert into date_firma (IdFirma,IdVal,Valoare) values (1,1,'Firma mea');
 create table facturi (Id integer primary key, IdFirma integer);
+-- citite de CitesteDate (agenti, nomenclatorul de produse)
+create table agenti (Id integer primary key, Nume text default '', Observatii text default '', IdFirma integer);
+create table produse (Id integer primary key, IdFirma integer, Nume text default '', Cod text default '', CodP text default '', UM text default '', Mon text default 'RON', Tip integer default 1, IdCat integer default -1, CotaTVA text default '', Obs1 text default '', Obs2 text default '', Val text default '0', ValTVA text default '0', Val2 text default '0', Val2TVA text default '0', Val3 text default '0', Val3TVA text default '0');

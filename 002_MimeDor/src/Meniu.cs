@@ -40,6 +40,18 @@ namespace MimeDor
 			this.Name = "Meniu";
 			this.Text = "MimeDor";
 			this.WindowState = FormWindowState.Maximized;
+			this.Load += new EventHandler(this.Meniu_Load);
+		}
+
+		// fundalul cu datele firmei, primul copil MDI
+		private void Meniu_Load(object sender, EventArgs e)
+		{
+			Fundal f = new Fundal();
+			f.Conect = Conect;
+			f.DF = d;
+			f.DIR = DIR;
+			f.MdiParent = this;
+			f.Show();
 		}
 
 		private void menuIesire_Click(object sender, EventArgs e)
