@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using MimeDor;
 using Xunit;
 
@@ -28,6 +31,52 @@ namespace Teste
 		{
 			if (GlobalClass.GlobalSqlite != null) GlobalClass.GlobalSqlite.Close();
 			GlobalClass.GlobalSqlite = null;
+		}
+	}
+
+	/// <summary>
+	/// Raspunde, cat timp exista, la ferestrele de mesaj pe care codul le deschide modal: la MessageBoxF apasa
+	/// butonul dat ("picOk", "buttonDA", "buttonNU"; daca nu e vizibil, picOk), iar MessageBox-ul Mono il inchide.
+	/// Mesajele vazute raman in Mesaje.
+	/// </summary>
+	sealed class Dialoguri : IDisposable
+	{
+		public readonly List<string> Mesaje = new List<string>();
+		readonly string buton;
+
+		public Dialoguri(string buton = "picOk")
+		{
+			this.buton = buton;
+			Application.Idle += Raspunde;
+		}
+
+		static object Camp(Form f, string nume) => f.GetType().GetField(nume, BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
+
+		void Raspunde(object s, EventArgs e)
+		{
+			foreach (Form f in Application.OpenForms)
+			{
+				if (!f.Visible || !f.Modal) continue;
+				if (f is MimeDor.MessageBoxF)
+				{
+					Mesaje.Add(((Label)Camp(f, "MesajL")).Text);
+					Button b = (Button)Camp(f, buton);
+					if (!b.Visible) b = (Button)Camp(f, "picOk");
+					if (b.Visible) b.PerformClick(); else f.Close();
+				}
+				else if (f.GetType().Name.Contains("MessageBox"))
+				{
+					Mesaje.Add((Camp(f, "msgbox_text") ?? f.Text).ToString());
+					f.Close();
+				}
+				else continue;
+				return;
+			}
+		}
+
+		public void Dispose()
+		{
+			Application.Idle -= Raspunde;
 		}
 	}
 }
