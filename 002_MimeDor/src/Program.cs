@@ -72,6 +72,10 @@ namespace MimeDor
 			foreach (System.Collections.ArrayList r in new MidBase(m.Conect).ExecSql("select Valoare from admin where Nume='IdFirma'"))
 				if (r[0].ToString().Length > 0) IdFirma = r[0].ToString();
 			m.d.GetDate(m.Conect, IdFirma, DIR);
+			// optiunile firmei pe care le citesc MidBase si DelayComboBox
+			GlobalClass.GlobalConexiune_Permanenta = m.d.ConexiunePermanenta;
+			GlobalClass.GlobalConexiune_Memory = GlobalClass.GlobalConexiune_Memory_citire = m.d.ConexiuneOptimizareBDMemory;
+			GlobalClass.GlobalNrSecundeDelay = m.d.nrsecundedelay;
 			m.Bar1.Panels[0].Text = m.trial ? "Perioada de proba : " + (-rez).ToString() + " zile ramase" : "Program inregistrat";
 			m.Bar1.Panels[1].Text = m.d.NumeFirma;
 			return m;
