@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 
@@ -45,6 +46,17 @@ namespace MimeDor
 				lista.AddRange(FindAllControls(c));
 			}
 			return lista;
+		}
+
+		/// <summary>
+		/// Textul fara semnele diacritice: "ăâîșţ" da "aaist", "Bács" da "Bacs".
+		/// </summary>
+		public string RemoveDiacritics(string text)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (char c in text.Normalize(NormalizationForm.FormD))
+				if (CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark) sb.Append(c);
+			return sb.ToString().Normalize(NormalizationForm.FormC);
 		}
 	}
 }

@@ -25,5 +25,11 @@ namespace MimeDor
 			}
 			mb.InchideBD(false);
 		}
+
+		// campuri citite de ExportFP (antetul PDF) si ListaS (pretul din lista de produse)
+		public string Cod = "";
+		public string Reg = "";
+		public string Stoc = "";
+		public string STOCpret = "";
 	}
 }

@@ -460,9 +460,9 @@ namespace MimeDor
 				XPen pen = new XPen(XColor.FromKnownColor(XKnownColor.Black), 2);
 				XFont f10N = new XFont("Arial",10);
 				XFont f7N = new XFont("Arial",7);
-				XFont f10 = new XFont("Arial",10,XFontStyle.Bold);
-				XFont f7 = new XFont("Arial",7,XFontStyle.Bold);
-				XFont Factura = new XFont("Times New Roman",16,XFontStyle.Bold);
+				XFont f10 = new XFont("Arial",10,XFontStyleEx.Bold);
+				XFont f7 = new XFont("Arial",7,XFontStyleEx.Bold);
+				XFont Factura = new XFont("Times New Roman",16,XFontStyleEx.Bold);
 				
 				XStringFormat xs = new XStringFormat();
 				xs.Alignment = XStringAlignment.Near; xs.LineAlignment = XLineAlignment.Near;
