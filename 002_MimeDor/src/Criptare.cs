@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
@@ -57,6 +58,152 @@ namespace MimeDor
 			foreach (char c in text.Normalize(NormalizationForm.FormD))
 				if (CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark) sb.Append(c);
 			return sb.ToString().Normalize(NormalizationForm.FormC);
+		}
+
+		/// <summary>
+		/// Numarul ca text pentru liste, cu zec zecimale (2 daca lipseste); un text care nu e numar ramane cum e.
+		/// </summary>
+		public string transf(decimal v, int zec = 2)
+		{
+			return Math.Round(v, zec, MidpointRounding.AwayFromZero).ToString("F" + zec);
+		}
+
+		public string transf(string v, int zec)
+		{
+			decimal d;
+			return decimal.TryParse(v, out d) ? transf(d, zec) : v;
+		}
+
+		/// <summary>
+		/// Sorteaza crescator / descrescator primele nr randuri ale listei dupa coloana col (numerele ca
+		/// numere, restul ca text); randurile de dupa (totalurile) raman la sfarsit.
+		/// </summary>
+		public void SorteazaLista(ListView Lista, int col, Color ListaC, int nr = int.MaxValue)
+		{
+			Sorteaza(Lista, col, ListaC, nr, 1);
+		}
+
+		public void SorteazaDesLista(ListView Lista, int col, Color ListaC, int nr = int.MaxValue)
+		{
+			Sorteaza(Lista, col, ListaC, nr, -1);
+		}
+
+		private void Sorteaza(ListView Lista, int col, Color ListaC, int nr, int sens)
+		{
+			if (col < 0) return;
+			List<ListViewItem> r = new List<ListViewItem>();
+			for (int i = 0; i < Math.Min(nr, Lista.Items.Count); i++) r.Add(Lista.Items[i]);
+			List<ListViewItem> s = new List<ListViewItem>(r);
+			// sortare stabila: la valori egale ramane ordinea dinainte
+			s.Sort((x, y) => { int c = sens * Compara(x.SubItems[col].Text, y.SubItems[col].Text); return c != 0 ? c : r.IndexOf(x) - r.IndexOf(y); });
+			Lista.BeginUpdate();
+			foreach (ListViewItem li in r) Lista.Items.Remove(li);
+			for (int i = 0; i < s.Count; i++)
+			{
+				s[i].BackColor = i % 2 == 1 ? ListaC : Lista.BackColor;
+				Lista.Items.Insert(i, s[i]);
+			}
+			Lista.EndUpdate();
+		}
+
+		private int Compara(string a, string b)
+		{
+			decimal x, y;
+			if (decimal.TryParse(a, out x) && decimal.TryParse(b, out y)) return x.CompareTo(y);
+			return string.Compare(a, b, StringComparison.CurrentCultureIgnoreCase);
+		}
+
+		/// <summary>
+		/// Grupeaza randurile listei dupa coloana col (in grup dupa coloana dupa) si adauga dupa fiecare
+		/// grup un rand "Subtotal" cu sumele coloanelor numerice. Randurile de la primul rand gol incolo
+		/// (totalurile) raman la sfarsit.
+		/// </summary>
+		public void AdSubtotaluri(ListView Lista, int col, int dupa, Color ListaC)
+		{
+			Subtotaluri(Lista, col, dupa, ListaC, false);
+		}
+
+		/// <summary>
+		/// Ca AdSubtotaluri, dar in lista raman doar randurile de subtotal (si totalurile de la sfarsit).
+		/// </summary>
+		public void AfSubtotaluri(ListView Lista, int col, int dupa, Color ListaC)
+		{
+			Subtotaluri(Lista, col, dupa, ListaC, true);
+		}
+
+		private void Subtotaluri(ListView Lista, int col, int dupa, Color ListaC, bool doar)
+		{
+			if (col < 0) return;
+			int n = 0;
+			while (n < Lista.Items.Count && Lista.Items[n].Text + string.Join("", SubTexte(Lista.Items[n])) != "") n++;
+			List<ListViewItem> r = new List<ListViewItem>();
+			for (int i = 0; i < n; i++) r.Add(Lista.Items[i]);
+			r.Sort((x, y) => { int c = Compara(x.SubItems[col].Text, y.SubItems[col].Text); if (c == 0 && dupa >= 0 && dupa < x.SubItems.Count) c = Compara(x.SubItems[dupa].Text, y.SubItems[dupa].Text); return c; });
+			List<ListViewItem> rez = new List<ListViewItem>();
+			for (int i = 0; i < r.Count; )
+			{
+				int j = i;
+				string[] t = new string[Lista.Columns.Count];
+				decimal[] sume = new decimal[t.Length];
+				bool[] numar = new bool[t.Length];
+				for (; j < r.Count && r[j].SubItems[col].Text == r[i].SubItems[col].Text; j++)
+				{
+					if (!doar) rez.Add(r[j]);
+					for (int k = 0; k < t.Length && k < r[j].SubItems.Count; k++)
+					{
+						decimal d;
+						if (k != col && decimal.TryParse(r[j].SubItems[k].Text, out d)) { sume[k] += d; numar[k] = true; }
+					}
+				}
+				for (int k = 0; k < t.Length; k++) if (numar[k]) t[k] = sume[k].ToString();
+				t[col] = "Subtotal " + r[i].SubItems[col].Text;
+				ListViewItem s = new ListViewItem(t);
+				s.Font = new Font(Lista.Font, FontStyle.Bold);
+				rez.Add(s);
+				i = j;
+			}
+			Lista.BeginUpdate();
+			for (int i = 0; i < n; i++) Lista.Items.RemoveAt(0);
+			for (int i = 0; i < rez.Count; i++)
+			{
+				rez[i].BackColor = i % 2 == 1 ? ListaC : Lista.BackColor;
+				Lista.Items.Insert(i, rez[i]);
+			}
+			Lista.EndUpdate();
+		}
+
+		private IEnumerable<string> SubTexte(ListViewItem li)
+		{
+			foreach (ListViewItem.ListViewSubItem s in li.SubItems) yield return s.Text;
+		}
+
+		/// <summary>
+		/// Deschide factura cu Id-ul dat (facturi.Id) in fereastra Facturi, ca registrul de facturi.
+		/// </summary>
+		public void AfiseazaFactura(string Conect, DateFirma DF, string IdFactura, UserP uu, string DIR, Color ListaC)
+		{
+			Facturi Fac = new Facturi();
+			Fac.Conect = Conect;
+			Fac.DF = DF;
+			Fac.DIR = DIR;
+			Fac.uu = uu;
+			Fac.ListaC = ListaC;
+			Fac.UserL.Text = uu.nume + "  " + uu.CNP;
+			MidBase mb = new MidBase(Conect);
+			mb.DeschideBD();
+			using (System.Data.SQLite.SQLiteCommand c = GlobalClass.GlobalSqlite.CreateCommand())
+			{
+				c.CommandText = "select SerieFac,NrFac from facturi where Id=@p0";
+				c.Parameters.AddWithValue("@p0", IdFactura);
+				using (System.Data.SQLite.SQLiteDataReader r = c.ExecuteReader())
+					while (r.Read())
+					{
+						Fac.facturi_serie.Add(r[0].ToString());
+						Fac.facturi_nr.Add(r[1].ToString());
+					}
+			}
+			mb.InchideBD(false);
+			Fac.ShowDialog();
 		}
 	}
 }

@@ -16,6 +16,7 @@ namespace MimeDor
 		// true cat timp programul este in perioada de proba
 		public bool trial = false;
 		public StatusBar Bar1;
+		public ToolTip ToolTip1 = new ToolTip();
 		private MainMenu mainMenu1;
 		private MenuItem menuIesire;
 
@@ -29,6 +30,13 @@ namespace MimeDor
 			this.mainMenu1 = new MainMenu();
 			this.menuIesire = new MenuItem("Iesire", new EventHandler(this.menuIesire_Click));
 			this.mainMenu1.MenuItems.Add(this.menuIesire);
+			// stocul si furnizorii, vanzarile
+			this.mainMenu1.MenuItems.Add("Stoc", new MenuItem[] {
+				new MenuItem("Fisa produs", new EventHandler(this.menuFisaProdus_Click)),
+				new MenuItem("Intrari/iesiri stoc", new EventHandler(this.menuIntrariIesiri_Click)),
+				new MenuItem("Evidenta furnizori marfa", new EventHandler(this.menuEvidentaFur_Click)),
+				new MenuItem("Facturi furnizori si plati", new EventHandler(this.menuFacturiFurnizori_Click)),
+				new MenuItem("Jurnal vanzari", new EventHandler(this.menuJurnalV_Click)) });
 			this.Bar1 = new StatusBar();
 			this.Bar1.ShowPanels = true;
 			this.Bar1.Panels.Add(new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Contents });
@@ -46,6 +54,8 @@ namespace MimeDor
 		// fundalul cu datele firmei, primul copil MDI
 		private void Meniu_Load(object sender, EventArgs e)
 		{
+			// nomenclatorul de produse, din care isi iau listele ferestrele de stoc
+			new CitesteDate().GetDateNomenclatorProduse(Conect, d, false);
 			Fundal f = new Fundal();
 			f.Conect = Conect;
 			f.DF = d;
@@ -57,6 +67,63 @@ namespace MimeDor
 		private void menuIesire_Click(object sender, EventArgs e)
 		{
 			this.Close();
+		}
+
+		private void menuFisaProdus_Click(object sender, EventArgs e)
+		{
+			FisaProdus f = new FisaProdus();
+			f.Conect = Conect;
+			f.DF = d;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuIntrariIesiri_Click(object sender, EventArgs e)
+		{
+			IntrariIesiriSTOC f = new IntrariIesiriSTOC();
+			f.K = this;
+			f.Conect = Conect;
+			f.DF = d;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuEvidentaFur_Click(object sender, EventArgs e)
+		{
+			EvidentaFur f = new EvidentaFur();
+			f.Conect = Conect;
+			f.DF = d;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		// facturile furnizorilor; suma celor selectate trece in plata din k (PlatiFurnizori)
+		private void menuFacturiFurnizori_Click(object sender, EventArgs e)
+		{
+			FacturiFurnizoriPlati f = new FacturiFurnizoriPlati();
+			f.Conect = Conect;
+			f.DF = d;
+			f.uu = user;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuJurnalV_Click(object sender, EventArgs e)
+		{
+			JurnalV f = new JurnalV();
+			f.Conect = Conect;
+			f.DF = d;
+			f.DIR = DIR;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
 		}
 	}
 }
