@@ -90,7 +90,6 @@ namespace MimeDor
 
 		private void Sorteaza(ListView Lista, int col, Color ListaC, int nr, int sens)
 		{
-			if (col < 0) return;
 			List<ListViewItem> r = new List<ListViewItem>();
 			for (int i = 0; i < Math.Min(nr, Lista.Items.Count); i++) r.Add(Lista.Items[i]);
 			List<ListViewItem> s = new List<ListViewItem>(r);
@@ -133,7 +132,6 @@ namespace MimeDor
 
 		private void Subtotaluri(ListView Lista, int col, int dupa, Color ListaC, bool doar)
 		{
-			if (col < 0) return;
 			int n = 0;
 			while (n < Lista.Items.Count && Lista.Items[n].Text + string.Join("", SubTexte(Lista.Items[n])) != "") n++;
 			List<ListViewItem> r = new List<ListViewItem>();
