@@ -9,10 +9,16 @@ using Xunit;
 namespace Teste
 {
 	/// <summary>Fereastra principala: fisa produsului, intrari/iesiri, furnizori, plati, jurnalul de vanzari, SelectProd.</summary>
-	public class ProduseTeste
+	public class ProduseTeste : IDisposable
 	{
 		Meniu m;
 		MidBase mb;
+
+		// fereastra principala (cu ferestrele ei) se inchide dupa fiecare test: alte teste cauta ferestrele deschise
+		public void Dispose()
+		{
+			if (m != null) m.Dispose();
+		}
 
 		// baza noua (cu "Gestiune 1" din date.sql): doua produse de stoc, doi furnizori, NIR-urile din ianuarie, vanzarile din februarie si martie;
 		// apoi fereastra principala, ca la pornire
