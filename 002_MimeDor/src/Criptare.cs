@@ -34,6 +34,17 @@ namespace MimeDor
 		}
 
 		/// <summary>
+		/// Textul fara semnele diacritice (ă â î ș ț, ő, é...): literele raman, semnele se scot.
+		/// </summary>
+		public string RemoveDiacritics(string text)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (char c in text.Normalize(NormalizationForm.FormD))
+				if (System.Globalization.CharUnicodeInfo.GetUnicodeCategory(c) != System.Globalization.UnicodeCategory.NonSpacingMark) sb.Append(c);
+			return sb.ToString().Normalize(NormalizationForm.FormC);
+		}
+
+		/// <summary>
 		/// Toate controalele ferestrei, cu cele din interiorul lor; se cheama dupa InitializeComponent.
 		/// </summary>
 		public List<Control> FindAllControls(Control parinte)

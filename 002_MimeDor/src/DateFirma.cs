@@ -25,5 +25,14 @@ namespace MimeDor
 			}
 			mb.InchideBD(false);
 		}
+
+		// folosite de eFactura (le incarca DateFirma completa)
+		public string Cod = "", Reg = "", Sediul = "", Judet = "", Oras = "", Cont = "", Banca = "", Capital = "", TVA = "", TvaIncasare = "0", Accize = "0";
+		public int NrC = 0;
+		public string ContactNume = "", ContactTelefon = "", ContactEmail = "", ContactIdFurnizor = "", ContactSchemeId = "";
+		public string CampObs1Nume = "", CampObs2Nume = "", CampObs3Nume = "", CampObs4Nume = "";
+		public string eFacturaObs1 = "", eFacturaObs2 = "", eFacturaObs3 = "", eFacturaObs4 = "", eFacturaCodEAN = "", eFacturaCodProdus = "";
+		public string eFacturaObs1Lista = "", eFacturaObs2Lista = "", eFacturaObs3Lista = "", eFacturaObs4Lista = "", eFacturaCodEANLista = "", eFacturaCodProdusLista = "";
+		public string eFacturaTest = "0", eFacturaHash = "", eFacturaToken = "", eFacturaValabilitate = "";
 	}
 }

@@ -18,6 +18,7 @@ namespace MimeDor
 		public StatusBar Bar1;
 		private MainMenu mainMenu1;
 		private MenuItem menuIesire;
+		private MenuItem menuEFacturaUM;
 
 		public Meniu()
 		{
@@ -28,6 +29,8 @@ namespace MimeDor
 		{
 			this.mainMenu1 = new MainMenu();
 			this.menuIesire = new MenuItem("Iesire", new EventHandler(this.menuIesire_Click));
+			this.menuEFacturaUM = new MenuItem("e-Factura UM", new EventHandler(this.menuEFacturaUM_Click));
+			this.mainMenu1.MenuItems.Add(this.menuEFacturaUM);
 			this.mainMenu1.MenuItems.Add(this.menuIesire);
 			this.Bar1 = new StatusBar();
 			this.Bar1.ShowPanels = true;
@@ -45,6 +48,14 @@ namespace MimeDor
 		private void menuIesire_Click(object sender, EventArgs e)
 		{
 			this.Close();
+		}
+
+		private void menuEFacturaUM_Click(object sender, EventArgs e)
+		{
+			eFactura_um f = new eFactura_um();
+			f.DF = d;
+			f.uu = user;
+			f.ShowDialog();
 		}
 	}
 }
