@@ -47,15 +47,18 @@ namespace Teste
 			foreach (string k in Chei) setari.AppSettings.Settings[k].Value = adresa;
 			setari.Save();
 
-			Conect = Program.GetConect(Comun.BazaNoua());
+			string DIR = Comun.BazaNoua();
+			Conect = Program.GetConect(DIR);
 			MidBase mb = new MidBase(Conect);
-			// vanzatorul: randurile firmei in date_firma
+			// vanzatorul: randurile firmei in date_firma (IdVal, valoare), citite de DateFirma
+			ArrayList rd = new ArrayList();
+			foreach (string[] v in new[] { new[] { "2", "J12/34/2020" }, new[] { "3", "12345678" }, new[] { "4", "Str. Lunga 1" }, new[] { "50001", "Cluj-Napoca" }, new[] { "5", "Cluj" },
+				new[] { "6", "RO49 AAAA 1B31 0075 9384 0000" }, new[] { "7", "Banca X" }, new[] { "8", "200" }, new[] { "9", "Cota TVA : 19%" }, new[] { "13", "4" },
+				new[] { "886", "SellersItemIdentification" }, new[] { "885", "StandardItemIdentification" }, new[] { "881", "CommodityClassification" }, new[] { "871", "TSP" } })
+				rd.Add(new ArrayList { v[1], v[0], "1" });
+			mb.ExecSqlTransaction(rd, "insert into date_firma (Valoare,IdVal,IdFirma) values (@p0,@p1,@p2)");
 			DF = new DateFirma();
-			DF.GetDate(Conect, "1", "");
-			DF.Cod = "12345678"; DF.Reg = "J12/34/2020"; DF.Sediul = "Str. Lunga 1"; DF.Oras = "Cluj-Napoca"; DF.Judet = "Cluj"; DF.TVA = "Cota TVA : 19%";
-			DF.Cont = "RO49 AAAA 1B31 0075 9384 0000"; DF.Banca = "Banca X"; DF.NrC = 4; DF.Capital = "200";
-			DF.eFacturaCodProdus = "SellersItemIdentification"; DF.eFacturaCodEAN = "StandardItemIdentification";
-			DF.eFacturaObs1 = "CommodityClassification"; DF.eFacturaObs1Lista = "TSP";
+			DF.GetDate(Conect, "1", DIR);
 			TabeleTemporare(mb);
 			// factura ca la importul din RFactura: cumparator din Ungaria (judetul Pest), doua cote
 			mb.ExecSqlFara("insert into facturi (Cumparator,NrReg,CodFiscal,Sediu,Judet,Oras,Cont,Banca,ValTotala,ValTVA,SerieFac,NrFac,An,Luna,Zi,Status,PF,Mon,IdFirma,AnS,LunaS,ZiS,Obs) values ('Pesti Kft','','HU12345678','Fo utca 2','Pest','Budapest','','','130','19','FX','42','2024','3','5','0','PJ','RON','1','2024','4','4','Plata in 30 de zile')");
@@ -69,7 +72,7 @@ namespace Teste
 		// TODO: pana vine schema completa
 		void TabeleTemporare(MidBase mb)
 		{
-			mb.ExecSqlFara("drop table facturi");
+			mb.ExecSqlFara("drop table facturi"); mb.ExecSqlFara("drop table facturi_prod"); mb.ExecSqlFara("drop table produse");
 			mb.ExecSqlFara("create table facturi (Id integer primary key, IdFirma integer, Cumparator text default '', NrReg text default '', CodFiscal text default '', Sediu text default '', Judet text default '', Oras text default '', Cont text default '', Banca text default '', ValTotala real default 0, ValTVA real default 0, SerieFac text, NrFac integer, An integer, Luna integer, Zi integer, AnS integer, LunaS integer, ZiS integer, Status integer default 0, PF text, Mon text, Obs text default '', IdCl integer default 0)");
 			mb.ExecSqlFara("create table facturi_prod (Id integer primary key, IdFac integer, SerieFac text, NrFac integer, NumeProd text, UM text, Cantitate real, Pret real, ValTotal real, ValTVA real, IdFirma integer, TVA_text text default '', CotaTVA text default '', Cod text default '', CodP text default '', ValD real default 0, NumeDis text default '', IdProd integer default -1, IdG integer default -1)");
 			mb.ExecSqlFara("create table clienti (Id integer primary key, Nume text, Tara text default '', Email text default '', Tel1 text default '')");
