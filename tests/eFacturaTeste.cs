@@ -6,6 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using MimeDor;
 using Xunit;
@@ -76,7 +78,7 @@ namespace Teste
 			mb.ExecSqlFara("create table facturi (Id integer primary key, IdFirma integer, Cumparator text default '', NrReg text default '', CodFiscal text default '', Sediu text default '', Judet text default '', Oras text default '', Cont text default '', Banca text default '', ValTotala real default 0, ValTVA real default 0, SerieFac text, NrFac integer, An integer, Luna integer, Zi integer, AnS integer, LunaS integer, ZiS integer, Status integer default 0, PF text, Mon text, Obs text default '', IdCl integer default 0)");
 			mb.ExecSqlFara("create table facturi_prod (Id integer primary key, IdFac integer, SerieFac text, NrFac integer, NumeProd text, UM text, Cantitate real, Pret real, ValTotal real, ValTVA real, IdFirma integer, TVA_text text default '', CotaTVA text default '', Cod text default '', CodP text default '', ValD real default 0, NumeDis text default '', IdProd integer default -1, IdG integer default -1)");
 			mb.ExecSqlFara("create table clienti (Id integer primary key, Nume text, Tara text default '', Email text default '', Tel1 text default '')");
-			mb.ExecSqlFara("create table produse (Id integer primary key, Nume text, IdFirma integer, Obs1 text default '', Obs2 text default '', Obs3 text default '', Obs4 text default '')");
+			mb.ExecSqlFara("create table produse (Id integer primary key, Nume text, IdFirma integer, UM text default '', Obs1 text default '', Obs2 text default '', Obs3 text default '', Obs4 text default '')");
 			mb.ExecSqlFara("create table curs (Valuta text, An integer, Luna integer, Zi integer, Valoare real)");
 			mb.ExecSqlFara("create table eFactura_um (Id integer primary key, IdFirma integer, UM text, Cod text)");
 			mb.ExecSqlFara("create table eFactura_xml (Id integer primary key, RaspunsXML text)");
@@ -197,6 +199,67 @@ namespace Teste
 			ArrayList a = new MidBase(Conect).ExecSql("select Raspuns,IndexIncarcare from eFactura_loguri where IdFac=" + IdFac);
 			Assert.Equal(r, ((ArrayList)a.Cast<ArrayList>().Single())[0].ToString());
 			Assert.Equal("", ((ArrayList)a[0])[1].ToString());
+		}
+
+		static void Apasa(Form f, string buton)
+		{
+			((Button)f.GetType().GetField(buton, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+		}
+
+		static string[] Autorizare(string Conect)
+		{
+			return new MidBase(Conect).ExecSql("select IdVal,Valoare from date_firma where IdVal in (867,868,869) and IdFirma=1 order by IdVal").Cast<ArrayList>().Select(r => r[0] + " " + r[1]).ToArray();
+		}
+
+		[Fact]
+		public void AutorizareSPVPastreazaHashulSiDupaConfirmareTokenul()
+		{
+			string hash = Guid.NewGuid().ToString("N");
+			AutorizareSPV f = new AutorizareSPV();
+			f.Link_string = eFactura.PortalImplicit + "/web/authorize_anaf.php?hash=" + hash + "&cui=12345678&firma=FIRMA";
+			f.Conect = Conect;
+			f.IdFirma = "1";
+			f.NewHash = hash;
+			using (Dialoguri d = new Dialoguri())
+			{
+				f.Show();
+				Assert.Equal(new[] { "867 " + hash }, Autorizare(Conect));
+				// confirmarea inainte de autorizare lasa firma in asteptare
+				Apasa(f, "button2");
+				Assert.Equal(new[] { "867 " + hash }, Autorizare(Conect));
+				// utilizatorul deschide linkul (la portalul din setari) si autorizeaza
+				string link = ((TextBox)f.GetType().GetField("LinkT", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text;
+				Assert.StartsWith(adresa + "/web/authorize_anaf.php?hash=" + hash, link);
+				new WebClient().DownloadString(link);
+				Apasa(f, "button2");
+				Assert.Equal(2, d.Mesaje.Count);
+				Assert.Contains("nu s-a facut inca", d.Mesaje[0]);
+				Assert.Contains("a fost autorizata", d.Mesaje[1]);
+			}
+			DF.GetDate(Conect, "1", "");
+			Assert.Equal(new[] { "867 " + hash, "868 " + DF.eFacturaToken, "869 " + DF.eFacturaValabilitate }, Autorizare(Conect));
+			Assert.True(DateTime.Parse(DF.eFacturaValabilitate) > DateTime.Now.AddDays(80));
+		}
+
+		[Fact]
+		public void eFactura_umSalveazaCodurileFolositeDeGetXmlFactura()
+		{
+			eFactura_um f = new eFactura_um();
+			f.DF = DF;
+			f.uu = new UserP();
+			DataGridView g = (DataGridView)f.GetType().GetField("Lista", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			using (new Dialoguri())
+			{
+				f.Show();
+				// fiecare UM folosita, o data, cu codul ei
+				Assert.Equal(new[] { "BUC H87", "KG KGM" }, g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[1].Value));
+				g.Rows[0].Cells[1].Value = "";
+				g.Rows[1].Cells[1].Value = "tne";
+				Apasa(f, "button1");
+			}
+			XElement x = XDocument.Parse(new eFactura(Conect, DF).GetXmlFactura(IdFac)).Root;
+			// nemapata, unitatea trece asa cum e scrisa
+			Assert.Equal(new[] { "BUC", "TNE" }, x.Descendants(cbc + "InvoicedQuantity").Select(q => (string)q.Attribute("unitCode")));
 		}
 
 		[Theory]

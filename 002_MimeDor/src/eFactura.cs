@@ -52,7 +52,7 @@ namespace MimeDor
 		/// </summary>
 		public string GetXmlFactura(string IdFactura)
 		{
-			ArrayList rf = Sql("select SerieFac,NrFac,An,Luna,Zi,AnS,LunaS,ZiS,Cumparator,CodFiscal,NrReg,Sediu,Judet,Oras,Mon,Obs,Status,B.Tara,B.Email,B.Tel1 from facturi A left join clienti B on A.IdCl=B.Id where A.Id=@p0 and A.IdFirma=@p1", IdFactura, DF.IdFirma);
+			ArrayList rf = Sql("select A.SerieFac,A.NrFac,A.An,A.Luna,A.Zi,A.AnS,A.LunaS,A.ZiS,A.Cumparator,A.CodFiscal,A.NrReg,A.Sediu,A.Judet,A.Oras,A.Mon,A.Obs,A.Status,B.Tara,B.Email,B.Tel1 from facturi A left join clienti B on A.IdCl=B.Id where A.Id=@p0 and A.IdFirma=@p1", IdFactura, DF.IdFirma);
 			if (rf.Count == 0) return "";
 			string[] F = (string[])((ArrayList)rf[0]).ToArray(typeof(string));
 			// se trimit doar facturile emise (status 0, 1, 4, 7)
@@ -83,7 +83,7 @@ namespace MimeDor
 			List<string> chei = new List<string>();
 			Dictionary<string, decimal[]> subt = new Dictionary<string, decimal[]>();
 			Dictionary<string, string> motiv = new Dictionary<string, string>();
-			ArrayList rp = Sql("select NumeProd,UM,Cantitate,Pret,ValTotal,ValTVA,Cod,CodP,TVA_text,CotaTVA,ValD,NumeDis,IdProd,IdG,B.Obs1,B.Obs2,B.Obs3,B.Obs4 from facturi_prod A left join produse B on B.Id=abs(A.IdProd) where A.IdFirma=@p0 and A.SerieFac=@p1 and A.NrFac=@p2 order by A.Id", DF.IdFirma, F[0], F[1]);
+			ArrayList rp = Sql("select A.NumeProd,A.UM,A.Cantitate,A.Pret,A.ValTotal,A.ValTVA,A.Cod,A.CodP,A.TVA_text,A.CotaTVA,A.ValD,A.NumeDis,A.IdProd,A.IdG,B.Obs1,B.Obs2,B.Obs3,B.Obs4 from facturi_prod A left join produse B on B.Id=abs(A.IdProd) where A.IdFirma=@p0 and A.SerieFac=@p1 and A.NrFac=@p2 order by A.Id", DF.IdFirma, F[0], F[1]);
 			foreach (ArrayList r in rp)
 			{
 				string[] P = (string[])r.ToArray(typeof(string));
