@@ -67,9 +67,11 @@ create table optimizare_stoc (Id integer primary key);
 create table optimizare_stoc_prod (Id integer primary key);
 
 -- e-Factura (raspunsurile descarcate se citesc ca octeti)
-create table eFactura_loguri (IdFac integer, Tip text, Raspuns text, IdDescarcare text, IndexIncarcare text, IdRequestXML integer, DataLog text);
+create table eFactura_loguri (IdFac integer, Tip text, Raspuns text, IdDescarcare text, IndexIncarcare text, IdRequestXML integer, DataLog text, UserL text);
 create table eFactura_xml (Id integer primary key, RaspunsXML text);
 create table raspunsuri_eFactura (fisier blob);
+-- codurile UN/ECE ale unitatilor de masura (fereastra eFactura_um, folosite de eFactura.GetXmlFactura)
+create table eFactura_um (IdFirma integer, UM text, Cod text);
 
 -- Firma 1, asa cum DateFF.3 creeaza o firma noua, si firma curenta
 insert into admin (Nume,Valoare) values ('IdFirma','1');

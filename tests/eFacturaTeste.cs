@@ -61,7 +61,6 @@ namespace Teste
 			mb.ExecSqlTransaction(rd, "insert into date_firma (Valoare,IdVal,IdFirma) values (@p0,@p1,@p2)");
 			DF = new DateFirma();
 			DF.GetDate(Conect, "1", DIR);
-			TabeleTemporare(mb);
 			// factura ca la importul din RFactura: cumparator din Ungaria (judetul Pest), doua cote
 			mb.ExecSqlFara("insert into facturi (Cumparator,NrReg,CodFiscal,Sediu,Judet,Oras,Cont,Banca,ValTotala,ValTVA,SerieFac,NrFac,An,Luna,Zi,Status,PF,Mon,IdFirma,AnS,LunaS,ZiS,Obs) values ('Pesti Kft','','HU12345678','Fo utca 2','Pest','Budapest','','','130','19','FX','42','2024','3','5','0','PJ','RON','1','2024','4','4','Plata in 30 de zile')");
 			IdFac = ((ArrayList)mb.ExecSql("select Id from facturi where SerieFac='FX' and NrFac=42")[0])[0].ToString();
@@ -69,20 +68,6 @@ namespace Teste
 			mb.ExecSqlFara("insert into facturi_prod (IdFac,SerieFac,NrFac,NumeProd,UM,Cantitate,Pret,ValTotal,ValTVA,IdFirma,TVA_text,CotaTVA,Cod,CodP,IdProd) values (" + IdFac + ",'FX','42','Laptop','buc','2','50','100','19','1','','19%','5941234567890','P-01','7')");
 			mb.ExecSqlFara("insert into facturi_prod (IdFac,SerieFac,NrFac,NumeProd,UM,Cantitate,Pret,ValTotal,ValTVA,IdFirma,TVA_text,CotaTVA,Cod,CodP,IdProd) values (" + IdFac + ",'FX','42','Cafea','Kg','3','10','30','0','1','','','','','-1')");
 			mb.ExecSqlFara("insert into eFactura_um (IdFirma,UM,Cod) values ('1','BUC','H87'),('1','KG','KGM')");
-		}
-
-		// TODO: pana vine schema completa
-		void TabeleTemporare(MidBase mb)
-		{
-			mb.ExecSqlFara("drop table facturi"); mb.ExecSqlFara("drop table facturi_prod"); mb.ExecSqlFara("drop table produse");
-			mb.ExecSqlFara("create table facturi (Id integer primary key, IdFirma integer, Cumparator text default '', NrReg text default '', CodFiscal text default '', Sediu text default '', Judet text default '', Oras text default '', Cont text default '', Banca text default '', ValTotala real default 0, ValTVA real default 0, SerieFac text, NrFac integer, An integer, Luna integer, Zi integer, AnS integer, LunaS integer, ZiS integer, Status integer default 0, PF text, Mon text, Obs text default '', IdCl integer default 0)");
-			mb.ExecSqlFara("create table facturi_prod (Id integer primary key, IdFac integer, SerieFac text, NrFac integer, NumeProd text, UM text, Cantitate real, Pret real, ValTotal real, ValTVA real, IdFirma integer, TVA_text text default '', CotaTVA text default '', Cod text default '', CodP text default '', ValD real default 0, NumeDis text default '', IdProd integer default -1, IdG integer default -1)");
-			mb.ExecSqlFara("create table clienti (Id integer primary key, Nume text, Tara text default '', Email text default '', Tel1 text default '')");
-			mb.ExecSqlFara("create table produse (Id integer primary key, Nume text, IdFirma integer, UM text default '', Obs1 text default '', Obs2 text default '', Obs3 text default '', Obs4 text default '')");
-			mb.ExecSqlFara("create table curs (Valuta text, An integer, Luna integer, Zi integer, Valoare real)");
-			mb.ExecSqlFara("create table eFactura_um (Id integer primary key, IdFirma integer, UM text, Cod text)");
-			mb.ExecSqlFara("create table eFactura_xml (Id integer primary key, RaspunsXML text)");
-			mb.ExecSqlFara("create table eFactura_loguri (Id integer primary key, IdFac integer, Tip text, Raspuns text, IndexIncarcare text default '', IdDescarcare text default '', IdRequestXML integer, DataLog text, UserL text)");
 		}
 
 		public void Dispose()
