@@ -32,6 +32,35 @@ namespace Teste
 			if (GlobalClass.GlobalSqlite != null) GlobalClass.GlobalSqlite.Close();
 			GlobalClass.GlobalSqlite = null;
 		}
+
+		/// <summary>
+		/// Programul pornit ca de Main pe o baza noua: fereastra principala afisata.
+		/// </summary>
+		public static Meniu Porneste()
+		{
+			int rez;
+			string DIR = BazaNoua(out rez);
+			Meniu m = Program.FereastraPrincipala(DIR, rez);
+			m.Show();
+			return m;
+		}
+
+		/// <summary>
+		/// Apasa intrarea din meniul principal si intoarce fereastra deschisa de ea.
+		/// </summary>
+		public static T Deschide<T>(Meniu m, string intrare) where T : Form
+		{
+			foreach (MenuItem mi in m.Menu.MenuItems) if (mi.Text == intrare) mi.PerformClick();
+			return (T)Array.FindLast(m.MdiChildren, f => f is T);
+		}
+
+		/// <summary>
+		/// Controlul ferestrei cu numele dat (din designer).
+		/// </summary>
+		public static T Control<T>(Control f, string nume) where T : Control
+		{
+			return (T)f.Controls.Find(nume, true)[0];
+		}
 	}
 
 	/// <summary>
@@ -42,6 +71,10 @@ namespace Teste
 	sealed class Dialoguri : IDisposable
 	{
 		public readonly List<string> Mesaje = new List<string>();
+		// pasul testului pentru celelalte ferestre modale: rulat o data pe fereastra, din bucla de mesaje,
+		// ca sa poata deschide la randul lui mesaje
+		public Action<Form> Alta;
+		readonly List<Form> vazute = new List<Form>();
 		readonly string buton;
 
 		public Dialoguri(string buton = "picOk")
@@ -68,6 +101,11 @@ namespace Teste
 				{
 					Mesaje.Add((Camp(f, "msgbox_text") ?? f.Text).ToString());
 					f.Close();
+				}
+				else if (Alta != null && !vazute.Contains(f))
+				{
+					vazute.Add(f);
+					f.BeginInvoke(Alta, f);
 				}
 				else continue;
 				return;

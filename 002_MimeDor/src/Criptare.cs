@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Drawing;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -57,6 +59,44 @@ namespace MimeDor
 				lista.AddRange(FindAllControls(c));
 			}
 			return lista;
+		}
+
+		/// <summary>
+		/// Sorteaza crescator primele nr randuri ale listei dupa coloana col (numerele ca numere, restul
+		/// ca text); randurile de dupa (totalurile) raman la sfarsit, randurile sortate se recoloreaza
+		/// alternativ cu ListaC.
+		/// </summary>
+		public void SorteazaLista(ListView Lista, int col, Color ListaC, int nr = int.MaxValue)
+		{
+			Sorteaza(Lista, col, ListaC, nr, 1);
+		}
+
+		public void SorteazaDesLista(ListView Lista, int col, Color ListaC, int nr = int.MaxValue)
+		{
+			Sorteaza(Lista, col, ListaC, nr, -1);
+		}
+
+		private void Sorteaza(ListView Lista, int col, Color ListaC, int nr, int sens)
+		{
+			nr = Math.Min(nr, Lista.Items.Count);
+			List<ListViewItem> r = new List<ListViewItem>();
+			for (int i = 0; i < nr; i++) r.Add(Lista.Items[i]);
+			// OrderBy pastreaza ordinea randurilor egale
+			List<ListViewItem> s = r.OrderBy(li => li, Comparer<ListViewItem>.Create((x, y) =>
+			{
+				decimal a, b;
+				string tx = x.SubItems[col].Text, ty = y.SubItems[col].Text;
+				if (decimal.TryParse(tx, out a) && decimal.TryParse(ty, out b)) return sens * a.CompareTo(b);
+				return sens * string.Compare(tx, ty, StringComparison.CurrentCultureIgnoreCase);
+			})).ToList();
+			Lista.BeginUpdate();
+			foreach (ListViewItem li in r) Lista.Items.Remove(li);
+			for (int i = 0; i < nr; i++)
+			{
+				s[i].BackColor = i % 2 == 1 ? ListaC : Lista.BackColor;
+				Lista.Items.Insert(i, s[i]);
+			}
+			Lista.EndUpdate();
 		}
 	}
 }

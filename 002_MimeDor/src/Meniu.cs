@@ -16,6 +16,7 @@ namespace MimeDor
 		// true cat timp programul este in perioada de proba
 		public bool trial = false;
 		public StatusBar Bar1;
+		public ToolTip ToolTip1 = new ToolTip();
 		private MainMenu mainMenu1;
 		private MenuItem menuIesire;
 		private MenuItem menuEFacturaUM;
@@ -32,6 +33,10 @@ namespace MimeDor
 			this.menuEFacturaUM = new MenuItem("e-Factura UM", new EventHandler(this.menuEFacturaUM_Click));
 			this.mainMenu1.MenuItems.Add(this.menuEFacturaUM);
 			this.mainMenu1.MenuItems.Add(this.menuIesire);
+			this.mainMenu1.MenuItems.Add("Agenti", new EventHandler(this.menuAgenti_Click));
+			this.mainMenu1.MenuItems.Add("Angajati", new EventHandler(this.menuAngajati_Click));
+			this.mainMenu1.MenuItems.Add("Cota TVA produse", new EventHandler(this.menuCotaTva_Click));
+			this.mainMenu1.MenuItems.Add("Stergere licenta", new EventHandler(this.menuDeInreg_Click));
 			this.Bar1 = new StatusBar();
 			this.Bar1.ShowPanels = true;
 			this.Bar1.Panels.Add(new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Contents });
@@ -68,6 +73,72 @@ namespace MimeDor
 			f.DF = d;
 			f.uu = user;
 			f.ShowDialog();
+		}
+
+		private void menuAgenti_Click(object sender, EventArgs e)
+		{
+			Agenti f = new Agenti();
+			f.Conect = Conect;
+			f.DF = d;
+			f.DIR = DIR;
+			f.uu = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuAngajati_Click(object sender, EventArgs e)
+		{
+			Angajati f = new Angajati();
+			f.Conect = Conect;
+			f.DF = d;
+			f.uu = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		// produsele firmei intr-o fereastra Produse (Id-ul in coloana 6, unde il citeste CotaDeTvaProduse);
+		// click dreapta pe produsele selectate deschide CotaDeTvaProduse pentru ele
+		private void menuCotaTva_Click(object sender, EventArgs e)
+		{
+			Produse p = new Produse(null);
+			p.Conect = Conect;
+			p.DF = d;
+			p.Us = user;
+			p.ToolTip1 = ToolTip1;
+			p.Text = "Cota TVA produse";
+			p.Width = 730;
+			p.Lista.View = View.Details;
+			p.Lista.FullRowSelect = true;
+			p.Lista.HideSelection = false;
+			foreach (string c in new string[] { "Nume", "UM", "Pret fara TVA", "Pret cu TVA", "Moneda", "Cota TVA", "Id" }) p.Lista.Columns.Add(c, 100);
+			EventHandler citeste = delegate
+			{
+				new CitesteDate().GetDateNomenclatorProduse(Conect, d, false);
+				p.Lista.Items.Clear();
+				for (int i = 0; i < GlobalClass.GlobalNumeProdCombo.Length; i++)
+					p.Lista.Items.Add(new ListViewItem(new string[] { GlobalClass.GlobalNumeProdCombo[i].ToString(), GlobalClass.GlobalUmProd[i].ToString(), GlobalClass.GlobalValProd[i].ToString(), GlobalClass.GlobalValTT[i].ToString(), GlobalClass.GlobalMonProd[i].ToString(), GlobalClass.GlobalCotaTVA[i].ToString(), GlobalClass.GlobalIdProd[i].ToString() }));
+			};
+			citeste(null, null);
+			p.Lista.ContextMenu = new ContextMenu();
+			p.Lista.ContextMenu.MenuItems.Add("Modificare date la produsele selectate", delegate
+			{
+				CotaDeTvaProduse f = new CotaDeTvaProduse();
+				f.p = p;
+				f.ShowDialog();
+				citeste(null, null);
+			});
+			p.MdiParent = this;
+			p.Show();
+		}
+
+		private void menuDeInreg_Click(object sender, EventArgs e)
+		{
+			DeInreg f = new DeInreg();
+			f.Conect = Conect;
+			f.MdiParent = this;
+			f.Show();
 		}
 	}
 }
