@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Drawing;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -36,6 +37,17 @@ namespace MimeDor
 		}
 
 		/// <summary>
+		/// Textul fara semnele diacritice (ă â î ș ț, ő, é...): literele raman, semnele se scot.
+		/// </summary>
+		public string RemoveDiacritics(string text)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (char c in text.Normalize(NormalizationForm.FormD))
+				if (System.Globalization.CharUnicodeInfo.GetUnicodeCategory(c) != System.Globalization.UnicodeCategory.NonSpacingMark) sb.Append(c);
+			return sb.ToString().Normalize(NormalizationForm.FormC);
+		}
+
+		/// <summary>
 		/// Toate controalele ferestrei, cu cele din interiorul lor; se cheama dupa InitializeComponent.
 		/// </summary>
 		public List<Control> FindAllControls(Control parinte)
@@ -50,14 +62,41 @@ namespace MimeDor
 		}
 
 		/// <summary>
-		/// Textul fara semnele diacritice: "ăâîșţ" da "aaist", "Bács" da "Bacs".
+		/// Sorteaza crescator primele nr randuri ale listei dupa coloana col (numerele ca numere, restul
+		/// ca text); randurile de dupa (totalurile) raman la sfarsit, randurile sortate se recoloreaza
+		/// alternativ cu ListaC.
 		/// </summary>
-		public string RemoveDiacritics(string text)
+		public void SorteazaLista(ListView Lista, int col, Color ListaC, int nr = int.MaxValue)
 		{
-			StringBuilder sb = new StringBuilder();
-			foreach (char c in text.Normalize(NormalizationForm.FormD))
-				if (CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark) sb.Append(c);
-			return sb.ToString().Normalize(NormalizationForm.FormC);
+			Sorteaza(Lista, col, ListaC, nr, 1);
+		}
+
+		public void SorteazaDesLista(ListView Lista, int col, Color ListaC, int nr = int.MaxValue)
+		{
+			Sorteaza(Lista, col, ListaC, nr, -1);
+		}
+
+		private void Sorteaza(ListView Lista, int col, Color ListaC, int nr, int sens)
+		{
+			nr = Math.Min(nr, Lista.Items.Count);
+			List<ListViewItem> r = new List<ListViewItem>();
+			for (int i = 0; i < nr; i++) r.Add(Lista.Items[i]);
+			// OrderBy pastreaza ordinea randurilor egale
+			List<ListViewItem> s = r.OrderBy(li => li, Comparer<ListViewItem>.Create((x, y) =>
+			{
+				decimal a, b;
+				string tx = x.SubItems[col].Text, ty = y.SubItems[col].Text;
+				if (decimal.TryParse(tx, out a) && decimal.TryParse(ty, out b)) return sens * a.CompareTo(b);
+				return sens * string.Compare(tx, ty, StringComparison.CurrentCultureIgnoreCase);
+			})).ToList();
+			Lista.BeginUpdate();
+			foreach (ListViewItem li in r) Lista.Items.Remove(li);
+			for (int i = 0; i < nr; i++)
+			{
+				s[i].BackColor = i % 2 == 1 ? ListaC : Lista.BackColor;
+				Lista.Items.Insert(i, s[i]);
+			}
+			Lista.EndUpdate();
 		}
 
 		/// <summary>
@@ -72,37 +111,6 @@ namespace MimeDor
 		{
 			decimal d;
 			return decimal.TryParse(v, out d) ? transf(d, zec) : v;
-		}
-
-		/// <summary>
-		/// Sorteaza crescator / descrescator primele nr randuri ale listei dupa coloana col (numerele ca
-		/// numere, restul ca text); randurile de dupa (totalurile) raman la sfarsit.
-		/// </summary>
-		public void SorteazaLista(ListView Lista, int col, Color ListaC, int nr = int.MaxValue)
-		{
-			Sorteaza(Lista, col, ListaC, nr, 1);
-		}
-
-		public void SorteazaDesLista(ListView Lista, int col, Color ListaC, int nr = int.MaxValue)
-		{
-			Sorteaza(Lista, col, ListaC, nr, -1);
-		}
-
-		private void Sorteaza(ListView Lista, int col, Color ListaC, int nr, int sens)
-		{
-			List<ListViewItem> r = new List<ListViewItem>();
-			for (int i = 0; i < Math.Min(nr, Lista.Items.Count); i++) r.Add(Lista.Items[i]);
-			List<ListViewItem> s = new List<ListViewItem>(r);
-			// sortare stabila: la valori egale ramane ordinea dinainte
-			s.Sort((x, y) => { int c = sens * Compara(x.SubItems[col].Text, y.SubItems[col].Text); return c != 0 ? c : r.IndexOf(x) - r.IndexOf(y); });
-			Lista.BeginUpdate();
-			foreach (ListViewItem li in r) Lista.Items.Remove(li);
-			for (int i = 0; i < s.Count; i++)
-			{
-				s[i].BackColor = i % 2 == 1 ? ListaC : Lista.BackColor;
-				Lista.Items.Insert(i, s[i]);
-			}
-			Lista.EndUpdate();
 		}
 
 		private int Compara(string a, string b)
