@@ -55,7 +55,7 @@ namespace Teste
 			{
 				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 				{
-					if (!f.Visible || !vazute.Add(f)) continue;
+					if (!f.Visible || !f.Modal || !vazute.Add(f)) continue;
 					if (f is PrintPreviewDialog p) { previzualizare(p); p.Close(); continue; }
 					if (f.Text == "Salveaza lista") f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = cale;
 					f.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "OK").PerformClick();
