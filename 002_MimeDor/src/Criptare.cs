@@ -58,5 +58,47 @@ namespace MimeDor
 				if (CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark) sb.Append(c);
 			return sb.ToString().Normalize(NormalizationForm.FormC);
 		}
+
+		/// <summary>
+		/// Suma de afisat in liste, cu 2 zecimale: 1234.5 da "1234.50" (se citeste inapoi cu Convert.ToDecimal).
+		/// </summary>
+		public string transf(decimal suma)
+		{
+			return suma.ToString("0.00");
+		}
+
+		/// <summary>
+		/// Numarul din text cu nr zecimale: ("2.345", 2) da "2.35"; un text care nu e numar ramane cum e.
+		/// </summary>
+		public string transf(string suma, int nr)
+		{
+			decimal d;
+			if (!decimal.TryParse(suma, out d)) return suma;
+			return Math.Round(d, nr, MidpointRounding.AwayFromZero).ToString(nr > 0 ? "0." + new string('0', nr) : "0");
+		}
+
+		/// <summary>
+		/// Codul fiscal (CUI) cu cifra de control corecta, cu sau fara "RO" in fata: 2-10 cifre, cheia 753217532
+		/// aliniata la dreapta peste cifrele fara cea de control, suma*10 mod 11 (10 da 0) este ultima cifra.
+		/// </summary>
+		public bool CodFiscalValid(string cod)
+		{
+			cod = cod.ToUpper().Replace(" ", "");
+			if (cod.StartsWith("RO")) cod = cod.Substring(2);
+			if (cod.Length < 2 || cod.Length > 10) return false;
+			foreach (char c in cod) if (!char.IsDigit(c)) return false;
+			string cheie = "753217532", cif = cod.Substring(0, cod.Length - 1).PadLeft(9, '0');
+			int s = 0;
+			for (int i = 0; i < 9; i++) s += (cif[i] - '0') * (cheie[i] - '0');
+			return (s * 10 % 11) % 10 == cod[cod.Length - 1] - '0';
+		}
+
+		/// <summary>
+		/// Pentru declaratia 394: un cod valid al unui platitor de TVA ("RO" in fata).
+		/// </summary>
+		public bool CodFiscalValidD394(string cod)
+		{
+			return cod.ToUpper().StartsWith("RO") && CodFiscalValid(cod);
+		}
 	}
 }

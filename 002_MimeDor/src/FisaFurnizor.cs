@@ -834,10 +834,10 @@ namespace MimeDor
 
                 PdfSharp.Drawing.XFont font10 = new PdfSharp.Drawing.XFont("Arial", 12);
                 PdfSharp.Drawing.XFont font8 = new PdfSharp.Drawing.XFont("Arial", 10);
-                PdfSharp.Drawing.XFont font9 = new PdfSharp.Drawing.XFont("Arial", 12, PdfSharp.Drawing.XFontStyle.Bold);
-                PdfSharp.Drawing.XFont font9b = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyle.Bold);
+                PdfSharp.Drawing.XFont font9 = new PdfSharp.Drawing.XFont("Arial", 12, PdfSharp.Drawing.XFontStyleEx.Bold);
+                PdfSharp.Drawing.XFont font9b = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
                 PdfSharp.Drawing.XFont font7 = new PdfSharp.Drawing.XFont("Arial", 10);
-                PdfSharp.Drawing.XFont font11 = new PdfSharp.Drawing.XFont("Times New Roman", 16, PdfSharp.Drawing.XFontStyle.Bold);
+                PdfSharp.Drawing.XFont font11 = new PdfSharp.Drawing.XFont("Times New Roman", 16, PdfSharp.Drawing.XFontStyleEx.Bold);
                 PdfSharp.Drawing.XStringFormat drawFormat0 = new PdfSharp.Drawing.XStringFormat();
                 drawFormat0.Alignment = PdfSharp.Drawing.XStringAlignment.Near;
                 drawFormat0.LineAlignment = PdfSharp.Drawing.XLineAlignment.Center;

@@ -16,6 +16,7 @@ namespace MimeDor
 		// true cat timp programul este in perioada de proba
 		public bool trial = false;
 		public StatusBar Bar1;
+		public ToolTip ToolTip1 = new ToolTip();
 		private MainMenu mainMenu1;
 		private MenuItem menuIesire;
 
@@ -28,6 +29,12 @@ namespace MimeDor
 		{
 			this.mainMenu1 = new MainMenu();
 			this.menuIesire = new MenuItem("Iesire", new EventHandler(this.menuIesire_Click));
+			// rapoarte si configurari
+			this.mainMenu1.MenuItems.Add("Jurnal cumparari", new EventHandler(this.menuJurnalCumparari_Click));
+			this.mainMenu1.MenuItems.Add("Declaratia 394", new EventHandler(this.menuD394_Click));
+			this.mainMenu1.MenuItems.Add("Fisa furnizor", new EventHandler(this.menuFisaFurnizor_Click));
+			this.mainMenu1.MenuItems.Add("Grafice", new EventHandler(this.menuGrafice_Click));
+			this.mainMenu1.MenuItems.Add("Facturi externe", new EventHandler(this.menuFacturiEx_Click));
 			this.mainMenu1.MenuItems.Add(this.menuIesire);
 			this.Bar1 = new StatusBar();
 			this.Bar1.ShowPanels = true;
@@ -50,6 +57,62 @@ namespace MimeDor
 			f.Conect = Conect;
 			f.DF = d;
 			f.DIR = DIR;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuJurnalCumparari_Click(object sender, EventArgs e)
+		{
+			JurnalCumparari f = new JurnalCumparari();
+			f.Conect = Conect;
+			f.DF = d;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuD394_Click(object sender, EventArgs e)
+		{
+			D394 f = new D394();
+			f.Conect = Conect;
+			f.DF = d;
+			f.uu = user;
+			f.Dir = DIR;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuFisaFurnizor_Click(object sender, EventArgs e)
+		{
+			FisaFurnizor f = new FisaFurnizor();
+			f.Conect = Conect;
+			f.DF = d;
+			f.uu = user;
+			f.DIR = DIR;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		// criteriile graficelor: filtrul ales ramane in GlobalClass.GlobalVar
+		private void menuGrafice_Click(object sender, EventArgs e)
+		{
+			GraficeCriterii f = new GraficeCriterii();
+			f.Conect = Conect;
+			f.DF = d;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuFacturiEx_Click(object sender, EventArgs e)
+		{
+			FacturiEx f = new FacturiEx();
+			f.Conect = Conect;
+			f.DF = d;
+			f.uu = user;
+			f.ToolTip1 = ToolTip1;
 			f.MdiParent = this;
 			f.Show();
 		}
