@@ -50,8 +50,13 @@ namespace Teste
 		/// </summary>
 		public static T Deschide<T>(Meniu m, string intrare) where T : Form
 		{
-			foreach (MenuItem mi in m.Menu.MenuItems) if (mi.Text == intrare) mi.PerformClick();
+			Apasa(m.Menu.MenuItems, intrare);
 			return (T)Array.FindLast(m.MdiChildren, f => f is T);
+		}
+
+		static void Apasa(Menu.MenuItemCollection meniu, string intrare)
+		{
+			foreach (MenuItem mi in meniu) if (mi.Text == intrare) mi.PerformClick(); else Apasa(mi.MenuItems, intrare);
 		}
 
 		/// <summary>
