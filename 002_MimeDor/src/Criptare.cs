@@ -235,5 +235,28 @@ namespace MimeDor
 		{
 			return cod.ToUpper().StartsWith("RO") && CodFiscalValid(cod);
 		}
+
+		/// <summary>
+		/// La tastarea unei sume: virgula sau punctul devin separatorul zecimal al sistemului, ca suma
+		/// sa se citeasca cu Convert.ToDecimal; cursorul ramane la locul lui.
+		/// </summary>
+		public void Virgula(TextBox t, KeyEventArgs e)
+		{
+			string sep = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+			string text = t.Text.Replace(",", sep).Replace(".", sep);
+			if (text == t.Text) return;
+			int poz = t.SelectionStart;
+			t.Text = text;
+			t.SelectionStart = poz;
+		}
+
+		/// <summary>
+		/// Raspunsul respins de e-Factura (XML-ul trimis si raspunsul) pentru asistenta: in locul serverului
+		/// producatorului, se adauga in Log_eFactura_COD.txt din folderul curent (al programului).
+		/// </summary>
+		public void UploadLogEfactura(string text, string cod)
+		{
+			System.IO.File.AppendAllText("Log_eFactura_" + cod + ".txt", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\n" + text + "\n\n");
+		}
 	}
 }

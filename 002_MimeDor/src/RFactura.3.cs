@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Globalization;
-using FPcore;
 
 namespace MimeDor
 {

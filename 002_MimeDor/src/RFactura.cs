@@ -14,7 +14,7 @@ using System.Data.OleDb;
 
 namespace MimeDor
 {
-    public class RFactura : System.Windows.Forms.Form
+    public partial class RFactura : System.Windows.Forms.Form
     {
         private System.Windows.Forms.ContextMenu MeniuCol;
         private System.Windows.Forms.ListView ListaFac;
