@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 
@@ -31,6 +32,17 @@ namespace MimeDor
 			catch { return ""; }
 			for (int i = 0; i < b.Length; i++) b[i] ^= (byte)(Cheie[i % Cheie.Length] + i);
 			return Encoding.UTF8.GetString(b);
+		}
+
+		/// <summary>
+		/// Textul fara semnele diacritice (ă â î ș ț, ő, é...): literele raman, semnele se scot.
+		/// </summary>
+		public string RemoveDiacritics(string text)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (char c in text.Normalize(NormalizationForm.FormD))
+				if (System.Globalization.CharUnicodeInfo.GetUnicodeCategory(c) != System.Globalization.UnicodeCategory.NonSpacingMark) sb.Append(c);
+			return sb.ToString().Normalize(NormalizationForm.FormC);
 		}
 
 		/// <summary>
