@@ -3,6 +3,8 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
 using MimeDor;
 using Xunit;
 
@@ -34,6 +36,21 @@ namespace Teste
 			foreach (string m in new[] { "EUR", "USD", "HUF" })
 				mb.ExecSqlFara("insert into valute (Valuta) values ('" + m + "')");
 		}
+
+		// fereastra principala a programului si fereastra deschisa din meniul ei
+		Meniu m;
+		T Deschide<T>(string meniu, string aac = "0") where T : Form
+		{
+			m = Program.FereastraPrincipala(Path.GetDirectoryName(Conect.Split(';')[1].Substring(12)), 0);
+			m.d.AAC = aac;
+			m.Show();
+			m.Menu.MenuItems.Cast<MenuItem>().First(x => x.Text == meniu).PerformClick();
+			return (T)m.MdiChildren.First(x => x is T);
+		}
+
+		static T C<T>(object f, string nume) => (T)f.GetType().GetField(nume, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+
+		static string Randuri(ListView l, int de = 0) => string.Join("\n", l.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(de).Select(x => x.Text))));
 
 		string Curs(DateTime d)
 		{
@@ -71,6 +88,61 @@ namespace Teste
 				Assert.Empty(d.Mesaje);
 			}
 			Assert.Equal("EUR=4.97 HUF=0.0126 USD=4.55", Curs(new DateTime(2024, 3, 15)));
+		}
+
+		[Fact]
+		public void BiletulLaOrdinTastatSeInregistreazaSiIntraInSold()
+		{
+			Baza();
+			BileteOrdin f = Deschide<BileteOrdin>("Bilete la ordin");
+			using (var d = new Dialoguri())
+			{
+				foreach (string[] b in new[] { new[] { "BRD", "250.50", "0" }, new[] { "BCR", "80", "1" } })
+				{
+					C<ComboBox>(f, "ComboBanca").Text = b[0];
+					f.SumaT.Text = b[1];
+					C<ComboBox>(f, "ComboTip").SelectedIndex = int.Parse(b[2]);
+					C<ComboBox>(f, "ComboC").Text = "Client SRL";
+					C<Button>(f, "button1").PerformClick();
+				}
+				Assert.Equal(new[] { "S-a introdus biletul la ordin in baza de date !!!", "S-a introdus biletul la ordin in baza de date !!!" }, d.Mesaje);
+			}
+			f.SoldT.Text = "100";
+			C<Button>(f, "button2").PerformClick();
+			string azi = DateTime.Today.ToString("dd - MM - yyyy");
+			// soldul initial, biletele dupa scadenta si banca, incasarea adunata si plata scazuta
+			Assert.Equal("|Sold Initial|100|||||\n1.|BCR|- 80|RON|Client SRL|" + azi + "|Plata|2\n2.|BRD|250.5|RON|Client SRL|" + azi + "|Incasare|1\n|||||||\n|TOTAL|270.50|||||",
+				Randuri(C<ListView>(f, "Lista")));
+			m.Close();
+		}
+
+		[Fact]
+		public void JurnalulArataIncasarileSiPlatilePeriodeiCuTotaluri()
+		{
+			Baza();
+			foreach (string sql in new[] {
+				"insert into chitante (Serie,Numar,An,Luna,Zi,Nume,Valoare,Tip,IdFirma,Mon) values ('CH',1,2024,3,11,'Client A',150,'Incasare',1,'RON')",
+				"insert into facturi (Cumparator,SerieFac,NrFac,An,Luna,Zi,ValTotala,ValTVA,ValCash,Mon,IdFirma) values ('Client B','F',7,2024,3,12,100,19,119,'RON',1)",
+				"insert into client_oper (Nume,Suma,TipDoc,NrDoc,An,Luna,Zi,Moneda,IdFirma) values ('Client C',300,'Banca','OP 5',2024,3,13,'RON',1)",
+				"insert into alte_op (Nume,Val,Tip,NrDoc,An,Luna,Zi,Moneda,IdFirma) values ('Chirie',50,'Cash','D 2',2024,3,14,'RON',1)",
+				"insert into chitante (Serie,Numar,An,Luna,Zi,Nume,Valoare,Tip,IdFirma,Mon) values ('CH',2,2024,3,15,'Client D',100,'Incasare',1,'EUR')",
+				"insert into alte_op (Nume,Val,Tip,NrDoc,An,Luna,Zi,Moneda,IdFirma) values ('Banca',20,'Banca','OP 9',2024,3,8,'RON',1)",
+				"insert into chitante (Serie,Numar,An,Luna,Zi,Nume,Valoare,Tip,IdFirma,Mon) values ('CH',3,2024,3,16,'Client E',999,'Incasare',1,'RON')" })
+				Assert.True(mb.ExecSqlFara(sql));
+			// chitanta in EUR se trece in lei cu cursul zilei, adus de CursAct (cursul BNR din 14.03)
+			Jurnal_Incasari_Plati f = Deschide<Jurnal_Incasari_Plati>("Jurnal incasari si plati", "1");
+			C<DateTimePicker>(f, "DP1").Value = new DateTime(2024, 3, 8);
+			C<DateTimePicker>(f, "DP2").Value = new DateTime(2024, 3, 15);
+			C<Button>(f, "button1").PerformClick();
+			Assert.Equal("08 - 03 - 2024|Banca : OP 9|Banca|-|-|-|20\n" +
+				"11 - 03 - 2024|Chitanta : CH 1|Incasare - Client A|150|-|-|-\n" +
+				"12 - 03 - 2024|BF : 7|Client B|119|-|-|-\n" +
+				"13 - 03 - 2024|Banca : OP 5|Client C|-|300|-|-\n" +
+				"14 - 03 - 2024|Cash : D 2|Chirie|-|-|50|-\n" +
+				"15 - 03 - 2024|Chitanta : CH 2|Incasare - Client D|497.00|-|-|-\n" +
+				"||||||\n" +
+				"||TOTAL|766.00|300.00|50.00|20.00", Randuri(C<ListView>(f, "Lista"), 1));
+			m.Close();
 		}
 	}
 }

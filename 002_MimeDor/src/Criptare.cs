@@ -58,5 +58,33 @@ namespace MimeDor
 			}
 			return lista;
 		}
+
+		/// <summary>
+		/// Numarul ca text pentru liste, cu zec zecimale (2 daca lipseste); un text care nu e numar ramane cum e.
+		/// </summary>
+		public string transf(decimal v, int zec = 2)
+		{
+			return Math.Round(v, zec, MidpointRounding.AwayFromZero).ToString("F" + zec);
+		}
+
+		public string transf(string v, int zec)
+		{
+			decimal d;
+			return decimal.TryParse(v, out d) ? transf(d, zec) : v;
+		}
+
+		/// <summary>
+		/// La tastarea unei sume: virgula sau punctul devin separatorul zecimal al sistemului, ca suma
+		/// sa se citeasca cu Convert.ToDecimal; cursorul ramane la locul lui.
+		/// </summary>
+		public void Virgula(TextBox t, KeyEventArgs e)
+		{
+			string sep = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+			string text = t.Text.Replace(",", sep).Replace(".", sep);
+			if (text == t.Text) return;
+			int poz = t.SelectionStart;
+			t.Text = text;
+			t.SelectionStart = poz;
+		}
 	}
 }

@@ -16,6 +16,7 @@ namespace MimeDor
 		// true cat timp programul este in perioada de proba
 		public bool trial = false;
 		public StatusBar Bar1;
+		public ToolTip ToolTip1 = new ToolTip();
 		private MainMenu mainMenu1;
 		private MenuItem menuIesire;
 		private MenuItem menuEFacturaUM;
@@ -31,6 +32,9 @@ namespace MimeDor
 			this.menuIesire = new MenuItem("Iesire", new EventHandler(this.menuIesire_Click));
 			this.menuEFacturaUM = new MenuItem("e-Factura UM", new EventHandler(this.menuEFacturaUM_Click));
 			this.mainMenu1.MenuItems.Add(this.menuEFacturaUM);
+			// casa
+			this.mainMenu1.MenuItems.Add("Bilete la ordin", new EventHandler(this.menuBileteOrdin_Click));
+			this.mainMenu1.MenuItems.Add("Jurnal incasari si plati", new EventHandler(this.menuJurnalIncasariPlati_Click));
 			this.mainMenu1.MenuItems.Add(this.menuIesire);
 			this.Bar1 = new StatusBar();
 			this.Bar1.ShowPanels = true;
@@ -68,6 +72,28 @@ namespace MimeDor
 			f.DF = d;
 			f.uu = user;
 			f.ShowDialog();
+		}
+
+		private void menuBileteOrdin_Click(object sender, EventArgs e)
+		{
+			BileteOrdin f = new BileteOrdin();
+			f.Conect = Conect;
+			f.DF = d;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuJurnalIncasariPlati_Click(object sender, EventArgs e)
+		{
+			Jurnal_Incasari_Plati f = new Jurnal_Incasari_Plati();
+			f.Conect = Conect;
+			f.DF = d;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
 		}
 	}
 }
