@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Windows.Forms;
 using MimeDor;
 using Xunit;
@@ -12,14 +11,15 @@ namespace Teste
 {
 	/// <summary>Casa: cursul BNR (CursAct, prin inlocuitorul ServerCurs), registrul de casa, dispozitiile,
 	/// biletele la ordin si jurnalul de incasari si plati.</summary>
-	public class CasaTeste
+	public class CasaTeste : IDisposable
 	{
 		static readonly string FisierCurs = Path.Combine(Path.GetTempPath(), "curs_" + Guid.NewGuid().ToString("N") + ".txt");
 		static ServerCurs.Server server;
+		Meniu m;
 		string Conect;
 		MidBase mb;
 
-		// baza noua cu monedele EUR, USD, HUF; serverul de curs (o data) ca proxy al programului, pe 127.0.0.1
+		// programul pornit pe o baza noua cu monedele EUR, USD, HUF; serverul de curs (pornit o data) e proxy-ul lui, pe 127.0.0.1
 		void Baza(bool bnrOprit = false)
 		{
 			File.WriteAllText(FisierCurs, "2024-03-14 EUR 4.9700\n2024-03-14 USD 4.5500\n2024-03-14 HUF 1.2600 100\n" +
@@ -31,24 +31,16 @@ namespace Teste
 				WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
 			}
 			server.BnrOprit = bnrOprit;
-			Conect = Program.GetConect(Comun.BazaNoua());
+			m = Comun.Porneste();
+			Conect = m.Conect;
 			mb = new MidBase(Conect);
 			foreach (string m in new[] { "EUR", "USD", "HUF" })
 				mb.ExecSqlFara("insert into valute (Valuta) values ('" + m + "')");
 		}
 
-		// fereastra principala a programului si fereastra deschisa din meniul ei
-		Meniu m;
-		T Deschide<T>(string meniu, string aac = "0") where T : Form
-		{
-			m = Program.FereastraPrincipala(Path.GetDirectoryName(Conect.Split(';')[1].Substring(12)), 0);
-			m.d.AAC = aac;
-			m.Show();
-			m.Menu.MenuItems.Cast<MenuItem>().First(x => x.Text == meniu).PerformClick();
-			return (T)m.MdiChildren.First(x => x is T);
-		}
+		public void Dispose() { m?.Close(); }
 
-		static T C<T>(object f, string nume) => (T)f.GetType().GetField(nume, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+		static T C<T>(Form f, string nume) where T : Control => Comun.Control<T>(f, nume);
 
 		static string Randuri(ListView l, int de = 0) => string.Join("\n", l.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(de).Select(x => x.Text))));
 
@@ -94,7 +86,7 @@ namespace Teste
 		public void BiletulLaOrdinTastatSeInregistreazaSiIntraInSold()
 		{
 			Baza();
-			BileteOrdin f = Deschide<BileteOrdin>("Bilete la ordin");
+			BileteOrdin f = Comun.Deschide<BileteOrdin>(m, "Bilete la ordin");
 			using (var d = new Dialoguri())
 			{
 				foreach (string[] b in new[] { new[] { "BRD", "250.50", "0" }, new[] { "BCR", "80", "1" } })
@@ -113,7 +105,6 @@ namespace Teste
 			// soldul initial, biletele dupa scadenta si banca, incasarea adunata si plata scazuta
 			Assert.Equal("|Sold Initial|100|||||\n1.|BCR|- 80|RON|Client SRL|" + azi + "|Plata|2\n2.|BRD|250.5|RON|Client SRL|" + azi + "|Incasare|1\n|||||||\n|TOTAL|270.50|||||",
 				Randuri(C<ListView>(f, "Lista")));
-			m.Close();
 		}
 
 		[Fact]
@@ -130,7 +121,8 @@ namespace Teste
 				"insert into chitante (Serie,Numar,An,Luna,Zi,Nume,Valoare,Tip,IdFirma,Mon) values ('CH',3,2024,3,16,'Client E',999,'Incasare',1,'RON')" })
 				Assert.True(mb.ExecSqlFara(sql));
 			// chitanta in EUR se trece in lei cu cursul zilei, adus de CursAct (cursul BNR din 14.03)
-			Jurnal_Incasari_Plati f = Deschide<Jurnal_Incasari_Plati>("Jurnal incasari si plati", "1");
+			m.d.AAC = "1";
+			Jurnal_Incasari_Plati f = Comun.Deschide<Jurnal_Incasari_Plati>(m, "Jurnal incasari si plati");
 			C<DateTimePicker>(f, "DP1").Value = new DateTime(2024, 3, 8);
 			C<DateTimePicker>(f, "DP2").Value = new DateTime(2024, 3, 15);
 			C<Button>(f, "button1").PerformClick();
@@ -142,7 +134,6 @@ namespace Teste
 				"15 - 03 - 2024|Chitanta : CH 2|Incasare - Client D|497.00|-|-|-\n" +
 				"||||||\n" +
 				"||TOTAL|766.00|300.00|50.00|20.00", Randuri(C<ListView>(f, "Lista"), 1));
-			m.Close();
 		}
 	}
 }

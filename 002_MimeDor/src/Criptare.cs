@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Drawing;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -60,6 +62,44 @@ namespace MimeDor
 		}
 
 		/// <summary>
+		/// Sorteaza crescator primele nr randuri ale listei dupa coloana col (numerele ca numere, restul
+		/// ca text); randurile de dupa (totalurile) raman la sfarsit, randurile sortate se recoloreaza
+		/// alternativ cu ListaC.
+		/// </summary>
+		public void SorteazaLista(ListView Lista, int col, Color ListaC, int nr = int.MaxValue)
+		{
+			Sorteaza(Lista, col, ListaC, nr, 1);
+		}
+
+		public void SorteazaDesLista(ListView Lista, int col, Color ListaC, int nr = int.MaxValue)
+		{
+			Sorteaza(Lista, col, ListaC, nr, -1);
+		}
+
+		private void Sorteaza(ListView Lista, int col, Color ListaC, int nr, int sens)
+		{
+			nr = Math.Min(nr, Lista.Items.Count);
+			List<ListViewItem> r = new List<ListViewItem>();
+			for (int i = 0; i < nr; i++) r.Add(Lista.Items[i]);
+			// OrderBy pastreaza ordinea randurilor egale
+			List<ListViewItem> s = r.OrderBy(li => li, Comparer<ListViewItem>.Create((x, y) =>
+			{
+				decimal a, b;
+				string tx = x.SubItems[col].Text, ty = y.SubItems[col].Text;
+				if (decimal.TryParse(tx, out a) && decimal.TryParse(ty, out b)) return sens * a.CompareTo(b);
+				return sens * string.Compare(tx, ty, StringComparison.CurrentCultureIgnoreCase);
+			})).ToList();
+			Lista.BeginUpdate();
+			foreach (ListViewItem li in r) Lista.Items.Remove(li);
+			for (int i = 0; i < nr; i++)
+			{
+				s[i].BackColor = i % 2 == 1 ? ListaC : Lista.BackColor;
+				Lista.Items.Insert(i, s[i]);
+			}
+			Lista.EndUpdate();
+		}
+
+		/// <summary>
 		/// Numarul ca text pentru liste, cu zec zecimale (2 daca lipseste); un text care nu e numar ramane cum e.
 		/// </summary>
 		public string transf(decimal v, int zec = 2)
@@ -72,6 +112,130 @@ namespace MimeDor
 			decimal d;
 			return decimal.TryParse(v, out d) ? transf(d, zec) : v;
 		}
+
+		private int Compara(string a, string b)
+		{
+			decimal x, y;
+			if (decimal.TryParse(a, out x) && decimal.TryParse(b, out y)) return x.CompareTo(y);
+			return string.Compare(a, b, StringComparison.CurrentCultureIgnoreCase);
+		}
+
+		/// <summary>
+		/// Grupeaza randurile listei dupa coloana col (in grup dupa coloana dupa) si adauga dupa fiecare
+		/// grup un rand "Subtotal" cu sumele coloanelor numerice. Randurile de la primul rand gol incolo
+		/// (totalurile) raman la sfarsit.
+		/// </summary>
+		public void AdSubtotaluri(ListView Lista, int col, int dupa, Color ListaC)
+		{
+			Subtotaluri(Lista, col, dupa, ListaC, false);
+		}
+
+		/// <summary>
+		/// Ca AdSubtotaluri, dar in lista raman doar randurile de subtotal (si totalurile de la sfarsit).
+		/// </summary>
+		public void AfSubtotaluri(ListView Lista, int col, int dupa, Color ListaC)
+		{
+			Subtotaluri(Lista, col, dupa, ListaC, true);
+		}
+
+		private void Subtotaluri(ListView Lista, int col, int dupa, Color ListaC, bool doar)
+		{
+			int n = 0;
+			while (n < Lista.Items.Count && Lista.Items[n].Text + string.Join("", SubTexte(Lista.Items[n])) != "") n++;
+			List<ListViewItem> r = new List<ListViewItem>();
+			for (int i = 0; i < n; i++) r.Add(Lista.Items[i]);
+			r.Sort((x, y) => { int c = Compara(x.SubItems[col].Text, y.SubItems[col].Text); if (c == 0 && dupa >= 0 && dupa < x.SubItems.Count) c = Compara(x.SubItems[dupa].Text, y.SubItems[dupa].Text); return c; });
+			List<ListViewItem> rez = new List<ListViewItem>();
+			for (int i = 0; i < r.Count; )
+			{
+				int j = i;
+				string[] t = new string[Lista.Columns.Count];
+				decimal[] sume = new decimal[t.Length];
+				bool[] numar = new bool[t.Length];
+				for (; j < r.Count && r[j].SubItems[col].Text == r[i].SubItems[col].Text; j++)
+				{
+					if (!doar) rez.Add(r[j]);
+					for (int k = 0; k < t.Length && k < r[j].SubItems.Count; k++)
+					{
+						decimal d;
+						if (k != col && decimal.TryParse(r[j].SubItems[k].Text, out d)) { sume[k] += d; numar[k] = true; }
+					}
+				}
+				for (int k = 0; k < t.Length; k++) if (numar[k]) t[k] = sume[k].ToString();
+				t[col] = "Subtotal " + r[i].SubItems[col].Text;
+				ListViewItem s = new ListViewItem(t);
+				s.Font = new Font(Lista.Font, FontStyle.Bold);
+				rez.Add(s);
+				i = j;
+			}
+			Lista.BeginUpdate();
+			for (int i = 0; i < n; i++) Lista.Items.RemoveAt(0);
+			for (int i = 0; i < rez.Count; i++)
+			{
+				rez[i].BackColor = i % 2 == 1 ? ListaC : Lista.BackColor;
+				Lista.Items.Insert(i, rez[i]);
+			}
+			Lista.EndUpdate();
+		}
+
+		private IEnumerable<string> SubTexte(ListViewItem li)
+		{
+			foreach (ListViewItem.ListViewSubItem s in li.SubItems) yield return s.Text;
+		}
+
+		/// <summary>
+		/// Deschide factura cu Id-ul dat (facturi.Id) in fereastra Facturi, ca registrul de facturi.
+		/// </summary>
+		public void AfiseazaFactura(string Conect, DateFirma DF, string IdFactura, UserP uu, string DIR, Color ListaC)
+		{
+			Facturi Fac = new Facturi();
+			Fac.Conect = Conect;
+			Fac.DF = DF;
+			Fac.DIR = DIR;
+			Fac.uu = uu;
+			Fac.ListaC = ListaC;
+			Fac.UserL.Text = uu.nume + "  " + uu.CNP;
+			MidBase mb = new MidBase(Conect);
+			mb.DeschideBD();
+			using (System.Data.SQLite.SQLiteCommand c = GlobalClass.GlobalSqlite.CreateCommand())
+			{
+				c.CommandText = "select SerieFac,NrFac from facturi where Id=@p0";
+				c.Parameters.AddWithValue("@p0", IdFactura);
+				using (System.Data.SQLite.SQLiteDataReader r = c.ExecuteReader())
+					while (r.Read())
+					{
+						Fac.facturi_serie.Add(r[0].ToString());
+						Fac.facturi_nr.Add(r[1].ToString());
+					}
+			}
+			mb.InchideBD(false);
+			Fac.ShowDialog();
+		}
+
+		/// <summary>
+		/// Codul fiscal (CUI) cu cifra de control corecta, cu sau fara "RO" in fata: 2-10 cifre, cheia 753217532
+		/// aliniata la dreapta peste cifrele fara cea de control, suma*10 mod 11 (10 da 0) este ultima cifra.
+		/// </summary>
+		public bool CodFiscalValid(string cod)
+		{
+			cod = cod.ToUpper().Replace(" ", "");
+			if (cod.StartsWith("RO")) cod = cod.Substring(2);
+			if (cod.Length < 2 || cod.Length > 10) return false;
+			foreach (char c in cod) if (!char.IsDigit(c)) return false;
+			string cheie = "753217532", cif = cod.Substring(0, cod.Length - 1).PadLeft(9, '0');
+			int s = 0;
+			for (int i = 0; i < 9; i++) s += (cif[i] - '0') * (cheie[i] - '0');
+			return (s * 10 % 11) % 10 == cod[cod.Length - 1] - '0';
+		}
+
+		/// <summary>
+		/// Pentru declaratia 394: un cod valid al unui platitor de TVA ("RO" in fata).
+		/// </summary>
+		public bool CodFiscalValidD394(string cod)
+		{
+			return cod.ToUpper().StartsWith("RO") && CodFiscalValid(cod);
+		}
+	
 
 		/// <summary>
 		/// La tastarea unei sume: virgula sau punctul devin separatorul zecimal al sistemului, ca suma
