@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
@@ -57,6 +58,38 @@ namespace MimeDor
 				lista.AddRange(FindAllControls(c));
 			}
 			return lista;
+		}
+
+		/// <summary>
+		/// Suma scrisa pe documente: rotunjita la doua zecimale, cu despartirea miilor (1234.5 da "1,234.50").
+		/// </summary>
+		public string transf(decimal suma)
+		{
+			return Math.Round(suma, 2, MidpointRounding.AwayFromZero).ToString("N2");
+		}
+
+		/// <summary>
+		/// Cursul monedei din tabela curs pentru ziua data; 0 cand ziua nu are curs.
+		/// </summary>
+		public decimal GetCurs(string Moneda, DateTime data, string Conect, DateFirma DF)
+		{
+			decimal Curs = 0;
+			MidBase mb = new MidBase(Conect);
+			mb.DeschideBD();
+			using (SQLiteCommand c = GlobalClass.GlobalSqlite.CreateCommand())
+			{
+				c.CommandText = "select Valoare from curs where An=@p0 and Luna=@p1 and Zi=@p2 and Valuta=@p3";
+				c.Parameters.AddWithValue("@p0", data.Year);
+				c.Parameters.AddWithValue("@p1", data.Month);
+				c.Parameters.AddWithValue("@p2", data.Day);
+				c.Parameters.AddWithValue("@p3", Moneda);
+				using (SQLiteDataReader r = c.ExecuteReader())
+					while (r.Read())
+						try { Curs = Convert.ToDecimal(r[0].ToString()); }
+						catch { }
+			}
+			mb.InchideBD(false);
+			return Curs;
 		}
 	}
 }

@@ -60,13 +60,13 @@ namespace MimeDor
                 #region Fonturi
                 PdfPage page = doc.AddPage();
                 page.Size = PdfSharp.PageSize.A3;
-                XFont fontar = new XFont("Arial", 8, XFontStyle.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
-                XFont fontmic = new XFont("Arial", 9, XFontStyle.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
-                XFont fontar2 = new XFont("Arial", 10, XFontStyle.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
-                XFont fontar4 = new XFont("Arial", 18, XFontStyle.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
-                XFont fontar5 = new XFont("Arial", 11, XFontStyle.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
-                XFont fontar3 = new XFont("Arial", 12, XFontStyle.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
-                XFont fontar6 = new XFont("Arial", 10, XFontStyle.Italic, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                XFont fontar = new XFont("Arial", 8, XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                XFont fontmic = new XFont("Arial", 9, XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                XFont fontar2 = new XFont("Arial", 10, XFontStyleEx.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                XFont fontar4 = new XFont("Arial", 18, XFontStyleEx.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                XFont fontar5 = new XFont("Arial", 11, XFontStyleEx.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                XFont fontar3 = new XFont("Arial", 12, XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                XFont fontar6 = new XFont("Arial", 10, XFontStyleEx.Italic, new XPdfFontOptions(PdfFontEncoding.Unicode));
 
                 XGraphics xgr = PdfSharp.Drawing.XGraphics.FromPdfPage(page);
                 XSolidBrush brush;

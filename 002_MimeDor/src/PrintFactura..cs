@@ -5,19 +5,8 @@ using System.Drawing.Printing;
  
 namespace MimeDor
 {
-    public class PrintFactura
+    public partial class PrintFactura
     {
-        public DateFirma DFe;
-        private ArrayList Disp;
-        private ArrayList aux_reg;
-        public int pagina;
-        public ArrayList Rulaj;
-
-        private int DispIndex;
-        private int index;
-        private decimal rulaj_i;
-        private decimal rulaj_p;
-
         /// <summary>
         /// Prints one page of the register in the portrait layout and is called once per page. Disp
         /// holds one ArrayList per day, and each day holds rows that are themselves ArrayLists. The

@@ -1,7 +1,5 @@
 using System;
 using System.Net.Mail;
-using FPcore;
-using RKLib.ExportData;
 using System.IO.Compression;
 using System.Net.Sockets;
 using ICSharpCode.SharpZipLib.Zip;

@@ -12,7 +12,6 @@ using System.Windows;
 
 
 using Newtonsoft.Json;
-using SharpCompress.Common;
 using static btnQuadatixOnline.RapoarteFacturaOnline;
 
 namespace MimeDor

@@ -14,7 +14,6 @@ using System.Web;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using BarcodeLib;
-using CountryValidator;
 using TorviTor;
 using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
@@ -23,10 +22,6 @@ using PdfSharp.Drawing;
 using PdfSharp.Drawing.Layout;
 using PdfSharp.Pdf;
 using QRCoder;
-using RKLib.ExportData;
-using SignInvoice;
-using WindowsInput;
-using WindowsInput.Native;
 namespace MimeDor
 {
     public partial class PrintFactura

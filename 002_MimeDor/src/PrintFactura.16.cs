@@ -119,6 +119,30 @@ namespace MimeDor
             }
 		}
 
+		/// <summary>
+		/// Factura A4 salvata in PDF, fara chitanta (_1_0) sau cu chitanta (_1_1); intoarce fisierul scris.
+		/// </summary>
+		public string PDF_PrintA4_1_0()
+		{
+			return FacturaPDF();
+		}
+
+		public string PDF_PrintA4_1_1()
+		{
+			chitanta = true;
+			return FacturaPDF();
+		}
+
+		// FacturaPrintPage scrie in fisierul ales in dialog sau, cand DirectorPDF e dat, langa el sub numele facturii
+		private string FacturaPDF()
+		{
+			string dir = DirectorPDF;
+			PDF = true;
+			FacturaFara();
+			if (dir == "") return DirectorPDF;
+			return Path.GetDirectoryName(dir) + "\\" + PathCorect((DFe.Titlu.ToUpper().IndexOf("AVIZ") == 0 ? "AV_" : "F_") + SerieFac + "_" + NumarFac.PadLeft(DFe.NrC, '0') + "_" + DFc.NumeFirma.Replace(".", "").Replace(" ", "_") + ".pdf");
+		}
+
 		private void FacturaPrintPage(object sender, PrintPageEventArgs e)
 		{
             // A new PdfDocument is created on every call, including each printed page, but it is

@@ -5,6 +5,7 @@ using System.Drawing.Printing;
 using System.IO;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
+using static btnQuadatixOnline.RapoarteFacturaOnline;
 
 namespace MimeDor
 {
@@ -311,8 +312,8 @@ namespace MimeDor
             int gg = 0;
             if (PDF == true)
             {
-                XFont f = new XFont(FontFactura, dim, XFontStyle.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
-                if (bold == true) f = new XFont(FontFactura, dim, XFontStyle.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                XFont f = new XFont(FontFactura, dim, XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                if (bold == true) f = new XFont(FontFactura, dim, XFontStyleEx.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
                 XSolidBrush sb = new XSolidBrush(XColor.FromName(Color.Black.Name));
                 // The 1000 high box is only an upper bound for measuring wrapped text.
                 gg = 2 + DrawMyStringComplet(text, f, sb,
@@ -336,8 +337,8 @@ namespace MimeDor
             int ff = 0;
             if (PDF == true)
             {
-                XFont f = new XFont(FontFactura, dim, XFontStyle.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
-                if (bold == true) f = new XFont(FontFactura, dim, XFontStyle.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                XFont f = new XFont(FontFactura, dim, XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                if (bold == true) f = new XFont(FontFactura, dim, XFontStyleEx.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
                 XSize x = gpdf.MeasureString(text, f);
                 try
                 {
@@ -368,8 +369,8 @@ namespace MimeDor
             int ff = 0;
             if (PDF)
             {
-                XFont font = new XFont(FontFactura, dim, XFontStyle.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
-                if (bold) font = new XFont(FontFactura, dim, XFontStyle.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                XFont font = new XFont(FontFactura, dim, XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
+                if (bold) font = new XFont(FontFactura, dim, XFontStyleEx.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
                 XSolidBrush sb = new XSolidBrush(XColor.FromName(culoare.Name));
                 ff = DrawMyStringPDF(text, font, sb,
                             new XRect(x + xdep, y + ydep, lungime, inaltime), gpdf, verticala, orizontala);

@@ -10,9 +10,6 @@ using System.Net.NetworkInformation;
 using System.IO.Ports;
 
 
-using SignInvoice;
-using CountryValidator;
-using ProductCodeValidator;
 using QRCoder;
 
 using Newtonsoft.Json;
@@ -20,7 +17,6 @@ using System.Dynamic;
 using System.CodeDom.Compiler;
 
 using System.Security.Cryptography.X509Certificates;
-using WindowsInput;
 
 namespace MimeDor
 {
@@ -639,7 +635,7 @@ namespace MimeDor
 
                 // Quantities of 7 or more characters use the smaller font so they fit the 50-point
                 // cell.
-                if (((ArrayList)(((ArrayList)Lista[i]))[3]).ToString().Length >= 7) g.DrawString((((ArrayList)Lista[i])[3].ToString()), f8, br, new System.Drawing.Rectangle(403, 356 + 20 * curpoz2 + curpoz, 50, 20 * randuri), stringFormatM);
+                if ((((ArrayList)Lista[i])[3]).ToString().Length >= 7) g.DrawString((((ArrayList)Lista[i])[3].ToString()), f8, br, new System.Drawing.Rectangle(403, 356 + 20 * curpoz2 + curpoz, 50, 20 * randuri), stringFormatM);
                 else g.DrawString((((ArrayList)Lista[i])[3].ToString()), f10e, br, new System.Drawing.Rectangle(403, 356 + 20 * curpoz2 + curpoz, 50, 20 * randuri), stringFormatM);
 
                 if (DFe.TVA == "Neplatitor de TVA")

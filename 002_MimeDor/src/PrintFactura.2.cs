@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using System.Security.Cryptography.X509Certificates;
 
 using System.Drawing;
-using SignInvoice;
 using System.Drawing.Printing;
 
 namespace MimeDor

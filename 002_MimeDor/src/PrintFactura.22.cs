@@ -125,13 +125,13 @@ namespace MimeDor
                     decimal total = 0;
                     try
                     {
-                        string s1 = ((ArrayList)Lista[Lista.Count - 1])[2].ToString();
-                        int sp = s1.IndexOf(' ');
+                        string st = ((ArrayList)Lista[Lista.Count - 1])[2].ToString();
+                        int sp = st.IndexOf(' ');
                         if (sp > 0)
                         {
-                            s1 = s1.Substring(0, sp);
+                            st = st.Substring(0, sp);
                         }
-                        total = Convert.ToDecimal(s1);
+                        total = Convert.ToDecimal(st);
                     }
                     catch { }
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Net.Security;
-using RKLib.ExportData;
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -14,6 +13,7 @@ using System.Management;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Web;
+using static btnQuadatixOnline.RapoarteFacturaOnline;
 
 
 namespace MimeDor

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.IO;
+using static btnQuadatixOnline.RapoarteFacturaOnline;
 
 namespace MimeDor
 {
@@ -765,7 +766,7 @@ namespace MimeDor
             g.DrawString(livrat, fTitM, back, new Rectangle(40, 480 + add - 400 + 440 + 20, 520, 30), sf);
             #endregion
 
-            CriptareG.Criptare c = new CriptareG.Criptare();
+            Criptare c = new Criptare();
             if (Lista.Count != 0)
             {
                 if (DFe.TVA == "Neplatitor de TVA")
@@ -928,7 +929,7 @@ namespace MimeDor
                 }
                 catch { }
 
-                CriptareG.Criptare ct = new CriptareG.Criptare();
+                Criptare ct = new Criptare();
                 #endregion
                 // The copy label is computed the same way as in the header, and the counter is
                 // left unchanged afterwards.

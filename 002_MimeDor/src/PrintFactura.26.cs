@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
+using static btnQuadatixOnline.RapoarteFacturaOnline;
 
 namespace MimeDor
 {

@@ -62,8 +62,6 @@ using System.Security.Principal;
 using System.Web.UI.WebControls;
 using System.Management;
 using System.Management.Instrumentation;
-using MimeDor.DataSetSQLiteTableAdapters;
-using TableAdapterManager = MimeDor.DataSetSQLiteTableAdapters.TableAdapterManager;
 
 using System.Security;
 using System.Runtime.Remoting.Channels;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
-using FPcore;
 using Newtonsoft.Json;
 using System.IO;
 

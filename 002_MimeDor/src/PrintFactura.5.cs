@@ -5,16 +5,8 @@ using System.Management;
 
 namespace MimeDor
 {
-	public class PrintFactura
+	public partial class PrintFactura
 	{
-		public DateFirma DFe;
-		private ArrayList Disp;
-		private ArrayList aux_reg;
-		public int pagina;
-		public ArrayList ListaMon;
-		public ArrayList Rulaj;
-		private int DispIndex, index;
-
 		/// <summary>
 		/// Handles one printed page of the foreign-currency cash register. Which register is
 		/// printed comes from DispIndex and which row comes from index, and both persist between

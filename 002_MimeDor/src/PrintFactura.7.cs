@@ -1,4 +1,3 @@
-using MimeDor.Classes;
 using System.Drawing.Imaging;
 using System.Management;
 using System.Windows.Forms;

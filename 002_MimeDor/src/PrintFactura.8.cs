@@ -1,5 +1,4 @@
 using QRCoder;
-using RKLib.ExportData;
 using System;
 using System.Collections;
 using System.Drawing;

@@ -221,6 +221,52 @@ namespace MimeDor
             PrintDoc.Print();
         }
 
+        /// <summary>
+        /// Chitante pe A4 (fara factura), cu dialogul imprimantei si previzualizare; suma 0 da
+        /// chitante necompletate.
+        /// </summary>
+        public void PrintA4_0_2()
+        {
+            PrintDocument pd = new PrintDocument();
+            for (int i = 0; i < pd.PrinterSettings.PaperSizes.Count; i++)
+            {
+                if (pd.PrinterSettings.PaperSizes[i].Kind.ToString() == "A4")
+                {
+                    pd.DefaultPageSettings.PaperSize = pd.PrinterSettings.PaperSizes[i];
+                    break;
+                }
+            }
+            pd.DefaultPageSettings.Landscape = false;
+            if (DFe.MP.Length == 2) pd.PrintPage += new PrintPageEventHandler(Pdoc4_PrintPageNew);
+            else pd.PrintPage += new PrintPageEventHandler(Pdoc4_PrintPage);
+            try
+            {
+                PrintDialog printDialog = new PrintDialog();
+                printDialog.Document = pd;
+                if (printDialog.ShowDialog() == DialogResult.OK)
+                {
+                    try
+                    {
+                        pd.Print();
+                    }
+                    catch
+                    {
+                        new MessageBoxF(3, "A intervenit o eroare cand s-a incercat printarea unui document. Asigurati-va ca aveti acces la o imprimanta. Imprimanta trebuie sa fie accesibila pentru Print Preview.", "").ShowDialog();
+                    }
+                }
+                PrintPreviewDialog pp = new PrintPreviewDialog();
+                pp.FindForm().Text = "Printare Chitanta";
+                pp.FindForm().WindowState = FormWindowState.Maximized;
+                pp.Document = pd;
+                if (PrintP == "1") pp.ShowDialog();
+                else pp.Dispose();
+            }
+            catch
+            {
+                new MessageBoxF(3, "A intervenit o eroare cand s-a incercat printarea unui document. Asigurati-va ca aveti acces la o imprimanta. Imprimanta trebuie sa fie accesibila pentru Print Preview.", "").ShowDialog();
+            }
+        }
+
         public void PrintA4_3_0()
         {
             int i;

@@ -43,7 +43,7 @@ namespace MimeDor
         public string FontFactura = "Arial";
         public Color CuloareScrisFactura = Color.Black;
         public Font fmo = new Font("Arial", 7.0f); // font observatii
-        public XFont fmop = new XFont("Arial", 8, XFontStyle.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode)); // font observatii
+        public XFont fmop = new XFont("Arial", 8, XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode)); // font observatii
         public string IdFac = "";
 
         public string IndexIncarcare = "";
@@ -83,7 +83,7 @@ namespace MimeDor
             {
                 float sizeFont = (float)Convert.ToDouble(DFe.ObservatiiFont);
                 fmo = new Font("Arial", sizeFont); // font observatii
-                fmop = new XFont("Arial", (double)sizeFont, XFontStyle.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode)); // font observatii
+                fmop = new XFont("Arial", (double)sizeFont, XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode)); // font observatii
             }
             catch
             { }
@@ -108,7 +108,7 @@ namespace MimeDor
             {
                 float sizeFont = (float)Convert.ToDouble(DFe.ObservatiiFont);
                 fmo = new Font("Arial", sizeFont); // font observatii
-                fmop = new XFont("Arial", (double)sizeFont, XFontStyle.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode)); // font observatii
+                fmop = new XFont("Arial", (double)sizeFont, XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode)); // font observatii
             }
             catch
             { }

@@ -6,6 +6,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using MimeDor;
+using static btnQuadatixOnline.RapoarteFacturaOnline;
 
 namespace MimeDor
 {
@@ -26,7 +27,7 @@ namespace MimeDor
       Font font5 = new Font("Arial", 8f);
       Font font6 = new Font("Arial", 15f, FontStyle.Bold);
       Graphics graphics = e.Graphics;
-      this.AdaugaXML((ArrayList) null);
+      this.AdaugaXML((PdfSharp.Pdf.PdfDocument) null);
       SolidBrush solidBrush1 = new SolidBrush(Color.Black);
       SolidBrush solidBrush2 = new SolidBrush(Color.Black);
       // With excise duties on, the discount column is drawn in gray because it shows the excise
@@ -238,9 +239,9 @@ namespace MimeDor
             // proportions. For example 540x300 becomes 270x150, then 180x100. It is centred
             // vertically in the 100-unit band that starts at y 180.
             if (image.Width > 270)
-              image = image.GetThumbnailImage(270, 270 * image.Height / image.Width, new Image.GetThumbnailImageAbort(MimeDor.PrintFactura.Err), IntPtr.Zero);
+              image = image.GetThumbnailImage(270, 270 * image.Height / image.Width, new Image.GetThumbnailImageAbort(this.Err), IntPtr.Zero);
             if (image.Height > 100)
-              image = image.GetThumbnailImage(100 * image.Width / image.Height, 100, new Image.GetThumbnailImageAbort(MimeDor.PrintFactura.Err), IntPtr.Zero);
+              image = image.GetThumbnailImage(100 * image.Width / image.Height, 100, new Image.GetThumbnailImageAbort(this.Err), IntPtr.Zero);
             graphics.DrawImage(image, new Rectangle(40, 180 + (100 - image.Height) / 2, image.Width, image.Height));
             image.Dispose();
             flag = true;
@@ -321,8 +322,8 @@ namespace MimeDor
           // The box height follows the taller block. The seller block gets 16 extra because it
           // starts 16 units lower, at y 36 instead of 20.
           num4 = Math.Max(16 + Convert.ToInt32(graphics.MeasureString(str2, font8, 360).Height), Convert.ToInt32(graphics.MeasureString(s3, font8, 330).Height));
-          this.DrawRoundRect(graphics, pen2, 38f, (float) (20 + num1 - 2), 364f, (float) (num4 + 4), 10f);
-          this.DrawRoundRect(graphics, pen2, 418f, (float) (20 + num1 - 2), 334f, (float) (num4 + 4), 10f);
+          DrawRoundRect(graphics, pen2, 38f, (float) (20 + num1 - 2), 364f, (float) (num4 + 4), 10f);
+          DrawRoundRect(graphics, pen2, 418f, (float) (20 + num1 - 2), 334f, (float) (num4 + 4), 10f);
         }
         catch
         {
