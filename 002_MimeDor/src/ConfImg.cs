@@ -3,8 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using MimeDor.GlobalVar;
-using MimeDor.PageTable;
 using Timer = System.Windows.Forms.Timer;
 
 namespace MimeDor
@@ -871,10 +869,10 @@ namespace MimeDor
             a.ShowDialog();
             // AlegeFundal hands its choice back through GlobalClass.GlobalVar. The value is
             // cleared after use so a later dialog that picks nothing does not reapply it.
-            if (File.Exists(MimeDor.GlobalVar.GlobalClass.GlobalVar))
+            if (File.Exists(GlobalClass.GlobalVar))
             {
-                AlegeImagineA4(MimeDor.GlobalVar.GlobalClass.GlobalVar);
-                MimeDor.GlobalVar.GlobalClass.GlobalVar = "";
+                AlegeImagineA4(GlobalClass.GlobalVar);
+                GlobalClass.GlobalVar = "";
             }
         }
 
@@ -882,14 +880,14 @@ namespace MimeDor
         {
             // Cleared before the dialog opens so a leftover path from an earlier choice cannot be
             // copied in.
-            GlobalVar.GlobalClass.GlobalVar = "";
+            GlobalClass.GlobalVar = "";
             AlegeFundal a = new AlegeFundal();
             a.AA = "A5";
             a.ShowDialog();
-            if (File.Exists(MimeDor.GlobalVar.GlobalClass.GlobalVar))
+            if (File.Exists(GlobalClass.GlobalVar))
             {
-                AlegeImagineA5(MimeDor.GlobalVar.GlobalClass.GlobalVar);
-                MimeDor.GlobalVar.GlobalClass.GlobalVar = "";
+                AlegeImagineA5(GlobalClass.GlobalVar);
+                GlobalClass.GlobalVar = "";
             }
         }
 

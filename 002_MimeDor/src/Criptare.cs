@@ -49,6 +49,16 @@ namespace MimeDor
 		}
 
 		/// <summary>
+		/// Hash nou pentru linkul de autorizare e-Factura al firmei cu codul cui (DateFF.6): SHA-256 in hex
+		/// peste cod si un Guid nou, altul la fiecare autorizare.
+		/// </summary>
+		public string eFacturaGetNewHash(string cui)
+		{
+			using (var sha = System.Security.Cryptography.SHA256.Create())
+				return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(cui + Guid.NewGuid().ToString("N")))).Replace("-", "").ToLower();
+		}
+
+		/// <summary>
 		/// Toate controalele ferestrei, cu cele din interiorul lor; se cheama dupa InitializeComponent.
 		/// </summary>
 		public List<Control> FindAllControls(Control parinte)

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using RKLib.ExportData;
-using FPcore;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 

@@ -1,4 +1,3 @@
-using MimeDor.BkgPrint;
 using System;
 using System.Collections.Generic;
 using System.Collections;
@@ -8,7 +7,6 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using ProductCodeValidator;
 
 namespace MimeDor
 {

@@ -513,7 +513,7 @@ namespace MimeDor {
             try {
                 // The whole prompt and save sequence sits inside a catch-all, so a failing save
                 // handler never stops base.Dispose from running below.
-                if (this.Parent != null && ((ModTabDate || ModTabFactura || ModTabStoc || ModTabPrg || ModTabEm || ModTabDeviz || ModTabSMS || ModTabAP) || ModTabOF)) {
+                if (this.MdiParent != null && ((ModTabDate || ModTabFactura || ModTabStoc || ModTabPrg || ModTabEm || ModTabDeviz || ModTabSMS || ModTabAP) || ModTabOF)) {
                     MessageBoxF f = new MessageBoxF("Salvare Date", "Ati modifcat datele de configurare\n si nu le-ati salvat !!!\n\nDoriti salvarea acestor date ???", 4, "Daca apasati pe 'DA' se vor salva datele modificate de dvs.\nDaca apasati pe 'NU' se va iesi din fereastra fara a salva");
                     // MessageBoxF reports the user's answer through GlobalClass.GlobalVar.
                     // Clearing it first keeps an earlier "DA" from counting as a yes.
@@ -523,7 +523,7 @@ namespace MimeDor {
                         if (ModTabDate) pictureBox3_Click(null, null);
                         if (ModTabFactura) button6_Click_1(null, null);
                         if (ModTabStoc) button5_Click_1(null, null);
-                        if (ModTabPrg) button9_Click_1(null, null);
+                        if (ModTabPrg) button11_Click_1(null, null);
                         if (ModTabEm) button17_Click(null, null);
                         if (ModTabDeviz) button18_Click(null, null);
                         if (ModTabSMS) button20_Click(null, null);

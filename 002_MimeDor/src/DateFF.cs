@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using MimeDor.Properties;
 using System.Windows.Forms;
 
 namespace MimeDor

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace MimeDor
@@ -15,9 +16,16 @@ namespace MimeDor
 		public UserP user = new UserP();
 		// true cat timp programul este in perioada de proba
 		public bool trial = false;
+		// varianta programului (NU, DA, EASY, MAGAZIN, SEDONA, NOTAR): DA este programul cu stocuri
+		public string STOC = "DA";
+		// firma curenta, schimbata din DateFF
+		public string IdFirma = "";
 		public StatusBar Bar1;
 		public ToolTip ToolTip1 = new ToolTip();
+		// panoul cu numele firmei (Bar1.Panels[1])
+		public StatusBarPanel Panel3;
 		private MainMenu mainMenu1;
+		private MenuItem menuItem5;
 		private MenuItem menuIesire;
 		private MenuItem menuEFacturaUM;
 
@@ -29,6 +37,7 @@ namespace MimeDor
 		private void InitializeComponent()
 		{
 			this.mainMenu1 = new MainMenu();
+			this.menuItem5 = new MenuItem("Date firma", new EventHandler(this.menuItem5_Click));
 			this.menuIesire = new MenuItem("Iesire", new EventHandler(this.menuIesire_Click));
 			// rapoarte si configurari
 			this.mainMenu1.MenuItems.Add("Jurnal cumparari", new EventHandler(this.menuJurnalCumparari_Click));
@@ -37,6 +46,7 @@ namespace MimeDor
 			this.mainMenu1.MenuItems.Add("Grafice", new EventHandler(this.menuGrafice_Click));
 			this.mainMenu1.MenuItems.Add("Facturi externe", new EventHandler(this.menuFacturiEx_Click));
 			this.menuEFacturaUM = new MenuItem("e-Factura UM", new EventHandler(this.menuEFacturaUM_Click));
+			this.mainMenu1.MenuItems.Add(this.menuItem5);
 			this.mainMenu1.MenuItems.Add(this.menuEFacturaUM);
 			this.mainMenu1.MenuItems.Add(this.menuIesire);
 			this.mainMenu1.MenuItems.Add("Agenti", new EventHandler(this.menuAgenti_Click));
@@ -53,7 +63,8 @@ namespace MimeDor
 			this.Bar1 = new StatusBar();
 			this.Bar1.ShowPanels = true;
 			this.Bar1.Panels.Add(new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Contents });
-			this.Bar1.Panels.Add(new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Spring });
+			this.Panel3 = new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Spring };
+			this.Bar1.Panels.Add(this.Panel3);
 			this.Controls.Add(this.Bar1);
 			this.IsMdiContainer = true;
 			this.Menu = this.mainMenu1;
@@ -129,6 +140,22 @@ namespace MimeDor
 			f.DF = d;
 			f.uu = user;
 			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		// Date firma; DateFF il cheama si dupa autorizarea e-Factura
+		public void menuItem5_Click(object sender, EventArgs e)
+		{
+			DateFF f = new DateFF();
+			f.Conect = Conect;
+			f.IdFirma = d.IdFirma;
+			f.DIR = DIR;
+			f.K = f.mm = this;
+			f.Us = f.Utilizator = user;
+			f.STOC = STOC;
+			// licenta pe firma din firma.mid: codul fiscal ramane al licentei
+			f.firmamid = File.Exists(DIR + "/firma.mid");
 			f.MdiParent = this;
 			f.Show();
 		}
