@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using MimeDor;
 using Xunit;
@@ -31,6 +34,9 @@ namespace Teste
 				WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
 			}
 			server.BnrOprit = bnrOprit;
+			// fonturile PDF, ca la pornirea programului (Main)
+			if (PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver == null)
+				PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver = new PdfSharp.Snippets.Font.FailsafeFontResolver();
 			m = Comun.Porneste();
 			Conect = m.Conect;
 			mb = new MidBase(Conect);
@@ -38,9 +44,45 @@ namespace Teste
 				mb.ExecSqlFara("insert into valute (Valuta) values ('" + m + "')");
 		}
 
-		public void Dispose() { m?.Close(); }
+		public void Dispose() { m?.Close(); Directory.SetCurrentDirectory(dir); }
+		readonly string dir = Directory.GetCurrentDirectory();
 
 		static T C<T>(Form f, string nume) where T : Control => Comun.Control<T>(f, nume);
+
+		// raspunde ferestrelor modale ale tiparirii ca utilizatorul: dialogul imprimantei si al salvarii cu
+		// butonul lor implicit, previzualizarea se inchide; mesajele raman la Dialoguri
+		static void CuDialoguri(Action a)
+		{
+			EventHandler h = (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					if (f.Visible && f.Modal && f is PrintPreviewDialog) f.Close();
+					else if (f.Visible && f.Modal && f.AcceptButton != null) ((Button)f.AcceptButton).PerformClick();
+			};
+			Application.Idle += h;
+			try { a(); }
+			finally { Application.Idle -= h; }
+		}
+
+		static string Text(string pdf)
+		{
+			Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+			string text = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return p.ExitCode == 0 ? text : "";
+		}
+
+		// textul PDF-ului nou scris de imprimanta PDF (cups-pdf, in ~/PDF) care contine "caut"
+		static string LaImprimanta(string[] inainte, string caut)
+		{
+			string dosar = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+			for (Stopwatch t = Stopwatch.StartNew(); t.Elapsed.TotalSeconds < 60; Thread.Sleep(200))
+				foreach (string f in Directory.GetFiles(dosar).Except(inainte))
+					if (Text(f).Contains(caut)) return Text(f);
+			return null;
+		}
+
+		static string[] PdfVechi() => Directory.GetFiles(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"));
 
 		static string Randuri(ListView l, int de = 0) => string.Join("\n", l.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(de).Select(x => x.Text))));
 
@@ -134,6 +176,93 @@ namespace Teste
 				"15 - 03 - 2024|Chitanta : CH 2|Incasare - Client D|497.00|-|-|-\n" +
 				"||||||\n" +
 				"||TOTAL|766.00|300.00|50.00|20.00", Randuri(C<ListView>(f, "Lista"), 1));
+		}
+
+		[Fact]
+		public void DispozitiaTastataSeInregistreazaSiSeTipareste()
+		{
+			Baza();
+			mb.ExecSqlFara("insert into angajati (Nume,Bi,Functie,IdFirma) values ('Ion Pop','AB 123456','Casier',1)");
+			Dispozitie f = Comun.Deschide<Dispozitie>(m, "Dispozitii de plata/incasare");
+			f.DP1.Value = new DateTime(2024, 3, 15);
+			C<ComboBox>(f, "ComboAct").SelectedIndex = 0;
+			C<ComboBox>(f, "ComboAng").SelectedIndex = 0;
+			f.SumaT.Text = "200";
+			C<ComboBox>(f, "ExpT").Text = "Avans salariu";
+			// plata mai mare decat soldul casei (0): codul nu o refuza
+			using (var d = new Dialoguri())
+			{
+				C<Button>(f, "button1").PerformClick();
+				Assert.Equal(new[] { "S-a introdus operatiunea din casa in baza de date !!!" }, d.Mesaje);
+			}
+			ListView l = C<ListView>(f, "Lista");
+			Assert.Equal("1.|DP|1|Ion Pop|15-03-2024|200|RON|Avans salariu||Casier|AB 123456", Randuri(l).Split('\n')[0]);
+			l.Items[0].Selected = true;
+			string[] vechi = PdfVechi();
+			using (var d = new Dialoguri())
+			{
+				CuDialoguri(() => C<Button>(f, "button5").PerformClick());
+				Assert.Empty(d.Mesaje);
+			}
+			// sub Mono (libgdiplus) pe imprimanta raman doar primele texte ale paginii: antetul dispozitiei
+			Assert.Contains("Dispozitie de PLATA din 15-03-2024 (1)", LaImprimanta(vechi, "UNITATEA : Firma mea"));
+		}
+
+		[Fact]
+		public void RegistrulDeCasaDaSoldulPeRandSiIlDuceInZiuaUrmatoare()
+		{
+			Baza();
+			foreach (string sql in new[] {
+				"insert into chitante (Serie,Numar,An,Luna,Zi,Nume,Valoare,Tip,IdFirma,Mon) values ('CH',1,2024,3,13,'Client A',100,'Incasare',1,'RON')",
+				"insert into dispozitii (Nume,Plata,An,Luna,Zi,Suma,Exp,IdFirma,Mon,TipAct,NrAct) values ('Ion Pop',-1,2024,3,14,500,'Incasare avans',1,'RON',1,'1')",
+				"insert into dispozitii (Nume,Plata,An,Luna,Zi,Suma,Exp,IdFirma,Mon,TipAct,NrAct) values ('Ion Pop',1,2024,3,14,200,'Avans salariu',1,'RON',0,'2')",
+				"insert into alte_op (Nume,Val,Tip,NrDoc,An,Luna,Zi,Moneda,Exp,IdFirma) values ('Chirie',50,'Cash','D 2',2024,3,14,'RON','martie',1)",
+				"insert into dispozitii (Nume,Plata,An,Luna,Zi,Suma,Exp,IdFirma,Mon,TipAct,NrAct) values ('Ion Pop',1,2024,3,15,450,'Plata furnizor',1,'RON',0,'3')" })
+				Assert.True(mb.ExecSqlFara(sql));
+			Casa f = Comun.Deschide<Casa>(m, "Registru de casa");
+			f.DP1.Value = new DateTime(2024, 3, 14);
+			f.DP2.Value = new DateTime(2024, 3, 15, 0, 0, 10);
+			C<Button>(f, "button1").PerformClick();
+			// plata de 450 peste soldul de 350 nu e refuzata: soldul devine negativ
+			Assert.Equal("|||Sold Initial 14 - 03 - 2024|||100.00|\n1.|DI|1|Ion Pop - Incasare avans|500.00||600.00|\n2.|DP|2|Ion Pop - Avans salariu||200.00|400.00|\n" +
+				"3.|Cash|D 2|Chirie - martie||50.00|350.00|\n|||Sold Final 14 - 03 - 2024|500.00|250.00|350.00|\n|||||||\n" +
+				"|||Sold Initial 15 - 03 - 2024|||350.00|\n1.|DP|3|Ion Pop - Plata furnizor||450.00|-100.00|\n|||Sold Final 15 - 03 - 2024|0.00|450.00|-100.00|\n|||||||", Randuri(C<ListView>(f, "Lista")));
+			// registrul salvat in PDF (in PDF/ din folderul programului): o zi pe pagina, soldul final trece in ziua urmatoare
+			Directory.CreateDirectory(m.DIR + "/PDF");
+			Directory.SetCurrentDirectory(m.DIR);
+			using (var d = new Dialoguri())
+			{
+				CuDialoguri(() => C<Button>(f, "button3").PerformClick());
+				Assert.Equal(new[] { "Registrul de casa a fost salvat in format PDF." }, d.Mesaje);
+			}
+			string[] pag = Regex.Replace(Text(Directory.GetFiles(m.DIR + "/PDF").Single()), @"[ \n]+", " ").TrimEnd('\f', ' ').Split('\f');
+			Assert.Equal(2, pag.Length);
+			Assert.Contains("Sold Initial 14 - 03 - 2024 100.00", pag[0]);
+			Assert.Contains("RULAJ ZI 500.00 250.00 SOLD FINAL 350.00", pag[0]);
+			Assert.Contains("Sold Initial 15 - 03 - 2024 350.00", pag[1]);
+			Assert.Contains("RULAJ ZI 0.00 450.00 SOLD FINAL -100.00", pag[1]);
+		}
+
+		[Theory]
+		[InlineData("", 0, "Avans", "", "Nu ati introdus suma !!!")]
+		[InlineData("2OO", 0, "Avans", "", "Nu ati introdus o suma valida !!!")]
+		[InlineData("200", 0, "", "", "Nu ati introdus nici o explicatie !!!")]
+		[InlineData("200", -1, "Avans", "", "Nu ati selectat tipul actului de casa !!!")]
+		[InlineData("200", 2, "Avans", "", "Pentru bon fiscal, chitanta fiscala si ordin de incasare trebuie sa introduceti si numarul actului !!!")]
+		[InlineData("-200", 0, "Avans", "200", "Ati introdus o suma negativa. Se va introduce in baza de date cu semnul schimbat !!!")]
+		public void DispozitiaIncompletaNuSeInregistreaza(string suma, int act, string exp, string scris, string mesaj)
+		{
+			Baza();
+			Dispozitie f = Comun.Deschide<Dispozitie>(m, "Dispozitii de plata/incasare");
+			C<ComboBox>(f, "ComboAct").SelectedIndex = act;
+			f.SumaT.Text = suma;
+			C<ComboBox>(f, "ExpT").Text = exp;
+			using (var d = new Dialoguri())
+			{
+				C<Button>(f, "button1").PerformClick();
+				Assert.Equal(mesaj, d.Mesaje[0]);
+			}
+			Assert.Equal(scris, string.Join(",", mb.ExecSql("select Suma from dispozitii").Cast<ArrayList>().Select(r => r[0])));
 		}
 	}
 }

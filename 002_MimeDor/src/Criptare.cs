@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Globalization;
 using System.Drawing;
 using System.Linq;
@@ -45,6 +46,16 @@ namespace MimeDor
 			foreach (char c in text.Normalize(NormalizationForm.FormD))
 				if (System.Globalization.CharUnicodeInfo.GetUnicodeCategory(c) != System.Globalization.UnicodeCategory.NonSpacingMark) sb.Append(c);
 			return sb.ToString().Normalize(NormalizationForm.FormC);
+		}
+
+		/// <summary>
+		/// Hash nou pentru linkul de autorizare e-Factura al firmei cu codul cui (DateFF.6): SHA-256 in hex
+		/// peste cod si un Guid nou, altul la fiecare autorizare.
+		/// </summary>
+		public string eFacturaGetNewHash(string cui)
+		{
+			using (var sha = System.Security.Cryptography.SHA256.Create())
+				return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(cui + Guid.NewGuid().ToString("N")))).Replace("-", "").ToLower();
 		}
 
 		/// <summary>
@@ -235,7 +246,30 @@ namespace MimeDor
 		{
 			return cod.ToUpper().StartsWith("RO") && CodFiscalValid(cod);
 		}
-	
+
+		/// <summary>
+		/// Cursul monedei din tabela curs pentru ziua data; 0 cand ziua nu are curs.
+		/// </summary>
+		public decimal GetCurs(string Moneda, DateTime data, string Conect, DateFirma DF)
+		{
+			decimal Curs = 0;
+			MidBase mb = new MidBase(Conect);
+			mb.DeschideBD();
+			using (SQLiteCommand c = GlobalClass.GlobalSqlite.CreateCommand())
+			{
+				c.CommandText = "select Valoare from curs where An=@p0 and Luna=@p1 and Zi=@p2 and Valuta=@p3";
+				c.Parameters.AddWithValue("@p0", data.Year);
+				c.Parameters.AddWithValue("@p1", data.Month);
+				c.Parameters.AddWithValue("@p2", data.Day);
+				c.Parameters.AddWithValue("@p3", Moneda);
+				using (SQLiteDataReader r = c.ExecuteReader())
+					while (r.Read())
+						try { Curs = Convert.ToDecimal(r[0].ToString()); }
+						catch { }
+			}
+			mb.InchideBD(false);
+			return Curs;
+		}
 
 		/// <summary>
 		/// La tastarea unei sume: virgula sau punctul devin separatorul zecimal al sistemului, ca suma
