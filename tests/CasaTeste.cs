@@ -40,8 +40,8 @@ namespace Teste
 			m = Comun.Porneste();
 			Conect = m.Conect;
 			mb = new MidBase(Conect);
-			foreach (string m in new[] { "EUR", "USD", "HUF" })
-				mb.ExecSqlFara("insert into valute (Valuta) values ('" + m + "')");
+			foreach (string v in new[] { "EUR", "USD", "HUF" })
+				mb.ExecSqlFara("insert into valute (Valuta) values ('" + v + "')");
 		}
 
 		public void Dispose() { m?.Close(); Directory.SetCurrentDirectory(dir); }
@@ -72,17 +72,16 @@ namespace Teste
 			return p.ExitCode == 0 ? text : "";
 		}
 
-		// textul PDF-ului nou scris de imprimanta PDF (cups-pdf, in ~/PDF) care contine "caut"
+		// imprimanta PDF (cups-pdf) scrie in ~/PDF; textul PDF-ului nou care contine "caut"
+		static string[] PdfVechi() => Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF")).GetFiles().Select(f => f.FullName).ToArray();
+
 		static string LaImprimanta(string[] inainte, string caut)
 		{
-			string dosar = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 			for (Stopwatch t = Stopwatch.StartNew(); t.Elapsed.TotalSeconds < 60; Thread.Sleep(200))
-				foreach (string f in Directory.GetFiles(dosar).Except(inainte))
+				foreach (string f in PdfVechi().Except(inainte))
 					if (Text(f).Contains(caut)) return Text(f);
 			return null;
 		}
-
-		static string[] PdfVechi() => Directory.GetFiles(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"));
 
 		static string Randuri(ListView l, int de = 0) => string.Join("\n", l.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(de).Select(x => x.Text))));
 
@@ -250,7 +249,7 @@ namespace Teste
 		[InlineData("200", -1, "Avans", "", "Nu ati selectat tipul actului de casa !!!")]
 		[InlineData("200", 2, "Avans", "", "Pentru bon fiscal, chitanta fiscala si ordin de incasare trebuie sa introduceti si numarul actului !!!")]
 		[InlineData("-200", 0, "Avans", "200", "Ati introdus o suma negativa. Se va introduce in baza de date cu semnul schimbat !!!")]
-		public void DispozitiaIncompletaNuSeInregistreaza(string suma, int act, string exp, string scris, string mesaj)
+		public void DispozitiaSeVerificaInainteDeInregistrare(string suma, int act, string exp, string scris, string mesaj)
 		{
 			Baza();
 			Dispozitie f = Comun.Deschide<Dispozitie>(m, "Dispozitii de plata/incasare");
