@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace MimeDor
@@ -15,9 +16,16 @@ namespace MimeDor
 		public UserP user = new UserP();
 		// true cat timp programul este in perioada de proba
 		public bool trial = false;
+		// varianta programului (NU, DA, EASY, MAGAZIN, SEDONA, NOTAR): DA este programul cu stocuri
+		public string STOC = "DA";
+		// firma curenta, schimbata din DateFF
+		public string IdFirma = "";
 		public StatusBar Bar1;
 		public ToolTip ToolTip1 = new ToolTip();
+		// panoul cu numele firmei (Bar1.Panels[1])
+		public StatusBarPanel Panel3;
 		private MainMenu mainMenu1;
+		private MenuItem menuItem5;
 		private MenuItem menuIesire;
 		private MenuItem menuEFacturaUM;
 
@@ -29,6 +37,7 @@ namespace MimeDor
 		private void InitializeComponent()
 		{
 			this.mainMenu1 = new MainMenu();
+			this.menuItem5 = new MenuItem("Date firma", new EventHandler(this.menuItem5_Click));
 			this.menuIesire = new MenuItem("Iesire", new EventHandler(this.menuIesire_Click));
 			// rapoarte si configurari
 			this.mainMenu1.MenuItems.Add("Jurnal cumparari", new EventHandler(this.menuJurnalCumparari_Click));
@@ -37,6 +46,7 @@ namespace MimeDor
 			this.mainMenu1.MenuItems.Add("Grafice", new EventHandler(this.menuGrafice_Click));
 			this.mainMenu1.MenuItems.Add("Facturi externe", new EventHandler(this.menuFacturiEx_Click));
 			this.menuEFacturaUM = new MenuItem("e-Factura UM", new EventHandler(this.menuEFacturaUM_Click));
+			this.mainMenu1.MenuItems.Add(this.menuItem5);
 			this.mainMenu1.MenuItems.Add(this.menuEFacturaUM);
 			this.mainMenu1.MenuItems.Add(this.menuIesire);
 			this.mainMenu1.MenuItems.Add("Agenti", new EventHandler(this.menuAgenti_Click));
@@ -50,10 +60,17 @@ namespace MimeDor
 				new MenuItem("Evidenta furnizori marfa", new EventHandler(this.menuEvidentaFur_Click)),
 				new MenuItem("Facturi furnizori si plati", new EventHandler(this.menuFacturiFurnizori_Click)),
 				new MenuItem("Jurnal vanzari", new EventHandler(this.menuJurnalV_Click)) });
+			// casa
+			this.mainMenu1.MenuItems.Add("Casa", new MenuItem[] {
+				new MenuItem("Registru de casa", new EventHandler(this.menuCasa_Click)),
+				new MenuItem("Dispozitii de plata/incasare", new EventHandler(this.menuDispozitie_Click)),
+				new MenuItem("Bilete la ordin", new EventHandler(this.menuBileteOrdin_Click)),
+				new MenuItem("Jurnal incasari si plati", new EventHandler(this.menuJurnalIncasariPlati_Click)) });
 			this.Bar1 = new StatusBar();
 			this.Bar1.ShowPanels = true;
 			this.Bar1.Panels.Add(new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Contents });
-			this.Bar1.Panels.Add(new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Spring });
+			this.Panel3 = new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Spring };
+			this.Bar1.Panels.Add(this.Panel3);
 			this.Controls.Add(this.Bar1);
 			this.IsMdiContainer = true;
 			this.Menu = this.mainMenu1;
@@ -129,6 +146,22 @@ namespace MimeDor
 			f.DF = d;
 			f.uu = user;
 			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		// Date firma; DateFF il cheama si dupa autorizarea e-Factura
+		public void menuItem5_Click(object sender, EventArgs e)
+		{
+			DateFF f = new DateFF();
+			f.Conect = Conect;
+			f.IdFirma = d.IdFirma;
+			f.DIR = DIR;
+			f.K = f.mm = this;
+			f.Us = f.Utilizator = user;
+			f.STOC = STOC;
+			// licenta pe firma din firma.mid: codul fiscal ramane al licentei
+			f.firmamid = File.Exists(DIR + "/firma.mid");
 			f.MdiParent = this;
 			f.Show();
 		}
@@ -263,6 +296,51 @@ namespace MimeDor
 			f.Conect = Conect;
 			f.DF = d;
 			f.DIR = DIR;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+	
+
+		private void menuCasa_Click(object sender, EventArgs e)
+		{
+			Casa f = new Casa();
+			f.Conect = Conect;
+			f.DF = d;
+			f.uu = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuDispozitie_Click(object sender, EventArgs e)
+		{
+			Dispozitie f = new Dispozitie();
+			f.Conect = Conect;
+			f.DF = d;
+			f.uu = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuBileteOrdin_Click(object sender, EventArgs e)
+		{
+			BileteOrdin f = new BileteOrdin();
+			f.Conect = Conect;
+			f.DF = d;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuJurnalIncasariPlati_Click(object sender, EventArgs e)
+		{
+			Jurnal_Incasari_Plati f = new Jurnal_Incasari_Plati();
+			f.Conect = Conect;
+			f.DF = d;
 			f.Us = user;
 			f.ToolTip1 = ToolTip1;
 			f.MdiParent = this;
