@@ -28,6 +28,7 @@ namespace MimeDor
 		private MenuItem menuItem5;
 		private MenuItem menuIesire;
 		private MenuItem menuEFacturaUM;
+		private MenuItem menuRegistruFacturi;
 
 		public Meniu()
 		{
@@ -47,6 +48,8 @@ namespace MimeDor
 			this.mainMenu1.MenuItems.Add("Facturi externe", new EventHandler(this.menuFacturiEx_Click));
 			this.menuEFacturaUM = new MenuItem("e-Factura UM", new EventHandler(this.menuEFacturaUM_Click));
 			this.mainMenu1.MenuItems.Add(this.menuItem5);
+			this.menuRegistruFacturi = new MenuItem("Registru facturi", new EventHandler(this.menuRegistruFacturi_Click));
+			this.mainMenu1.MenuItems.Add(this.menuRegistruFacturi);
 			this.mainMenu1.MenuItems.Add(this.menuEFacturaUM);
 			this.mainMenu1.MenuItems.Add(this.menuIesire);
 			this.mainMenu1.MenuItems.Add("Agenti", new EventHandler(this.menuAgenti_Click));
@@ -169,6 +172,19 @@ namespace MimeDor
 		private void menuIesire_Click(object sender, EventArgs e)
 		{
 			this.Close();
+		}
+
+		private void menuRegistruFacturi_Click(object sender, EventArgs e)
+		{
+			RFactura f = new RFactura();
+			f.Conect = Conect;
+			f.DF = d;
+			f.uu = user;
+			f.DIR = DIR;
+			f.ListaC = System.Drawing.Color.FromArgb(237, 243, 252);
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
 		}
 
 		private void menuEFacturaUM_Click(object sender, EventArgs e)
