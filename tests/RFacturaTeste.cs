@@ -232,7 +232,10 @@ namespace Teste
 			}
 			finally
 			{
-				Ruleaza("certmgr", "-del -c My " + cert.Thumbprint);
+				// certmgr sterge dupa "Unique Hash"-ul din lista lui
+				string[] l = Ruleaza("certmgr", "-list -c My").Split('\n');
+				int i = Array.FindIndex(l, r => r.Contains("Serial Number: " + cert.SerialNumber));
+				Ruleaza("certmgr", "-del -c My " + l.Skip(i).First(r => r.Contains("Unique Hash:")).Split(':')[1].Trim());
 			}
 		}
 
