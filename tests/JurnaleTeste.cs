@@ -31,12 +31,6 @@ namespace Teste
 		static T C<T>(object o, string nume) => (T)o.GetType().GetField(nume, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
 		// fereastra deschisa din meniul programului
-		static T Deschide<T>(Meniu m, string meniu) where T : Form
-		{
-			m.Menu.MenuItems.Cast<MenuItem>().Single(i => i.Text == meniu).PerformClick();
-			return m.MdiChildren.OfType<T>().Single();
-		}
-
 		// lasa ferestrele sa lucreze pana la conditie (firele de fundal ale rapoartelor); fara pompa cand firul
 		// de fundal isi deschide singur dialogul modal (il inchide tot el, prin Dialoguri)
 		static void Asteapta(Func<bool> gata, bool pompa = true)
@@ -64,7 +58,7 @@ namespace Teste
 			using (Meniu m = Program.FereastraPrincipala(DIR, rez))
 			{
 				m.Show();
-				JurnalCumparari f = Deschide<JurnalCumparari>(m, "Jurnal cumparari");
+				JurnalCumparari f = Comun.Deschide<JurnalCumparari>(m, "Jurnal cumparari");
 				C<DateTimePicker>(f, "DP1").Value = new DateTime(2025, 3, 1);
 				C<DateTimePicker>(f, "DP2").Value = new DateTime(2025, 3, 31);
 				C<Button>(f, "button1").PerformClick();
@@ -93,7 +87,7 @@ namespace Teste
 		static ListView D394(Meniu m, out string fisier, Dialoguri d)
 		{
 			m.Show();
-			D394 f = Deschide<D394>(m, "Declaratia 394");
+			D394 f = Comun.Deschide<D394>(m, "Declaratia 394");
 			C<ComboBox>(f, "ComboSem").SelectedIndex = 9;
 			C<ComboBox>(f, "ComboAn").SelectedItem = "2025";
 			ListView l = C<ListView>(f, "Lista");
@@ -166,7 +160,7 @@ namespace Teste
 			using (Meniu m = Program.FereastraPrincipala(DIR, rez))
 			{
 				m.Show();
-				FisaFurnizor f = Deschide<FisaFurnizor>(m, "Fisa furnizor");
+				FisaFurnizor f = Comun.Deschide<FisaFurnizor>(m, "Fisa furnizor");
 				C<ComboBox>(f, "ComboC").SelectedIndex = 5;
 				C<CheckBox>(f, "CheckP").Checked = true;
 				C<DateTimePicker>(f, "DP1").Value = new DateTime(2025, 3, 1);
@@ -193,7 +187,7 @@ namespace Teste
 			using (Meniu m = Program.FereastraPrincipala(DIR, rez))
 			{
 				m.Show();
-				GraficeCriterii f = Deschide<GraficeCriterii>(m, "Grafice");
+				GraficeCriterii f = Comun.Deschide<GraficeCriterii>(m, "Grafice");
 				ComboBox cat = C<ComboBox>(f, "ComboCat");
 				Assert.Equal(new[] { "", " - Bauturi", " - Bauturi - Apa", " - Paine" }, cat.Items.Cast<string>());
 				cat.SelectedIndex = 2;
@@ -215,7 +209,7 @@ namespace Teste
 			using (Dialoguri d = new Dialoguri())
 			{
 				m.Show();
-				FacturiEx f = Deschide<FacturiEx>(m, "Facturi externe");
+				FacturiEx f = Comun.Deschide<FacturiEx>(m, "Facturi externe");
 				C<TextBox>(f, "ModelT").Text = "Model Beta";
 				C<Button>(f, "button2").PerformClick();
 				C<TextBox>(f, "ModelT").Text = "Model Beta";

@@ -27,7 +27,6 @@ namespace MimeDor
 		private MainMenu mainMenu1;
 		private MenuItem menuItem5;
 		private MenuItem menuIesire;
-		private MenuItem menuEFacturaUM;
 		private MenuItem menuRegistruFacturi;
 
 		public Meniu()
@@ -40,22 +39,20 @@ namespace MimeDor
 			this.mainMenu1 = new MainMenu();
 			this.menuItem5 = new MenuItem("Date firma", new EventHandler(this.menuItem5_Click));
 			this.menuIesire = new MenuItem("Iesire", new EventHandler(this.menuIesire_Click));
-			// rapoarte si configurari
-			this.mainMenu1.MenuItems.Add("Jurnal cumparari", new EventHandler(this.menuJurnalCumparari_Click));
-			this.mainMenu1.MenuItems.Add("Declaratia 394", new EventHandler(this.menuD394_Click));
-			this.mainMenu1.MenuItems.Add("Fisa furnizor", new EventHandler(this.menuFisaFurnizor_Click));
-			this.mainMenu1.MenuItems.Add("Grafice", new EventHandler(this.menuGrafice_Click));
-			this.mainMenu1.MenuItems.Add("Facturi externe", new EventHandler(this.menuFacturiEx_Click));
-			this.menuEFacturaUM = new MenuItem("e-Factura UM", new EventHandler(this.menuEFacturaUM_Click));
-			this.mainMenu1.MenuItems.Add(this.menuItem5);
 			this.menuRegistruFacturi = new MenuItem("Registru facturi", new EventHandler(this.menuRegistruFacturi_Click));
-			this.mainMenu1.MenuItems.Add(this.menuRegistruFacturi);
-			this.mainMenu1.MenuItems.Add(this.menuEFacturaUM);
-			this.mainMenu1.MenuItems.Add(this.menuIesire);
-			this.mainMenu1.MenuItems.Add("Agenti", new EventHandler(this.menuAgenti_Click));
-			this.mainMenu1.MenuItems.Add("Angajati", new EventHandler(this.menuAngajati_Click));
-			this.mainMenu1.MenuItems.Add("Cota TVA produse", new EventHandler(this.menuCotaTva_Click));
-			this.mainMenu1.MenuItems.Add("Stergere licenta", new EventHandler(this.menuDeInreg_Click));
+			// firma, personalul, licenta
+			this.mainMenu1.MenuItems.Add("Firma", new MenuItem[] {
+				this.menuItem5,
+				new MenuItem("Agenti", new EventHandler(this.menuAgenti_Click)),
+				new MenuItem("Angajati", new EventHandler(this.menuAngajati_Click)),
+				new MenuItem("Cota TVA produse", new EventHandler(this.menuCotaTva_Click)),
+				new MenuItem("Stergere licenta", new EventHandler(this.menuDeInreg_Click)),
+				new MenuItem("-"),
+				this.menuIesire });
+			// documentele emise
+			this.mainMenu1.MenuItems.Add("Documente", new MenuItem[] {
+				this.menuRegistruFacturi,
+				new MenuItem("Facturi externe", new EventHandler(this.menuFacturiEx_Click)) });
 			// stocul si furnizorii, vanzarile
 			this.mainMenu1.MenuItems.Add("Stoc", new MenuItem[] {
 				new MenuItem("Fisa produs", new EventHandler(this.menuFisaProdus_Click)),
@@ -69,6 +66,12 @@ namespace MimeDor
 				new MenuItem("Dispozitii de plata/incasare", new EventHandler(this.menuDispozitie_Click)),
 				new MenuItem("Bilete la ordin", new EventHandler(this.menuBileteOrdin_Click)),
 				new MenuItem("Jurnal incasari si plati", new EventHandler(this.menuJurnalIncasariPlati_Click)) });
+			// rapoarte
+			this.mainMenu1.MenuItems.Add("Rapoarte", new MenuItem[] {
+				new MenuItem("Jurnal cumparari", new EventHandler(this.menuJurnalCumparari_Click)),
+				new MenuItem("Declaratia 394", new EventHandler(this.menuD394_Click)),
+				new MenuItem("Fisa furnizor", new EventHandler(this.menuFisaFurnizor_Click)),
+				new MenuItem("Grafice", new EventHandler(this.menuGrafice_Click)) });
 			this.Bar1 = new StatusBar();
 			this.Bar1.ShowPanels = true;
 			this.Bar1.Panels.Add(new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Contents });
@@ -185,14 +188,6 @@ namespace MimeDor
 			f.ToolTip1 = ToolTip1;
 			f.MdiParent = this;
 			f.Show();
-		}
-
-		private void menuEFacturaUM_Click(object sender, EventArgs e)
-		{
-			eFactura_um f = new eFactura_um();
-			f.DF = d;
-			f.uu = user;
-			f.ShowDialog();
 		}
 
 		private void menuAgenti_Click(object sender, EventArgs e)
