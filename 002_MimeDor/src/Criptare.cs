@@ -270,5 +270,36 @@ namespace MimeDor
 			mb.InchideBD(false);
 			return Curs;
 		}
+
+		/// <summary>
+		/// Cota TVA in procente intregi din TVA si valoarea fara TVA: (19, 100) da 19. Valoarea 0 arunca
+		/// DivideByZeroException, pe care apelantii o prind.
+		/// </summary>
+		public decimal GetCTVA(decimal tva, decimal valoare)
+		{
+			return Math.Round(tva / valoare * 100, 0, MidpointRounding.AwayFromZero);
+		}
+
+		/// <summary>
+		/// Casa de marcat accepta comenzi in afara bonului (sertarul, TiparesteBF.TiparesteSertar): modelele DATECS.
+		/// </summary>
+		public bool GetComenziCase(string casa)
+		{
+			return casa == "DATECS" || casa == "DATECS (toate modelele)" || casa == "DATECS (discount)" || casa == "DATECS MP-55B" || casa == "DATECS MP-55 1" || casa == "DATECS MP-5000";
+		}
+
+		/// <summary>
+		/// La tastarea unei sume: virgula sau punctul devin separatorul zecimal al sistemului, ca suma
+		/// sa se citeasca cu Convert.ToDecimal; cursorul ramane la locul lui.
+		/// </summary>
+		public void Virgula(TextBox t, KeyEventArgs e)
+		{
+			string sep = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+			string text = t.Text.Replace(",", sep).Replace(".", sep);
+			if (text == t.Text) return;
+			int poz = t.SelectionStart;
+			t.Text = text;
+			t.SelectionStart = poz;
+		}
 	}
 }

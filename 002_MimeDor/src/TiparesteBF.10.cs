@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data.SQLite;
-using FPcore;
 using RKLib.ExportData;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -6,15 +6,11 @@ using XML2DBF;
 using System.Diagnostics;
 using System.Data.OleDb;
 using QRCoder;
-using CountryValidator;
-using ProductCodeValidator;
 using System.Dynamic;
 using System.Runtime.InteropServices;
 using System.Drawing.Printing;
 using Newtonsoft.Json;
 using static System.Net.Mime.MediaTypeNames;
-using WindowsInput;
-using WindowsInput.Native;
 
 
 

@@ -12,7 +12,6 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Converters;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using WindowsInput;
 
 namespace MimeDor
 {
