@@ -60,6 +60,12 @@ namespace MimeDor
 				new MenuItem("Evidenta furnizori marfa", new EventHandler(this.menuEvidentaFur_Click)),
 				new MenuItem("Facturi furnizori si plati", new EventHandler(this.menuFacturiFurnizori_Click)),
 				new MenuItem("Jurnal vanzari", new EventHandler(this.menuJurnalV_Click)) });
+			// casa
+			this.mainMenu1.MenuItems.Add("Casa", new MenuItem[] {
+				new MenuItem("Registru de casa", new EventHandler(this.menuCasa_Click)),
+				new MenuItem("Dispozitii de plata/incasare", new EventHandler(this.menuDispozitie_Click)),
+				new MenuItem("Bilete la ordin", new EventHandler(this.menuBileteOrdin_Click)),
+				new MenuItem("Jurnal incasari si plati", new EventHandler(this.menuJurnalIncasariPlati_Click)) });
 			this.Bar1 = new StatusBar();
 			this.Bar1.ShowPanels = true;
 			this.Bar1.Panels.Add(new StatusBarPanel() { AutoSize = StatusBarPanelAutoSize.Contents });
@@ -290,6 +296,51 @@ namespace MimeDor
 			f.Conect = Conect;
 			f.DF = d;
 			f.DIR = DIR;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+	
+
+		private void menuCasa_Click(object sender, EventArgs e)
+		{
+			Casa f = new Casa();
+			f.Conect = Conect;
+			f.DF = d;
+			f.uu = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuDispozitie_Click(object sender, EventArgs e)
+		{
+			Dispozitie f = new Dispozitie();
+			f.Conect = Conect;
+			f.DF = d;
+			f.uu = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuBileteOrdin_Click(object sender, EventArgs e)
+		{
+			BileteOrdin f = new BileteOrdin();
+			f.Conect = Conect;
+			f.DF = d;
+			f.Us = user;
+			f.ToolTip1 = ToolTip1;
+			f.MdiParent = this;
+			f.Show();
+		}
+
+		private void menuJurnalIncasariPlati_Click(object sender, EventArgs e)
+		{
+			Jurnal_Incasari_Plati f = new Jurnal_Incasari_Plati();
+			f.Conect = Conect;
+			f.DF = d;
 			f.Us = user;
 			f.ToolTip1 = ToolTip1;
 			f.MdiParent = this;
