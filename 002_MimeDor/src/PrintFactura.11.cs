@@ -1,5 +1,6 @@
 using System;
 using System.Net.Mail;
+using RKLib.ExportData;
 using System.IO.Compression;
 using System.Net.Sockets;
 using ICSharpCode.SharpZipLib.Zip;

@@ -22,6 +22,7 @@ using PdfSharp.Drawing;
 using PdfSharp.Drawing.Layout;
 using PdfSharp.Pdf;
 using QRCoder;
+using RKLib.ExportData;
 namespace MimeDor
 {
     public partial class PrintFactura

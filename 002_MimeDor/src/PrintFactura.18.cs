@@ -13,6 +13,7 @@ using Microsoft.Win32;
 using System.Windows.Forms.VisualStyles;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
+using RKLib.ExportData;
 using System.Drawing.Printing;
 using System.Windows.Forms.DataVisualization.Charting;
 using MimeDor;

@@ -4,6 +4,7 @@ using System.IO.Ports;
 using System.Drawing.Printing;
 using System.Drawing;
 using System.Windows.Forms;
+using RKLib.ExportData;
 using System.Data.Odbc;
 using System.Net.Mail;
 using System.Windows.Forms.DataVisualization.Charting;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Net.Security;
+using RKLib.ExportData;
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Printing;

@@ -1,4 +1,5 @@
 using QRCoder;
+using RKLib.ExportData;
 using System;
 using System.Collections;
 using System.Drawing;
