@@ -154,7 +154,7 @@ namespace Teste
 		{
 			DF.Mon = mon;
 			string t = Text(Factura(Linii(new[] { "Servicii", "1", suma, suma, "0" }), DIR + "/x.pdf").PDF_PrintA4_1_1());
-			Assert.Contains("suma de : " + decimal.Parse(suma).ToString("N2") + " " + mon + " " + litere, t);
+			Assert.Contains("suma de : " + new Criptare().transf(decimal.Parse(suma)) + " " + mon + " " + litere, t);
 		}
 
 		[Theory]
