@@ -242,6 +242,7 @@ namespace Teste
 				g.Rows[1].Cells[1].Value = "tne";
 				Apasa(f, "button1");
 			}
+			f.Close();
 			XElement x = XDocument.Parse(new eFactura(Conect, DF).GetXmlFactura(IdFac)).Root;
 			// nemapata, unitatea trece asa cum e scrisa
 			Assert.Equal(new[] { "BUC", "TNE" }, x.Descendants(cbc + "InvoicedQuantity").Select(q => (string)q.Attribute("unitCode")));
