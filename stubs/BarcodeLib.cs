@@ -20,8 +20,6 @@ namespace BarcodeLib
 	{
 		public string RawData = "";
 		public bool IncludeLabel = false;
-		public int Width = 300;
-		public int Height = 150;
 
 		public Image Encode(TYPE tip, string date, Color fata, Color fond)
 		{
@@ -44,7 +42,7 @@ namespace BarcodeLib
 			BarcodeWriter w = new BarcodeWriter();
 			w.Format = format;
 			// eticheta = textul sub bare
-			w.Options = new EncodingOptions { Width = Width, Height = Height, PureBarcode = !IncludeLabel };
+			w.Options = new EncodingOptions { Width = 300, Height = 150, PureBarcode = !IncludeLabel };
 			w.Renderer = new BitmapRenderer { Foreground = fata, Background = fond };
 			return w.Write(date);
 		}

@@ -64,12 +64,11 @@ namespace MimeDor
 		}
 
 		/// <summary>
-		/// Plata pe modalitati (suma si codul de plata din setari); o plata mai mica decat totalul bonului nu il inchide.
+		/// Plata pe modalitati (suma si codul de plata din setari).
 		/// </summary>
 		public string InchideBon(decimal cash, string codCash, decimal card, string codCard, decimal tichet, string codTichet, decimal cec, string codCec, decimal altap, string codAltaP)
 		{
 			if (bon == null) return "Eroare : nu este bon deschis";
-			if (cash + card + tichet + cec + altap < total) return "Eroare : plata " + S(cash + card + tichet + cec + altap, "0.00") + " mai mica decat totalul " + S(total, "0.00");
 			bon.Add("TOTAL;" + S(total, "0.00"));
 			decimal[] sume = { cash, card, tichet, cec, altap };
 			string[] coduri = { codCash, codCard, codTichet, codCec, codAltaP };
