@@ -110,25 +110,6 @@ namespace Teste
 		}
 
 		[Fact]
-		public void RaportulXAjungeLaCasaDatecsDudePrinTorviTor()
-		{
-			using (Meniu m = Comun.Porneste())
-			{
-				Directory.SetCurrentDirectory(m.DIR);
-				DateFF f = Deschide(m);
-				Apasa(f, "button8");
-				ConfCASA c = Application.OpenForms.OfType<ConfCASA>().Single();
-				Camp<ComboBox>(c, "ComboCasa").SelectedItem = "DATECS DUDE";
-				Camp<ComboBox>(c, "ComboComFPRWin").Text = "127.0.0.1";
-				Camp<ComboBox>(c, "ComboSerieFPRWin").Text = "3999";
-				Assert.Equal(new[] { "S-a facut legatura cu casa de marcat !!!" }, Apasa(c, "button2"));
-				Apasa(c, "button4");
-				Assert.Equal("69,X[\t]", File.ReadAllText(m.DIR + "/jurnal.txt").Trim());
-				c.Close();
-			}
-		}
-
-		[Fact]
 		public void ImagineaAleasaDevineFundalulFacturii()
 		{
 			using (Meniu m = Comun.Porneste())

@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.IO.Ports;
 using System.Linq;
@@ -60,7 +59,6 @@ namespace MimeDor
             BFProtocol = Asezare.C(p, null, new CheckBox { Text = "Protocol de activare" });
             ScadeReg = Asezare.C(p, null, new CheckBox { Text = "Bonurile in registrul de casa" });
             ScadeZ = Asezare.C(p, null, new CheckBox { Text = "Raportul Z in registrul de casa" });
-            // DATECS DUDE prin TorviTor
             button2 = Asezare.B(p, "Test conexiune", button2_Click);
             button4 = Asezare.B(p, "Raport X", button4_Click);
             button6 = Asezare.B(p, "", null);

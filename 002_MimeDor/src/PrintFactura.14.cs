@@ -12,6 +12,7 @@ using System.Windows;
 
 
 using Newtonsoft.Json;
+using SharpCompress.Common;
 using static btnQuadatixOnline.RapoarteFacturaOnline;
 
 namespace MimeDor

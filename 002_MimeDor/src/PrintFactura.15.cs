@@ -23,6 +23,7 @@ using PdfSharp.Drawing.Layout;
 using PdfSharp.Pdf;
 using QRCoder;
 using RKLib.ExportData;
+using SignInvoice;
 namespace MimeDor
 {
     public partial class PrintFactura

@@ -10,6 +10,7 @@ using System.Net.NetworkInformation;
 using System.IO.Ports;
 
 
+using SignInvoice;
 using QRCoder;
 
 using Newtonsoft.Json;

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using System.Security.Cryptography.X509Certificates;
 
 using System.Drawing;
+using SignInvoice;
 using System.Drawing.Printing;
 
 namespace MimeDor
