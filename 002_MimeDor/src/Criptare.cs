@@ -59,6 +59,14 @@ namespace MimeDor
 		}
 
 		/// <summary>
+		/// Textul fara accente (é, ö, ő...): se scot ca diacriticele.
+		/// </summary>
+		public string RemoveAccents(string text)
+		{
+			return RemoveDiacritics(text);
+		}
+
+		/// <summary>
 		/// Toate controalele ferestrei, cu cele din interiorul lor; se cheama dupa InitializeComponent.
 		/// </summary>
 		public List<Control> FindAllControls(Control parinte)

@@ -480,7 +480,7 @@ namespace MimeDor
                             // must be only a "SECTOR 1" to "SECTOR 6" label. "Sector 3" reduces to
                             // "" and passes. "Bucuresti Sector 3" leaves "BUCURESTI" and is
                             // rejected.
-                            if (new Criptare().RemoveDiacritics(new Criptare().RemoveDiacritics(ListaFac.Items[i].SubItems[12].Text.ToString().ToUpper())).IndexOf("BUCURESTI") >= 0)
+                            if (new Criptare().RemoveDiacritics(new Criptare().RemoveAccents(ListaFac.Items[i].SubItems[12].Text.ToString().ToUpper())).IndexOf("BUCURESTI") >= 0)
                             {
                                 String Ora = ListaFac.Items[i].SubItems[45].Text.ToString().ToUpper().Replace("SECTOR 1", "").Replace("SECTOR1", "").Replace("SECTOR 2", "").Replace("SECTOR2", "").Replace("SECTOR 3", "").Replace("SECTOR3", "").Replace("SECTOR 4", "").Replace("SECTOR4", "").Replace("SECTOR 5", "").Replace("SECTOR5", "").Replace("SECTOR 6", "").Replace("SECTOR6", "").Replace(" ", "");
                                 if (Ora.Length > 0)
@@ -649,7 +649,7 @@ namespace MimeDor
                                 Erori += " Judet;";
                             if (ListaFac.Items[i].SubItems[45].Text.ToString() == "-" || ListaFac.Items[i].SubItems[45].Text.ToString() == "")
                                 Erori += " Oras;";
-                            if (new Criptare().RemoveDiacritics(new Criptare().RemoveDiacritics(ListaFac.Items[i].SubItems[12].Text.ToString().ToUpper())).IndexOf("BUCURESTI") >= 0)
+                            if (new Criptare().RemoveDiacritics(new Criptare().RemoveAccents(ListaFac.Items[i].SubItems[12].Text.ToString().ToUpper())).IndexOf("BUCURESTI") >= 0)
                             {
                                 String Ora = ListaFac.Items[i].SubItems[45].Text.ToString().ToUpper().Replace("SECTOR 1", "").Replace("SECTOR1", "").Replace("SECTOR 2", "").Replace("SECTOR2", "").Replace("SECTOR 3", "").Replace("SECTOR3", "").Replace("SECTOR 4", "").Replace("SECTOR4", "").Replace("SECTOR 5", "").Replace("SECTOR5", "").Replace("SECTOR 6", "").Replace("SECTOR6", "").Replace(" ", "");
                                 if (Ora.Length > 0)
