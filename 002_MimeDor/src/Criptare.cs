@@ -93,13 +93,7 @@ namespace MimeDor
 			List<ListViewItem> r = new List<ListViewItem>();
 			for (int i = 0; i < nr; i++) r.Add(Lista.Items[i]);
 			// OrderBy pastreaza ordinea randurilor egale
-			List<ListViewItem> s = r.OrderBy(li => li, Comparer<ListViewItem>.Create((x, y) =>
-			{
-				decimal a, b;
-				string tx = x.SubItems[col].Text, ty = y.SubItems[col].Text;
-				if (decimal.TryParse(tx, out a) && decimal.TryParse(ty, out b)) return sens * a.CompareTo(b);
-				return sens * string.Compare(tx, ty, StringComparison.CurrentCultureIgnoreCase);
-			})).ToList();
+			List<ListViewItem> s = r.OrderBy(li => li, Comparer<ListViewItem>.Create((x, y) => sens * Compara(x.SubItems[col].Text, y.SubItems[col].Text))).ToList();
 			Lista.BeginUpdate();
 			foreach (ListViewItem li in r) Lista.Items.Remove(li);
 			for (int i = 0; i < nr; i++)
@@ -206,20 +200,11 @@ namespace MimeDor
 			Fac.uu = uu;
 			Fac.ListaC = ListaC;
 			Fac.UserL.Text = uu.nume + "  " + uu.CNP;
-			MidBase mb = new MidBase(Conect);
-			mb.DeschideBD();
-			using (System.Data.SQLite.SQLiteCommand c = GlobalClass.GlobalSqlite.CreateCommand())
+			foreach (System.Collections.ArrayList r in new eFactura(Conect, DF).Sql("select SerieFac,NrFac from facturi where Id=@p0", IdFactura))
 			{
-				c.CommandText = "select SerieFac,NrFac from facturi where Id=@p0";
-				c.Parameters.AddWithValue("@p0", IdFactura);
-				using (System.Data.SQLite.SQLiteDataReader r = c.ExecuteReader())
-					while (r.Read())
-					{
-						Fac.facturi_serie.Add(r[0].ToString());
-						Fac.facturi_nr.Add(r[1].ToString());
-					}
+				Fac.facturi_serie.Add(r[0]);
+				Fac.facturi_nr.Add(r[1]);
 			}
-			mb.InchideBD(false);
 			Fac.ShowDialog();
 		}
 
