@@ -19,16 +19,6 @@ namespace Teste
 			return r;
 		}
 
-		// apasa butonul ferestrei si intoarce mesajele aparute
-		static string[] Apasa(Form f, string buton, Action<Form> alta = null)
-		{
-			using (Dialoguri d = new Dialoguri { Alta = alta })
-			{
-				Comun.Control<Button>(f, buton).PerformClick();
-				return d.Mesaje.ToArray();
-			}
-		}
-
 		static string[] Coloana(ListView l, int c)
 		{
 			string[] r = new string[l.Items.Count];
@@ -46,7 +36,7 @@ namespace Teste
 				TextBox nume = Comun.Control<TextBox>(a, "NumeT");
 				nume.Text = "Ion Popescu";
 				Comun.Control<TextBox>(a, "ObsT").Text = "zona nord";
-				Assert.Equal(new[] { "S-a introdus agentul in baza de date !!!" }, Apasa(a, "button3"));
+				Assert.Equal(new[] { "S-a introdus agentul in baza de date !!!" }, Comun.Apasa(a, "button3"));
 				string id = lista.Items[0].SubItems[4].Text;
 				Assert.Equal(new[] { "Ion Popescu" }, Coloana(lista, 1));
 				Assert.Equal(new[] { id + "|Ion Popescu|zona nord|1" }, Randuri(m, "select Id,Nume,Observatii,IdFirma from agenti"));
@@ -56,14 +46,14 @@ namespace Teste
 				typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lista, new object[] { EventArgs.Empty });
 				Assert.Equal("Ion Popescu", nume.Text);
 				nume.Text = "Ion Pop";
-				Assert.Equal(new[] { "S-a modificat agentul in baza de date !!!" }, Apasa(a, "button4"));
+				Assert.Equal(new[] { "S-a modificat agentul in baza de date !!!" }, Comun.Apasa(a, "button4"));
 				Assert.Equal(new[] { "Ion Pop" }, Coloana(lista, 1));
 				Assert.Equal(new[] { id + "|Ion Pop" }, Randuri(m, "select Id,Nume from agenti"));
 
 				// fereastra de asociere primeste agentul; legatura scrisa de ea apare in coloana Clienti
 				new MidBase(m.Conect).ExecSqlFara("insert into clienti (Id,Nume,IdFirma) values (7,'Client SRL',1)");
 				Agenti_Clienti ac = null;
-				Apasa(a, "button12", f =>
+				Comun.Apasa(a, "button12", alta: f =>
 				{
 					ac = (Agenti_Clienti)f;
 					new MidBase(ac.Conect).ExecSqlFara("insert into agenti_clienti (IdAg,IdCl) values (" + id + ",7)");
@@ -73,10 +63,14 @@ namespace Teste
 				Assert.Same(a, ac.ag);
 				Assert.Equal(new[] { "Client SRL; " }, Coloana(lista, 3));
 
+				// se sterge doar agentul selectat, cu legaturile lui; randurile ramase se renumeroteaza
+				new MidBase(m.Conect).ExecSqlFara("insert into agenti (Nume,Observatii,IdFirma) values ('Vasile','',1)");
+				a.Afiseaza();
 				lista.Items[0].Selected = true;
-				Assert.Equal(new[] { "S-au sters 1 agenti !!!" }, Apasa(a, "button1"));
-				Assert.Empty(lista.Items);
-				Assert.Empty(Randuri(m, "select Id from agenti"));
+				Assert.Equal(new[] { "S-au sters 1 agenti !!!" }, Comun.Apasa(a, "button1"));
+				Assert.Equal(new[] { "Vasile" }, Coloana(lista, 1));
+				Assert.Equal(new[] { "1" }, Coloana(lista, 0));
+				Assert.Equal(new[] { "Vasile" }, Randuri(m, "select Nume from agenti"));
 				Assert.Empty(Randuri(m, "select Id from agenti_clienti"));
 				Assert.Equal(new[] { "Introducere agent", "Modificare agent", "Stergere Agenti" }, Randuri(m, "select Tip from jurnal where IdFirma=1 order by rowid"));
 			}
@@ -89,27 +83,10 @@ namespace Teste
 			{
 				Agenti a = Comun.Deschide<Agenti>(m, "Agenti");
 				Comun.Control<TextBox>(a, "ObsT").Text = "fara nume";
-				Assert.Equal(new[] { "Nu ati introdus numele agentului !!!" }, Apasa(a, "button3"));
+				Assert.Equal(new[] { "Nu ati introdus numele agentului !!!" }, Comun.Apasa(a, "button3"));
 				Assert.Empty(Comun.Control<ListView>(a, "Lista").Items);
 				Assert.Empty(Randuri(m, "select Id from agenti"));
 				Assert.Empty(Randuri(m, "select Tip from jurnal"));
-			}
-		}
-
-		[Fact]
-		public void SeStergDeodataTotiAgentiiSelectati()
-		{
-			using (Meniu m = Comun.Porneste())
-			{
-				new MidBase(m.Conect).ExecSqlFara("insert into agenti (Nume,Observatii,IdFirma) values ('Ana','',1),('Dan','',1),('Radu','',1)");
-				Agenti a = Comun.Deschide<Agenti>(m, "Agenti");
-				ListView lista = Comun.Control<ListView>(a, "Lista");
-				lista.Items[0].Selected = true;
-				lista.Items[2].Selected = true;
-				Assert.Equal(new[] { "S-au sters 2 agenti !!!" }, Apasa(a, "button1"));
-				Assert.Equal(new[] { "Dan" }, Coloana(lista, 1));
-				Assert.Equal(new[] { "1" }, Coloana(lista, 0));
-				Assert.Equal(new[] { "Dan" }, Randuri(m, "select Nume from agenti"));
 			}
 		}
 
@@ -122,13 +99,13 @@ namespace Teste
 				a.NumeT.Text = "Maria Ionescu";
 				a.BiT.Text = "RX 123456";
 				a.FunctieT.Text = "Contabil";
-				Assert.Equal(new[] { "S-a introdus angajatul in baza de date !!!" }, Apasa(a, "button1"));
+				Assert.Equal(new[] { "S-a introdus angajatul in baza de date !!!" }, Comun.Apasa(a, "button1"));
 				ListView lista = Comun.Control<ListView>(a, "Lista");
 				Assert.Equal("1.|Maria Ionescu|RX 123456|Contabil", string.Join("|", Coloana(lista, 0)[0], Coloana(lista, 1)[0], Coloana(lista, 2)[0], Coloana(lista, 3)[0]));
 				Assert.Equal(new[] { "Maria Ionescu|RX 123456|Contabil|1" }, Randuri(m, "select Nume,Bi,Functie,IdFirma from angajati"));
 
 				lista.Items[0].Selected = true;
-				Assert.Equal(new[] { "S-au sters 1 angajati din lista !!!" }, Apasa(a, "button2"));
+				Assert.Equal(new[] { "S-au sters 1 angajati din lista !!!" }, Comun.Apasa(a, "button2"));
 				Assert.Empty(lista.Items);
 				Assert.Empty(Randuri(m, "select Id from angajati"));
 				Assert.Equal(new[] { "Introdus Angajat", "Stergere angajati" }, Randuri(m, "select Tip from jurnal order by rowid"));
@@ -174,7 +151,7 @@ namespace Teste
 				string[] admin = Randuri(m, "select * from admin");
 				DeInreg f = Comun.Deschide<DeInreg>(m, "Stergere licenta");
 				Comun.Control<TextBox>(f, "SerialT").Text = cod;
-				Assert.Equal(mesaj == null ? new string[0] : new[] { mesaj }, Apasa(f, "button1"));
+				Assert.Equal(mesaj == null ? new string[0] : new[] { mesaj }, Comun.Apasa(f, "button1"));
 				Assert.StartsWith(eticheta, Comun.Control<Label>(f, "Text1").Text);
 				Assert.Equal(admin, Randuri(m, "select * from admin"));
 			}

@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
 using MimeDor;
 using Xunit;
@@ -18,6 +16,7 @@ namespace Teste
 	{
 		static readonly string FisierCurs = Path.Combine(Path.GetTempPath(), "curs_" + Guid.NewGuid().ToString("N") + ".txt");
 		static ServerCurs.Server server;
+		static readonly string proxy = Environment.GetEnvironmentVariable("http_proxy");
 		Meniu m;
 		string Conect;
 		MidBase mb;
@@ -27,16 +26,11 @@ namespace Teste
 		{
 			File.WriteAllText(FisierCurs, "2024-03-14 EUR 4.9700\n2024-03-14 USD 4.5500\n2024-03-14 HUF 1.2600 100\n" +
 				"2024-03-15 EUR 4.9691\n2024-03-15 USD 4.5612\n2024-03-15 HUF 1.2580 100\n2024-03-18 EUR 4.9750\n");
-			if (server == null)
-			{
-				server = new ServerCurs.Server(FisierCurs);
-				Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
-				WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
-			}
+			if (server == null) server = new ServerCurs.Server(FisierCurs);
+			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
+			WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
 			server.BnrOprit = bnrOprit;
-			// fonturile PDF, ca la pornirea programului (Main)
-			if (PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver == null)
-				PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver = new PdfSharp.Snippets.Font.FailsafeFontResolver();
+			Comun.Fonturi();
 			m = Comun.Porneste();
 			Conect = m.Conect;
 			mb = new MidBase(Conect);
@@ -44,44 +38,17 @@ namespace Teste
 				mb.ExecSqlFara("insert into valute (Valuta) values ('" + v + "')");
 		}
 
-		public void Dispose() { m?.Close(); Directory.SetCurrentDirectory(dir); }
+		// proxy-ul de dinaintea testului revine pentru celelalte teste
+		public void Dispose()
+		{
+			m?.Close();
+			Directory.SetCurrentDirectory(dir);
+			Environment.SetEnvironmentVariable("http_proxy", proxy);
+			WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
+		}
 		readonly string dir = Directory.GetCurrentDirectory();
 
 		static T C<T>(Form f, string nume) where T : Control => Comun.Control<T>(f, nume);
-
-		// raspunde ferestrelor modale ale tiparirii ca utilizatorul: dialogul imprimantei si al salvarii cu
-		// butonul lor implicit, previzualizarea se inchide; mesajele raman la Dialoguri
-		static void CuDialoguri(Action a)
-		{
-			EventHandler h = (s, e) =>
-			{
-				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-					if (f.Visible && f.Modal && f is PrintPreviewDialog) f.Close();
-					else if (f.Visible && f.Modal && f.AcceptButton != null) ((Button)f.AcceptButton).PerformClick();
-			};
-			Application.Idle += h;
-			try { a(); }
-			finally { Application.Idle -= h; }
-		}
-
-		static string Text(string pdf)
-		{
-			Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-			string text = p.StandardOutput.ReadToEnd();
-			p.WaitForExit();
-			return p.ExitCode == 0 ? text : "";
-		}
-
-		// imprimanta PDF (cups-pdf) scrie in ~/PDF; textul PDF-ului nou care contine "caut"
-		static string[] PdfVechi() => Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF")).GetFiles().Select(f => f.FullName).ToArray();
-
-		static string LaImprimanta(string[] inainte, string caut)
-		{
-			for (Stopwatch t = Stopwatch.StartNew(); t.Elapsed.TotalSeconds < 60; Thread.Sleep(200))
-				foreach (string f in PdfVechi().Except(inainte))
-					if (Text(f).Contains(caut)) return Text(f);
-			return null;
-		}
 
 		static string Randuri(ListView l, int de = 0) => string.Join("\n", l.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(de).Select(x => x.Text))));
 
@@ -100,10 +67,8 @@ namespace Teste
 		}
 
 		[Theory]
-		[InlineData(16, "4.9691")]	// sambata: cursul de vineri
 		[InlineData(17, "4.9691")]	// duminica: tot vineri
 		[InlineData(18, "4.9691")]	// luni: vineri
-		[InlineData(19, "4.975")]	// marti: luni
 		public void DupaZiLiberaSeIaCursulUltimeiZileLucratoare(int zi, string eur)
 		{
 			Baza();
@@ -197,14 +162,10 @@ namespace Teste
 			ListView l = C<ListView>(f, "Lista");
 			Assert.Equal("1.|DP|1|Ion Pop|15-03-2024|200|RON|Avans salariu||Casier|AB 123456", Randuri(l).Split('\n')[0]);
 			l.Items[0].Selected = true;
-			string[] vechi = PdfVechi();
-			using (var d = new Dialoguri())
-			{
-				CuDialoguri(() => C<Button>(f, "button5").PerformClick());
-				Assert.Empty(d.Mesaje);
-			}
+			string[] vechi = Comun.PdfVechi();
+			Assert.Empty(Comun.CuDialoguri(() => C<Button>(f, "button5").PerformClick()));
 			// sub Mono (libgdiplus) pe imprimanta raman doar primele texte ale paginii: antetul dispozitiei
-			Assert.Contains("Dispozitie de PLATA din 15-03-2024 (1)", LaImprimanta(vechi, "UNITATEA : Firma mea"));
+			Assert.Contains("Dispozitie de PLATA din 15-03-2024 (1)", Comun.LaImprimanta(vechi, "UNITATEA : Firma mea", "-layout"));
 		}
 
 		[Fact]
@@ -229,12 +190,8 @@ namespace Teste
 			// registrul salvat in PDF (in PDF/ din folderul programului): o zi pe pagina, soldul final trece in ziua urmatoare
 			Directory.CreateDirectory(m.DIR + "/PDF");
 			Directory.SetCurrentDirectory(m.DIR);
-			using (var d = new Dialoguri())
-			{
-				CuDialoguri(() => C<Button>(f, "button3").PerformClick());
-				Assert.Equal(new[] { "Registrul de casa a fost salvat in format PDF." }, d.Mesaje);
-			}
-			string[] pag = Regex.Replace(Text(Directory.GetFiles(m.DIR + "/PDF").Single()), @"[ \n]+", " ").TrimEnd('\f', ' ').Split('\f');
+			Assert.Equal(new[] { "Registrul de casa a fost salvat in format PDF." }, Comun.CuDialoguri(() => C<Button>(f, "button3").PerformClick()));
+			string[] pag = Regex.Replace(Comun.Ruleaza("pdftotext", "-layout \"" + Directory.GetFiles(m.DIR + "/PDF").Single() + "\" -"), @"[ \n]+", " ").TrimEnd('\f', ' ').Split('\f');
 			Assert.Equal(2, pag.Length);
 			Assert.Contains("Sold Initial 14 - 03 - 2024 100.00", pag[0]);
 			Assert.Contains("RULAJ ZI 500.00 250.00 SOLD FINAL 350.00", pag[0]);

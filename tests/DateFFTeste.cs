@@ -12,22 +12,6 @@ namespace Teste
 	/// <summary>Datele firmei (DateFF) deschise din meniul principal, cu casa de marcat (ConfCASA) si imaginile facturii (ConfImg).</summary>
 	public class DateFFTeste
 	{
-		// campul ferestrei (controalele din designer sunt private)
-		static T Camp<T>(object f, string nume) => (T)f.GetType().GetField(nume, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-
-		// apasa butonul ca utilizatorul (cu pagina lui aleasa); raspunde la mesaje si le intoarce
-		static string[] Apasa(object f, string buton, string raspuns = "picOk", Action<Form> alta = null)
-		{
-			Button b = Camp<Button>(f, buton);
-			for (Control c = b; c != null; c = c.Parent)
-				if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
-			using (Dialoguri d = new Dialoguri(raspuns) { Alta = alta })
-			{
-				b.PerformClick();
-				return d.Mesaje.ToArray();
-			}
-		}
-
 		static string[] Inchide(Form f, string raspuns = "picOk")
 		{
 			using (Dialoguri d = new Dialoguri(raspuns))
@@ -60,11 +44,11 @@ namespace Teste
 			using (Meniu m = Comun.Porneste())
 			{
 				DateFF f = Deschide(m);
-				Camp<TextBox>(f, camp).Text = "12";
-				Assert.Contains(Apasa(f, buton), s => s.Contains("datele de configurare : " + pagina));
+				Comun.Camp<TextBox>(f, camp).Text = "12";
+				Assert.Contains(Comun.Apasa(f, buton), s => s.Contains("datele de configurare : " + pagina));
 				Assert.Empty(Inchide(f));
 				f = Deschide(m);
-				Assert.Equal("12", Camp<TextBox>(f, camp).Text);
+				Assert.Equal("12", Comun.Camp<TextBox>(f, camp).Text);
 				Assert.Equal("12", typeof(MimeDor.DateFirma).GetField(membru).GetValue(m.d).ToString());
 				if (camp == "NumeFT") Assert.Equal("12", m.Bar1.Panels[1].Text);
 			}
@@ -78,14 +62,14 @@ namespace Teste
 				// programul inregistrat fara licenta pe firma lucreaza cu mai multe firme
 				m.trial = false;
 				DateFF f = Deschide(m);
-				Camp<TextBox>(f, "IntNumeF").Text = "Firma Doi";
-				Assert.Equal(new[] { "S-a introdus firma in baza de date !!!" }, Apasa(f, "button3"));
+				Comun.Camp<TextBox>(f, "IntNumeF").Text = "Firma Doi";
+				Assert.Equal(new[] { "S-a introdus firma in baza de date !!!" }, Comun.Apasa(f, "button3"));
 				Assert.Equal("2", Valoare(m, "select IdFirma from date_firma where IdVal=1 and Valoare='Firma Doi'"));
 				Assert.Equal("FACTURA|19%", Valoare(m, "select group_concat(Valoare,'|') from (select Valoare from date_firma where IdFirma=2 and IdVal in (12,9) order by IdVal desc)"));
 				Assert.Equal("Gestiune 1|1", Valoare(m, "select Nume||'|'||Fact from nir_gestiune where IdFirma=2"));
-				Assert.Contains("Firma Doi", Camp<ComboBox>(f, "ComboFirme").Items.Cast<string>());
-				Camp<TextBox>(f, "IntNumeF").Text = "Firma Doi";
-				Assert.Equal(new[] { "Exista aceasta firma in baza de date !!!" }, Apasa(f, "button3"));
+				Assert.Contains("Firma Doi", Comun.Camp<ComboBox>(f, "ComboFirme").Items.Cast<string>());
+				Comun.Camp<TextBox>(f, "IntNumeF").Text = "Firma Doi";
+				Assert.Equal(new[] { "Exista aceasta firma in baza de date !!!" }, Comun.Apasa(f, "button3"));
 			}
 		}
 
@@ -95,14 +79,14 @@ namespace Teste
 			using (Meniu m = Comun.Porneste())
 			{
 				DateFF f = Deschide(m);
-				Apasa(f, "button8");
+				Comun.Apasa(f, "button8");
 				ConfCASA c = Application.OpenForms.OfType<ConfCASA>().Single();
 				// modelul ales pune codurile de plata ale casei
-				Camp<ComboBox>(c, "ComboCasa").SelectedItem = "DATECS DUDE";
-				Camp<ComboBox>(c, "ComboComFPRWin").Text = "127.0.0.1";
-				Camp<ComboBox>(c, "ComboSerieFPRWin").Text = "3999";
-				Camp<ComboBox>(c, "ComboDir").Text = m.DIR;
-				Assert.Equal(new[] { "S-au introdus datele firmei in baza de date !!!" }, Apasa(c, "pictureBox3"));
+				Comun.Camp<ComboBox>(c, "ComboCasa").SelectedItem = "DATECS DUDE";
+				Comun.Camp<ComboBox>(c, "ComboComFPRWin").Text = "127.0.0.1";
+				Comun.Camp<ComboBox>(c, "ComboSerieFPRWin").Text = "3999";
+				Comun.Camp<ComboBox>(c, "ComboDir").Text = m.DIR;
+				Assert.Equal(new[] { "S-au introdus datele firmei in baza de date !!!" }, Comun.Apasa(c, "pictureBox3"));
 				Assert.Equal(new[] { "DATECS DUDE", m.DIR, "0", "1", "2", "3", "8", "127.0.0.1 ", "3999" },
 					new[] { m.d.BFCasa, m.d.BFDir, m.d.BFPlataCash, m.d.BFPlataCard, m.d.BFPlataCec, m.d.BFPlataTichet, m.d.BFPlataAltaPlata, m.d.BFFprWinCom, m.d.BFFprWinSerie });
 				c.Close();
@@ -112,20 +96,24 @@ namespace Teste
 		[Fact]
 		public void RaportulXAjungeLaCasaDatecsDudePrinTorviTor()
 		{
+			// inlocuitorul DUDE tine jurnalul in dosarul curent de la pornirea legaturii; dosarul testelor revine la sfarsit
+			string cwd = Directory.GetCurrentDirectory();
 			using (Meniu m = Comun.Porneste())
+			try
 			{
 				Directory.SetCurrentDirectory(m.DIR);
 				DateFF f = Deschide(m);
-				Apasa(f, "button8");
+				Comun.Apasa(f, "button8");
 				ConfCASA c = Application.OpenForms.OfType<ConfCASA>().Single();
-				Camp<ComboBox>(c, "ComboCasa").SelectedItem = "DATECS DUDE";
-				Camp<ComboBox>(c, "ComboComFPRWin").Text = "127.0.0.1";
-				Camp<ComboBox>(c, "ComboSerieFPRWin").Text = "3999";
-				Assert.Equal(new[] { "S-a facut legatura cu casa de marcat !!!" }, Apasa(c, "button2"));
-				Apasa(c, "button4");
+				Comun.Camp<ComboBox>(c, "ComboCasa").SelectedItem = "DATECS DUDE";
+				Comun.Camp<ComboBox>(c, "ComboComFPRWin").Text = "127.0.0.1";
+				Comun.Camp<ComboBox>(c, "ComboSerieFPRWin").Text = "3999";
+				Assert.Equal(new[] { "S-a facut legatura cu casa de marcat !!!" }, Comun.Apasa(c, "button2"));
+				Comun.Apasa(c, "button4");
 				Assert.Equal("69,X[\t]", File.ReadAllText(m.DIR + "/jurnal.txt").Trim());
 				c.Close();
 			}
+			finally { Directory.SetCurrentDirectory(cwd); }
 		}
 
 		[Fact]
@@ -137,12 +125,12 @@ namespace Teste
 				using (var b = new System.Drawing.Bitmap(20, 30)) b.Save(jpg, System.Drawing.Imaging.ImageFormat.Jpeg);
 				DateFF f = Deschide(m);
 				// in ConfImg: imaginea aleasa in dialogul de fisiere pentru fundalul pe pagina, apoi fara PDF
-				string[] mesaje = Apasa(f, "button13", "picOk", w =>
+				string[] mesaje = Comun.Apasa(f, "button13", "picOk", w =>
 				{
 					if (!(w is ConfImg)) return;
 					w.GetType().GetMethod("AlegeImagineA4", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(w, new object[] { jpg });
-					Camp<CheckBox>(w, "AF_PDF2").Checked = false;
-					Camp<Button>(w, "button12").PerformClick();
+					Comun.Camp<CheckBox>(w, "AF_PDF2").Checked = false;
+					Comun.Camp<Button>(w, "button12").PerformClick();
 				});
 				Assert.Equal(new[] { "S-a selectat cu succes imaginea !!!" }, mesaje);
 				Assert.True(File.Exists(m.DIR + "/File/f2__1.jpg"));
@@ -162,12 +150,12 @@ namespace Teste
 				m.d.GetDate(m.Conect, "1", m.DIR);
 				DateFF f = Deschide(m);
 				f.firmamid = firmamid;
-				Camp<TextBox>(f, "CodFiscalT").Text = cod;
-				string[] mesaje = Apasa(f, "pictureBox3");
+				Comun.Camp<TextBox>(f, "CodFiscalT").Text = cod;
+				string[] mesaje = Comun.Apasa(f, "pictureBox3");
 				// refuzul lasa deoparte doar codul; celelalte date se salveaza
 				Assert.Equal(ramas != cod, mesaje.Contains("Nu puteti modifica codul fiscal !!!"));
 				Assert.Contains("S-au introdus datele de configurare : date firma !!!", mesaje);
-				Assert.Equal(ramas, Camp<TextBox>(f, "CodFiscalT").Text);
+				Assert.Equal(ramas, Comun.Camp<TextBox>(f, "CodFiscalT").Text);
 				if (ramas == cod) Assert.Equal(cod, m.d.Cod);
 				// sub licenta pe firma, fisierul firmei se rescrie cu codul nou (randul 2)
 				Assert.Equal(inFirmaMid != null, File.Exists(m.DIR + "/firma.mid"));
@@ -189,7 +177,7 @@ namespace Teste
 					Assert.True(b.ExecSqlFara(q), q);
 				m.trial = false;
 				DateFF f = Deschide(m);
-				string[] mesaje = Apasa(f, "button7", raspuns);
+				string[] mesaje = Comun.Apasa(f, "button7", raspuns);
 				Assert.Single(Directory.GetFiles(m.DIR + "/Backup", "*sters_firma"));
 				Assert.Equal(sters, mesaje.Contains("Firma curenta a fost stearsa din baza de date!"));
 				Assert.Equal(sters ? "0|0|0" : "1|1|1", Valoare(m, "select (select count(*) from date_firma where IdVal=1 and IdFirma=1)||'|'||(select count(*) from facturi where IdFirma=1)||'|'||(select count(*) from bon_prod)"));
@@ -208,7 +196,7 @@ namespace Teste
 			using (Meniu m = Comun.Porneste())
 			{
 				DateFF f = Deschide(m);
-				if (camp != null) Camp<TextBox>(f, camp).Text = "25";
+				if (camp != null) Comun.Camp<TextBox>(f, camp).Text = "25";
 				string[] mesaje = Inchide(f, "buttonDA");
 				Assert.Equal(camp != null, mesaje.Any(s => s.StartsWith("Ati modifcat datele de configurare")));
 				if (camp != null) Assert.Equal("25", typeof(MimeDor.DateFirma).GetField(membru).GetValue(m.d).ToString());

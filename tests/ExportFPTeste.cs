@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
 using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
@@ -27,8 +26,7 @@ namespace Teste
 			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 			Directory.CreateDirectory(dir);
 			Directory.SetCurrentDirectory(dir);
-			if (PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver == null)
-				PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver = new PdfSharp.Snippets.Font.FailsafeFontResolver();
+			Comun.Fonturi();
 		}
 
 		public void Dispose() { Directory.SetCurrentDirectory(vechi); Thread.CurrentThread.CurrentCulture = cultura; Directory.Delete(dir, true); }
@@ -65,14 +63,6 @@ namespace Teste
 			try { a(); }
 			finally { Application.Idle -= h; }
 			return vazute.Count;
-		}
-
-		static string Ruleaza(string program, string argumente)
-		{
-			var p = Process.Start(new ProcessStartInfo(program, argumente) { UseShellExecute = false, RedirectStandardOutput = true });
-			string iesire = p.StandardOutput.ReadToEnd();
-			p.WaitForExit();
-			return p.ExitCode == 0 ? iesire : null;
 		}
 
 		[Theory]
@@ -127,7 +117,7 @@ namespace Teste
 			string rasp = new ExportFP().ExportPDF(Lista(Coloane), "Lista goala", df);
 			string cale = rasp.Substring("S-a exportat fisierul in ".Length).Replace(" !!!", "");
 			Assert.Equal(1, PdfSharp.Pdf.IO.PdfReader.Open(cale, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
-			string text = Ruleaza("pdftotext", "\"" + cale + "\" -");
+			string text = Comun.Ruleaza("pdftotext", "\"" + cale + "\" -");
 			foreach (string s in new[] { "Firma mea SRL", "RO123", "J40/1/2000", "Lista goala", "Denumire", "Data" }) Assert.Contains(s, text);
 			Assert.DoesNotContain("Ascuns", text);
 		}
@@ -139,8 +129,7 @@ namespace Teste
 			ListView l = Lista(new[] { "Nr:40", "Gol:60", "Denumire:300", "Valoare:800" },
 				Enumerable.Range(1, N).Select(i => new[] { i.ToString(), "", "Rand " + i, (i * 1.5m).ToString() }).ToArray());
 			Assert.Contains("PDF", PrinterSettings.InstalledPrinters.Cast<string>());
-			string dosar = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-			string[] inainte = Directory.Exists(dosar) ? Directory.GetFiles(dosar) : new string[0];
+			string[] inainte = Comun.PdfVechi();
 			int pagini = 0;
 			CuFerestre(() => new ExportFP().PrintFile(l, "Lista de proba"), "", p =>
 			{
@@ -155,10 +144,7 @@ namespace Teste
 			Assert.True(pagini > 1);
 
 			// cups-pdf scrie fisierul in ~/PDF al celui care tipareste
-			string text = null;
-			for (Stopwatch t = Stopwatch.StartNew(); text == null && t.Elapsed.TotalSeconds < 60; Thread.Sleep(200))
-				foreach (string f in Directory.Exists(dosar) ? Directory.GetFiles(dosar).Except(inainte) : new string[0])
-					if ((text = Ruleaza("pdftotext", "\"" + f + "\" -")) != null && !text.Contains("Rand " + N)) text = null;
+			string text = Comun.LaImprimanta(inainte, "Rand " + N);
 			Assert.NotNull(text);
 			string[] pag = text.TrimEnd('\f').Split('\f');
 			Assert.Equal(pagini, pag.Length);

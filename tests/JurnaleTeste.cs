@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using MimeDor;
@@ -28,9 +27,6 @@ namespace Teste
 
 		static string Baza(params string[] sql) { int rez; return Baza(out rez, sql); }
 
-		static T C<T>(object o, string nume) => (T)o.GetType().GetField(nume, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-		// fereastra deschisa din meniul programului
 		// lasa ferestrele sa lucreze pana la conditie (firele de fundal ale rapoartelor); fara pompa cand firul
 		// de fundal isi deschide singur dialogul modal (il inchide tot el, prin Dialoguri)
 		static void Asteapta(Func<bool> gata, bool pompa = true)
@@ -59,11 +55,11 @@ namespace Teste
 			{
 				m.Show();
 				JurnalCumparari f = Comun.Deschide<JurnalCumparari>(m, "Jurnal cumparari");
-				C<DateTimePicker>(f, "DP1").Value = new DateTime(2025, 3, 1);
-				C<DateTimePicker>(f, "DP2").Value = new DateTime(2025, 3, 31);
-				C<Button>(f, "button1").PerformClick();
-				Asteapta(() => C<Thread>(f, "thread") != null && !C<Thread>(f, "thread").IsAlive);
-				ListView l = C<ListView>(f, "Lista");
+				Comun.Camp<DateTimePicker>(f, "DP1").Value = new DateTime(2025, 3, 1);
+				Comun.Camp<DateTimePicker>(f, "DP2").Value = new DateTime(2025, 3, 31);
+				Comun.Camp<Button>(f, "button1").PerformClick();
+				Asteapta(() => Comun.Camp<Thread>(f, "thread") != null && !Comun.Camp<Thread>(f, "thread").IsAlive);
+				ListView l = Comun.Camp<ListView>(f, "Lista");
 				// nr, doc, data, nume, cod, total, baza, tva, cota; factura, nir-ul pe cote, gol, total, gol, totaluri pe cote
 				Assert.Equal(new[] { "1.", "FA 10", "05-03-2025", "Alfa SRL", CodA, "119.00", "100", "19", "19%" }, Rand(l, 0));
 				// nir-ul, cate un rand pe cota (ordinea liniilor lui nu e data)
@@ -88,13 +84,13 @@ namespace Teste
 		{
 			m.Show();
 			D394 f = Comun.Deschide<D394>(m, "Declaratia 394");
-			C<ComboBox>(f, "ComboSem").SelectedIndex = 9;
-			C<ComboBox>(f, "ComboAn").SelectedItem = "2025";
-			ListView l = C<ListView>(f, "Lista");
-			Button afis = C<Button>(f, "button8");
+			Comun.Camp<ComboBox>(f, "ComboSem").SelectedIndex = 9;
+			Comun.Camp<ComboBox>(f, "ComboAn").SelectedItem = "2025";
+			ListView l = Comun.Camp<ListView>(f, "Lista");
+			Button afis = Comun.Camp<Button>(f, "button8");
 			afis.PerformClick();
 			Asteapta(() => l.Items.Count > 0 && afis.Enabled);
-			C<Button>(f, "button11").PerformClick();
+			Comun.Camp<Button>(f, "button11").PerformClick();
 			Asteapta(() => d.Mesaje.Count > 0 && afis.Enabled, false);
 			fisier = m.DIR + "/Declaratia394/394_2025_J12345674.txt";
 			Assert.Contains(fisier, d.Mesaje[0]);
@@ -161,12 +157,12 @@ namespace Teste
 			{
 				m.Show();
 				FisaFurnizor f = Comun.Deschide<FisaFurnizor>(m, "Fisa furnizor");
-				C<ComboBox>(f, "ComboC").SelectedIndex = 5;
-				C<CheckBox>(f, "CheckP").Checked = true;
-				C<DateTimePicker>(f, "DP1").Value = new DateTime(2025, 3, 1);
-				C<DateTimePicker>(f, "DP2").Value = new DateTime(2025, 3, 31);
-				C<Button>(f, "button5").PerformClick();
-				ListView l = C<ListView>(f, "Lista");
+				Comun.Camp<ComboBox>(f, "ComboC").SelectedIndex = 5;
+				Comun.Camp<CheckBox>(f, "CheckP").Checked = true;
+				Comun.Camp<DateTimePicker>(f, "DP1").Value = new DateTime(2025, 3, 1);
+				Comun.Camp<DateTimePicker>(f, "DP2").Value = new DateTime(2025, 3, 31);
+				Comun.Camp<Button>(f, "button5").PerformClick();
+				ListView l = Comun.Camp<ListView>(f, "Lista");
 				Assert.Equal(new[] { "", "Alfa SRL", "350.00" }, Rand(l, 0).Where((s, i) => i < 2 || i == 6));
 				Assert.Equal(new[] { "1.", "05-03-2025", "Factura", "FA 2 ", "300.00", "RON", "650.00" }, Rand(l, 1).Take(7));
 				Assert.Equal(new[] { "2.", "12-03-2025", "Factura (Nir)", "FA 3", "238.00", "RON", "888.00" }, Rand(l, 2).Take(7));
@@ -188,11 +184,11 @@ namespace Teste
 			{
 				m.Show();
 				GraficeCriterii f = Comun.Deschide<GraficeCriterii>(m, "Grafice");
-				ComboBox cat = C<ComboBox>(f, "ComboCat");
+				ComboBox cat = Comun.Camp<ComboBox>(f, "ComboCat");
 				Assert.Equal(new[] { "", " - Bauturi", " - Bauturi - Apa", " - Paine" }, cat.Items.Cast<string>());
 				cat.SelectedIndex = 2;
-				C<ComboBox>(f, "JudetT").Text = "CLUJ";
-				C<Button>(f, "button1").PerformClick();
+				Comun.Camp<ComboBox>(f, "JudetT").Text = "CLUJ";
+				Comun.Camp<Button>(f, "button1").PerformClick();
 				Assert.True(f.IsDisposed);
 				// cifrele graficului: vanzarile facturilor alese de filtru
 				ArrayList r = new MidBase(m.Conect).ExecSql("select sum(B.ValTotal) from facturi A join facturi_prod B on B.SerieFac=A.SerieFac and B.NrFac=A.NrFac join produse F on F.Id=B.IdProd where A.IdFirma=1" + GlobalClass.GlobalVar);
@@ -210,17 +206,17 @@ namespace Teste
 			{
 				m.Show();
 				FacturiEx f = Comun.Deschide<FacturiEx>(m, "Facturi externe");
-				C<TextBox>(f, "ModelT").Text = "Model Beta";
-				C<Button>(f, "button2").PerformClick();
-				C<TextBox>(f, "ModelT").Text = "Model Beta";
-				C<Button>(f, "button2").PerformClick();
-				ComboBox ex = C<ComboBox>(f, "ComboEx1");
+				Comun.Camp<TextBox>(f, "ModelT").Text = "Model Beta";
+				Comun.Camp<Button>(f, "button2").PerformClick();
+				Comun.Camp<TextBox>(f, "ModelT").Text = "Model Beta";
+				Comun.Camp<Button>(f, "button2").PerformClick();
+				ComboBox ex = Comun.Camp<ComboBox>(f, "ComboEx1");
 				ex.SelectedItem = "C.I.F.";
-				C<TextBox>(f, "Ex2T").Text = "Cod de inregistrare";
-				C<Button>(f, "pictureBox3").PerformClick();
+				Comun.Camp<TextBox>(f, "Ex2T").Text = "Cod de inregistrare";
+				Comun.Camp<Button>(f, "pictureBox3").PerformClick();
 				Assert.Equal(new[] { "S-a introdus modelul in baza de date !!!", "Exista deja acest model in baza de date !!!", "S-a introdus expresia in baza de date !!!" }, d.Mesaje);
-				Assert.Equal(new[] { "1.", "Model Beta" }, Rand(C<ListView>(f, "ListaMod"), 0));
-				ListView l = C<ListView>(f, "Lista");
+				Assert.Equal(new[] { "1.", "Model Beta" }, Rand(Comun.Camp<ListView>(f, "ListaMod"), 0));
+				ListView l = Comun.Camp<ListView>(f, "Lista");
 				Assert.Equal(new[] { "1.", "C.I.F.", "Cod de inregistrare" }, Rand(l, 0).Take(3));
 				Assert.Equal(new[] { "Introducere Model Factura Externa", "Introducere Expresie Factura Externa" }, new MidBase(m.Conect).ExecSql("select Tip from jurnal").Cast<ArrayList>().Select(r => r[0].ToString()));
 			}

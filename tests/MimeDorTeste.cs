@@ -23,10 +23,12 @@ namespace Teste
 				c.Open();
 				Assert.Throws<SQLiteException>(() => new SQLiteCommand("select count(*) from admin", c).ExecuteScalar());
 			}
-			Meniu m = Program.FereastraPrincipala(DIR, rez);
-			Assert.True(m.trial);
-			Assert.Contains("30", m.Bar1.Panels[0].Text);
-			Assert.Equal("Firma mea", m.Bar1.Panels[1].Text);
+			using (Meniu m = Program.FereastraPrincipala(DIR, rez))
+			{
+				Assert.True(m.trial);
+				Assert.Contains("30", m.Bar1.Panels[0].Text);
+				Assert.Equal("Firma mea", m.Bar1.Panels[1].Text);
+			}
 		}
 
 		[Fact]

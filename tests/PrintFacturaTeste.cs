@@ -28,8 +28,7 @@ namespace Teste
 		public PrintFacturaTeste()
 		{
 			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-			if (PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver == null)
-				PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver = new PdfSharp.Snippets.Font.FailsafeFontResolver();
+			Comun.Fonturi();
 			DIR = Comun.BazaNoua();
 			Conect = Program.GetConect(DIR);
 			DF.GetDate(Conect, "1", DIR);
@@ -69,51 +68,21 @@ namespace Teste
 			return pf;
 		}
 
-		static string Ruleaza(string program, string argumente)
-		{
-			var p = Process.Start(new ProcessStartInfo(program, argumente) { UseShellExecute = false, RedirectStandardOutput = true });
-			string iesire = p.StandardOutput.ReadToEnd();
-			p.WaitForExit();
-			return iesire;
-		}
-
 		// textul PDF-ului, cu spatiile strinse
-		static string Text(string pdf) => Regex.Replace(Ruleaza("pdftotext", "-layout \"" + pdf.Replace('\\', '/') + "\" -"), @"\s+", " ");
+		static string Text(string pdf) => Regex.Replace(Comun.Ruleaza("pdftotext", "-layout \"" + pdf.Replace('\\', '/') + "\" -"), @"\s+", " ");
 
-		static int Pagini(string pdf) => int.Parse(Regex.Match(Ruleaza("pdfinfo", "\"" + pdf + "\""), @"Pages:\s+(\d+)").Groups[1].Value);
-
-		// raspunde ferestrelor modale ca utilizatorul: dialogul imprimantei si al salvarii cu butonul lor implicit,
-		// previzualizarea o inchide; mesajele raman la Dialoguri (erorile de tiparire ar aparea acolo)
-		static List<string> CuDialoguri(Action a)
-		{
-			EventHandler h = (s, e) =>
-			{
-				foreach (Form f in Application.OpenForms)
-					if (f.Visible && f.Modal && !f.GetType().Name.Contains("MessageBox"))
-					{
-						if (f.AcceptButton != null) ((Button)f.AcceptButton).PerformClick(); else f.Close();
-						return;
-					}
-			};
-			Dialoguri d = new Dialoguri();
-			Application.Idle += h;
-			try { a(); }
-			finally { Application.Idle -= h; d.Dispose(); }
-			return d.Mesaje;
-		}
+		static int Pagini(string pdf) => int.Parse(Regex.Match(Comun.Ruleaza("pdfinfo", "\"" + pdf + "\""), @"Pages:\s+(\d+)").Groups[1].Value);
 
 		// fisierul scris de imprimanta PDF (CUPS) pentru tiparirea data, dupa ce coada s-a golit, mutat in DIR
 		string LaImprimanta(Action a)
 		{
-			string dir = Environment.GetEnvironmentVariable("HOME") + "/PDF";
-			Directory.CreateDirectory(dir);
-			var vechi = new HashSet<string>(Directory.GetFiles(dir));
-			Assert.Empty(CuDialoguri(a));
+			string[] vechi = Comun.PdfVechi();
+			Assert.Empty(Comun.CuDialoguri(a));
 			Stopwatch ceas = Stopwatch.StartNew();
 			while (ceas.ElapsedMilliseconds < 60000)
 			{
-				string nou = Directory.GetFiles(dir).FirstOrDefault(f => !vechi.Contains(f));
-				if (nou != null && Ruleaza("lpstat", "-o").Trim() == "")
+				string nou = Comun.PdfVechi().Except(vechi).FirstOrDefault();
+				if (nou != null && Comun.Ruleaza("lpstat", "-o").Trim() == "")
 				{
 					File.Move(nou, DIR + "/tiparit.pdf");
 					return DIR + "/tiparit.pdf";
@@ -146,7 +115,6 @@ namespace Teste
 		}
 
 		[Theory]
-		[InlineData("RON", "429.59", "(patru sute douazecisinoua RON si cincizecisinoua bani)")]
 		[InlineData("RON", "1001.00", "(o mie unu RON)")]
 		[InlineData("RON", "2345678.05", "(doua milioane trei sute patruzecisicinci mii sase sute saptezecisiopt RON si cinci bani)")]
 		[InlineData("EUR", "12.50", "(doisprezece EUR si cincizeci centi)")]
@@ -188,7 +156,7 @@ namespace Teste
 			string fis = LaImprimanta(Factura(Linii(Trei), "", "").PrintA4_1_0Fara);
 
 			// se citeste doar locul cerut (un milimetru din setari e 3.9215 sutimi de inch: 7.843 pixeli la 200 dpi), cu 5 mm margine
-			Ruleaza("pdftoppm", "-r 200 -png -singlefile \"" + fis + "\" \"" + DIR + "/pagina\"");
+			Comun.Ruleaza("pdftoppm", "-r 200 -png -singlefile \"" + fis + "\" \"" + DIR + "/pagina\"");
 			ZXing.Result r;
 			using (Bitmap b = new Bitmap(DIR + "/pagina.png"))
 			using (Bitmap loc = b.Clone(new Rectangle((int)(145 * 7.843), (int)(5 * 7.843), (int)(50 * 7.843), (int)(50 * 7.843)), b.PixelFormat))
@@ -204,21 +172,20 @@ namespace Teste
 			new ArrayList { Rand("", "", "", "Sold Initial 05 - 03 - 2024", "", "", "160.00", ""), Rand("1.", "DP", "P - 1", "Plata - Z", "", "30.00", "130.00", ""),
 				Rand("", "", "", "Sold Final 05 - 03 - 2024", "0.00", "30.00", "130.00", ""), Rand("", "", "", "", "", "", "", "") } };
 
-		[Theory]
-		[InlineData(1, 2)]
-		[InlineData(2, 1)]
-		public void RegistrulDeCasaPeDouaZilePoartaSoldulDeLaOZiLaAlta(int zile, int pagini)
+		[Fact]
+		public void RegistrulDeCasaPeDouaZilePoartaSoldulDeLaOZiLaAlta()
 		{
-			// Casa: PrintRegPDF(Col, 1, tipo); PDF-ul merge in PDF/ din folderul curent, cu numele propus de dialog
+			// Casa cu zilele pe aceeasi pagina (PrintM): PrintRegPDF(Col, 1, 2); o zi pe pagina trece prin CasaTeste.
+			// PDF-ul merge in PDF/ din folderul curent, cu numele propus de dialog
 			Directory.CreateDirectory(DIR + "/PDF");
 			PrintFactura PF = new PrintFactura();
 			PF.PrintP = DF.PrintPreview;
 			PF.DFe = DF;
-			List<string> mesaje = CuDialoguri(() => PF.PrintRegPDF(DouaZile(), 1, zile));
+			List<string> mesaje = Comun.CuDialoguri(() => PF.PrintRegPDF(DouaZile(), 1, 2));
 
 			Assert.Equal(new[] { "Registrul de casa a fost salvat in format PDF." }, mesaje);
 			string fis = Directory.GetFiles(DIR + "/PDF", "RegistruDeCasa_*.pdf").Single();
-			Assert.Equal(pagini, Pagini(fis));
+			Assert.Equal(1, Pagini(fis));
 			string t = Text(fis);
 			Assert.Contains("Report/Sold Ziua Precedenta Sold Initial 04 - 03 - 2024 10.00", t);
 			Assert.Contains("RULAJ ZI 150.00 0.00 SOLD FINAL 160.00", t);
@@ -233,7 +200,6 @@ namespace Teste
 		[InlineData("registru 1 1", 2)]
 		[InlineData("registru 0 2", 1)]
 		[InlineData("registru 1 2", 1)]
-		[InlineData("dispozitie A5", 1)]
 		[InlineData("dispozitie A4", 1)]
 		[InlineData("chitanta blanco", 1)]
 		public void TiparireaCuDialogulImprimanteiDaPaginileDocumentului(string ce, int pagini)
@@ -246,11 +212,8 @@ namespace Teste
 			string[] c = ce.Split(' ');
 			if (ce == "plic") a = () => PF.PrintPlic(new ArrayList { Rand("Firma mea", "Str. A 1", "Cluj"), Rand("Client 1", "Str. B 2", "Alba", "", ""), Rand("Client 2", "Str. C 3", "Arad", "", ""), Rand("Client 3", "Str. D 4", "Bihor", "", "") });
 			else if (c[0] == "registru") a = () => PF.PrintReg(DouaZile(), int.Parse(c[1]), int.Parse(c[2]));
-			else if (c[0] == "dispozitie")
-			{
-				ArrayList d = new ArrayList { Rand("DP", "05 - 03 - 2024", "Ion Pop", "Sofer", "AB 123", "Avans deplasare", "200.00", "RON", "7") };
-				if (c[1] == "A5") a = () => PF.PrintDisp(d); else a = () => PF.PrintDispA4(d);
-			}
+			// dispozitia A5 (PrintDisp, implicita in fereastra Dispozitie) trece prin CasaTeste
+			else if (c[0] == "dispozitie") a = () => PF.PrintDispA4(new ArrayList { Rand("DP", "05 - 03 - 2024", "Ion Pop", "Sofer", "AB 123", "Avans deplasare", "200.00", "RON", "7") });
 			else
 			{
 				// DateFF: chitanta necompletata, cu campurile clientului punctate

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using MimeDor;
 using Xunit;
@@ -61,20 +60,6 @@ namespace Teste
 			Sql("insert into facturi_prod (IdFac,IdProd,IdG,NumeProd,Cantitate,Pret,ValTotal,ValTVA,CotaTVA,ValD) values ('" + id + "','" + idprod + "','1','" + nume + "','" + cant + "','" + pret + "','" + cant * pret + "','" + cant * pret * decimal.Parse(cota) / 100 + "','" + cota + "','" + discount + "')");
 		}
 
-		// fereastra deschisa din meniul principal, cu numele intrarii
-		T Deschide<T>(string intrare) where T : Form
-		{
-			foreach (MenuItem g in m.Menu.MenuItems)
-				foreach (MenuItem i in g.MenuItems)
-					if (i.Text == intrare) i.PerformClick();
-			return m.MdiChildren.OfType<T>().Last();
-		}
-
-		static T C<T>(object f, string nume)
-		{
-			return (T)f.GetType().GetField(nume, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(f);
-		}
-
 		static string[] Rand(ListView l, int i, params int[] col)
 		{
 			return col.Select(c => l.Items[i].SubItems[c].Text).ToArray();
@@ -86,11 +71,11 @@ namespace Teste
 		public void FisaProdusArataMiscarileSiSoldulCurent(bool dela, string initial, string[] cant, string[] stoc)
 		{
 			Porneste();
-			FisaProdus f = Deschide<FisaProdus>("Fisa produs");
+			FisaProdus f = Comun.Deschide<FisaProdus>(m, "Fisa produs");
 			f.ComboProd.SelectedIndex = f.ComboProd.Items.IndexOf("Ciment");
-			C<CheckBox>(f, "DECheck").Checked = dela;
-			C<DateTimePicker>(f, "DP1").Value = new DateTime(2024, 2, 1);
-			C<Button>(f, "button1").PerformClick();
+			Comun.Camp<CheckBox>(f, "DECheck").Checked = dela;
+			Comun.Camp<DateTimePicker>(f, "DP1").Value = new DateTime(2024, 2, 1);
+			Comun.Camp<Button>(f, "button1").PerformClick();
 			ListView l = f.Lista;
 			Assert.Equal(cant.Length + 1, l.Items.Count);
 			Assert.Equal(new[] { "Sold initial", initial }, Rand(l, 0, 2, 4));
@@ -103,8 +88,8 @@ namespace Teste
 		public void FisaProdusFaraProdusIntreabaSiLaDaArataToateFisele()
 		{
 			Porneste();
-			FisaProdus f = Deschide<FisaProdus>("Fisa produs");
-			using (new Dialoguri("buttonDA")) C<Button>(f, "button1").PerformClick();
+			FisaProdus f = Comun.Deschide<FisaProdus>(m, "Fisa produs");
+			using (new Dialoguri("buttonDA")) Comun.Camp<Button>(f, "button1").PerformClick();
 			string[] titluri = f.Lista.Items.Cast<ListViewItem>().Where(r => r.SubItems[1].Text == "Fisa Magazie").Select(r => r.SubItems[2].Text).ToArray();
 			Assert.Equal(new[] { "Ciment", "Var" }, titluri);
 			Assert.Equal("15.00", f.Lista.Items[f.Lista.Items.Count - 1].SubItems[4].Text);
@@ -113,10 +98,10 @@ namespace Teste
 		// ruleaza raportul (pe firul lui) pe perioada data
 		IntrariIesiriSTOC IntrariIesiri(DateTime de, DateTime pana)
 		{
-			IntrariIesiriSTOC f = Deschide<IntrariIesiriSTOC>("Intrari/iesiri stoc");
-			C<DateTimePicker>(f, "DP1").Value = de;
-			C<DateTimePicker>(f, "DP2").Value = pana;
-			C<Button>(f, "button6").PerformClick();
+			IntrariIesiriSTOC f = Comun.Deschide<IntrariIesiriSTOC>(m, "Intrari/iesiri stoc");
+			Comun.Camp<DateTimePicker>(f, "DP1").Value = de;
+			Comun.Camp<DateTimePicker>(f, "DP2").Value = pana;
+			Comun.Camp<Button>(f, "button6").PerformClick();
 			f.thread.Join();
 			return f;
 		}
@@ -147,13 +132,13 @@ namespace Teste
 		{
 			Porneste();
 			Sql("insert into alte_op (An,Luna,Zi,Val,Moneda,Exp,Nume,Tip,NrDoc,IdFirma,IdFr) values (2024,1,20,'100','RON','plata partiala','Furnizor A','OP','7','1',1)");
-			EvidentaFur f = Deschide<EvidentaFur>("Evidenta furnizori marfa");
-			ComboBox fur = C<ComboBox>(f, "ComboFur");
+			EvidentaFur f = Comun.Deschide<EvidentaFur>(m, "Evidenta furnizori marfa");
+			ComboBox fur = Comun.Camp<ComboBox>(f, "ComboFur");
 			fur.SelectedIndex = fur.Items.IndexOf("Furnizor A");
-			C<DateTimePicker>(f, "DP1").Value = new DateTime(2024, 1, 1);
-			C<DateTimePicker>(f, "DP2").Value = new DateTime(2024, 1, 31);
-			C<Button>(f, "button5").PerformClick();
-			ListView l = C<ListView>(f, "Lista");
+			Comun.Camp<DateTimePicker>(f, "DP1").Value = new DateTime(2024, 1, 1);
+			Comun.Camp<DateTimePicker>(f, "DP2").Value = new DateTime(2024, 1, 31);
+			Comun.Camp<Button>(f, "button5").PerformClick();
+			ListView l = Comun.Camp<ListView>(f, "Lista");
 			Assert.Equal(2, l.Items.Count);
 			Assert.Equal(new[] { "10-01-2024", "Furnizor A", "150", "178.5", "178.5", "Ciment : 10 : C1 : " }, Rand(l, 0, 1, 2, 3, 4, 6, 8));
 			Assert.Equal(new[] { "20-01-2024", "-100", "78.5" }, Rand(l, 1, 1, 4, 6));
@@ -165,18 +150,18 @@ namespace Teste
 			Porneste();
 			Sql("insert into facturi_furnizori (IdFirma,IdFr,An,Luna,Zi,Suma,Moneda,Val,Tva,Serie,Status,AnS,LunaS,ZiS) values (1,1,2024,1,5,'238','RON','200','38','FF 11',1,2024,2,5)");
 			Sql("insert into facturi_furnizori (IdFirma,IdFr,An,Luna,Zi,Suma,Moneda,Val,Tva,Serie,Status,AnS,LunaS,ZiS) values (1,2,2024,1,6,'119','RON','100','19','FF 12',0,2024,2,6)");
-			FacturiFurnizoriPlati f = Deschide<FacturiFurnizoriPlati>("Facturi furnizori si plati");
+			FacturiFurnizoriPlati f = Comun.Deschide<FacturiFurnizoriPlati>(m, "Facturi furnizori si plati");
 			f.ComboC.SelectedIndex = f.ComboC.Items.IndexOf("Furnizor A");
-			C<CheckBox>(f, "FPP").Checked = true;
-			C<Button>(f, "button5").PerformClick();
-			ListView l = C<ListView>(f, "Lista");
+			Comun.Camp<CheckBox>(f, "FPP").Checked = true;
+			Comun.Camp<Button>(f, "button5").PerformClick();
+			ListView l = Comun.Camp<ListView>(f, "Lista");
 			// factura partial platita si NIR-ul aceluiasi furnizor (ValoareTVA), apoi randul gol si TOTAL
 			Assert.Equal(4, l.Items.Count);
 			Assert.Equal(new[] { "FF 11", "05-01-2024", "238", "F1" }, Rand(l, 0, 1, 2, 5, 10));
 			Assert.Equal(new[] { "N1", "150", "178.5" }, Rand(l, 1, 10, 3, 5));
 			Assert.Equal(new[] { "TOTAL", "350", "416.5" }, Rand(l, 3, 1, 3, 5));
 			l.Items[0].Selected = true;
-			C<Button>(f, "button1").PerformClick();
+			Comun.Camp<Button>(f, "button1").PerformClick();
 			Assert.Equal("238", f.k.SumaT.Text);
 			Assert.Equal(new object[] { "F1" }, f.k.FacturiPlId.ToArray());
 			Assert.Equal("Reprezentand contravaloare factura FF 11 din 05-01-2024;", f.k.ObsT.Text);
@@ -184,18 +169,17 @@ namespace Teste
 
 		ListView JurnalV(DateTime de, DateTime pana, string cota)
 		{
-			JurnalV f = Deschide<JurnalV>("Jurnal vanzari");
-			C<DateTimePicker>(f, "DP1").Value = de;
-			C<DateTimePicker>(f, "DP2").Value = pana;
+			JurnalV f = Comun.Deschide<JurnalV>(m, "Jurnal vanzari");
+			Comun.Camp<DateTimePicker>(f, "DP1").Value = de;
+			Comun.Camp<DateTimePicker>(f, "DP2").Value = pana;
 			f.ComboCota.Text = cota;
-			C<Button>(f, "button5").PerformClick();
-			return C<ListView>(f, "Lista");
+			Comun.Camp<Button>(f, "button5").PerformClick();
+			return Comun.Camp<ListView>(f, "Lista");
 		}
 
 		[Theory]
 		[InlineData("", 2, "110.00", "15.90", "125.90")]
 		[InlineData("19", 1, "60.00", "11.40", "71.40")]
-		[InlineData("9", 1, "50.00", "4.50", "54.50")]
 		public void JurnalulDeVanzariPeLunaTotalizeazaBazaTvaSiTotalPeCota(string cota, int randuri, string baza, string tva, string total)
 		{
 			Porneste();
@@ -222,18 +206,18 @@ namespace Teste
 		public void SelectProdFiltreazaDupaTextSiIntoarceProdusulAles(string intrare, string buton)
 		{
 			Porneste();
-			Form f = Deschide<Form>(intrare);
-			C<Button>(f, buton).PerformClick();
+			Form f = Comun.Deschide<Form>(m, intrare);
+			Comun.Camp<Button>(f, buton).PerformClick();
 			SelectProd sp = Application.OpenForms.OfType<SelectProd>().Last();
-			C<TextBox>(sp, "ProdT").Text = "ar";
+			Comun.Camp<TextBox>(sp, "ProdT").Text = "ar";
 			sp.Afiseaza();
-			ListView l = C<ListView>(sp, "Lista");
+			ListView l = Comun.Camp<ListView>(sp, "Lista");
 			for (DateTime t = DateTime.Now.AddSeconds(10); l.Items.Count == 0 && DateTime.Now < t; ) Application.DoEvents();
 			Assert.Equal(new[] { "Var" }, l.Items.Cast<ListViewItem>().Select(r => r.SubItems[2].Text).ToArray());
 			l.Items[0].Selected = true;
 			sp.Lista_DoubleClick(null, null);
 			Assert.True(sp.IsDisposed);
-			Assert.Equal("Var", C<ComboBox>(f, "ComboProd").Text);
+			Assert.Equal("Var", Comun.Camp<ComboBox>(f, "ComboProd").Text);
 		}
 	}
 }

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -35,9 +36,7 @@ namespace Teste
 		public RFacturaTeste()
 		{
 			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-			// fonturile PDF-urilor, ca la pornirea programului (Main)
-			if (PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver == null)
-				PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver = new PdfSharp.Snippets.Font.FailsafeFontResolver();
+			Comun.Fonturi();
 			int rez;
 			DIR = Comun.BazaNoua(out rez);
 			Directory.SetCurrentDirectory(DIR);
@@ -91,7 +90,7 @@ namespace Teste
 			}
 		}
 
-		T Camp<T>(string nume) => (T)typeof(RFactura).GetField(nume, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(f);
+		T Camp<T>(string nume) => Comun.Camp<T>(f, nume);
 
 		void Apasa(string buton) => Camp<Button>(buton).PerformClick();
 
@@ -109,24 +108,6 @@ namespace Teste
 			d.Alta = x => { vazute.Add(x); if (fereastra != null) fereastra(x); else x.Close(); };
 			a();
 			return vazute;
-		}
-
-		static int PortLiber()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
-
-		static string Ruleaza(string program, string argumente)
-		{
-			Process p = Process.Start(new ProcessStartInfo(program, argumente) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-			string iesire = p.StandardOutput.ReadToEnd();
-			p.WaitForExit();
-			Assert.True(p.ExitCode == 0, program + " " + argumente + ": " + p.StandardError.ReadToEnd());
-			return iesire;
 		}
 
 		// dialogul de salvare al primului PDF (PrintFactura): fisierul F_... in DIR, apoi Save
@@ -162,49 +143,33 @@ namespace Teste
 		}
 
 		[Fact]
-		public void ExportulCielScrieNotaContabilaAFacturilor()
+		public void ExportulScrieNotaContabilaCielSiLiniileDocumentelorInCopiaSablonuluiDbf()
 		{
 			using (Dialoguri d = new Dialoguri())
 			{
 				typeof(RFactura).GetMethod("label11_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
 				Assert.Empty(d.Mesaje);
 			}
-			// proforma nu intra: doar facturile (negru, rosu, gri)
+			// nota contabila Ciel: proforma nu intra, doar facturile (negru, rosu, gri)
 			string[] r = File.ReadAllLines(Directory.GetFiles(DIR + "/Export", "*ExportCiel.txt").Single());
 			Assert.Equal(6, r.Length);
 			Assert.Equal("1     ,JV ,20240305,        ,FX 1        ,411114399840,ALFA SRL                          ,154.70             ,D,            ,      ,ALFA SRL                      ,   ,          ,                ,                ,        ,RO14399840,ALFA SRL                                ,ALFA SRL                      ,    ,", r[0]);
 			Assert.Equal("1     ,JV ,20240305,        ,FX 1        ,704        ,ALFA SRL                          ,130.00             ,C,            ,      ,V. DIN LUCRARI SI SERVICII    ,   ,          ,                ,                ,        ,        ,V. DIN LUCRARI SI SERVICII              ,                              ,8   ,", r[1]);
 			Assert.Equal("1     ,JV ,20240305,        ,FX 1        ,4427       ,ALFA SRL                          ,24.70              ,C,            ,      ,TVA COLECTATA                 ,   ,          ,                ,                ,        ,        ,TVA COLECTATA                           ,                              ,9   ,", r[2]);
 			Assert.StartsWith("2     ,JV ,20240320,        ,FX 2        ,411118547290,BETA SRL", r[3]);
-		}
-
-		// tabelul .dbf: campurile din antet, apoi cate un text pe camp al fiecarei inregistrari
-		static List<Dictionary<string, string>> CitesteDbf(string fisier)
-		{
-			byte[] b = File.ReadAllBytes(fisier);
-			int nr = BitConverter.ToInt32(b, 4), antet = BitConverter.ToUInt16(b, 8), lung = BitConverter.ToUInt16(b, 10);
-			List<Tuple<string, int, int>> campuri = new List<Tuple<string, int, int>>();
-			for (int p = 32, poz = 1; b[p] != 0x0D; poz += b[p + 16], p += 32)
-				campuri.Add(Tuple.Create(Encoding.ASCII.GetString(b, p, 11).TrimEnd('\0'), poz, (int)b[p + 16]));
-			return Enumerable.Range(0, nr).Select(i => campuri.ToDictionary(c => c.Item1, c => Encoding.GetEncoding(1250).GetString(b, antet + i * lung + c.Item2, c.Item3).Trim())).ToList();
-		}
-
-		[Fact]
-		public void ExportulDbfScrieLiniileDocumentelorInCopiaSablonului()
-		{
-			using (new Dialoguri())
-				typeof(RFactura).GetMethod("label11_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-			List<Dictionary<string, string>> r = CitesteDbf(DIR + "/Export/IE_01-03-2024_31-03-2024.DBF");
+			// DBF: liniile tuturor documentelor, in copia sablonului
+			var (campuri, randuri) = Comun.CitesteDbf(DIR + "/Export/IE_01-03-2024_31-03-2024.DBF");
+			int[] col = new[] { "NR_IESIRE", "COD", "DATA", "SCADENT", "COD_ART", "DEN_ART", "UM", "CANTITATE", "TVA_ART", "VALOARE", "TVA" }.Select(c => Array.FindIndex(campuri, k => k.StartsWith(c + " "))).ToArray();
 			Assert.Equal(new[] { "FX 1|14399840|20240305|20240405|C-Laptop|Laptop|buc|2.00|19|100.00|19.00", "FX 1|14399840|20240305|20240405|C-Cafea|Cafea|kg|3.00|19|30.00|5.70",
 				"PF 1|18547290|20240310|20240410|C-Birou|Birou|buc|1.00|19|50.00|9.50", "FX 2|18547290|20240320|20240420|C-Monitor|Monitor|buc|1.00|19|200.00|38.00" },
-				r.Select(x => string.Join("|", new[] { "NR_IESIRE", "COD", "DATA", "SCADENT", "COD_ART", "DEN_ART", "UM", "CANTITATE", "TVA_ART", "VALOARE", "TVA" }.Select(c => x[c]))));
+				randuri.Select(x => string.Join("|", col.Select(c => x[c].Trim()))));
 		}
 
 		[Fact]
 		public void SalvareaPdfScrieFacturaSelectata()
 		{
 			string pdf = SalveazaPdf();
-			string text = Ruleaza("pdftotext", "\"" + pdf + "\" -");
+			string text = Comun.Ruleaza("pdftotext", "\"" + pdf + "\" -");
 			Assert.Contains("Alfa SRL", text);
 			Assert.Contains("Laptop", text);
 			Assert.False(File.Exists(pdf + ".p7m"));
@@ -215,13 +180,13 @@ namespace Teste
 		{
 			// certificatul utilizatorului (cheia si certificatul) in depozitul lui, cum il pune certmgr
 			string c = Path.Combine(DIR, "cert");
-			Ruleaza("openssl", "req -x509 -newkey rsa:2048 -nodes -keyout " + c + ".key -out " + c + ".pem -days 2 -subj /CN=RFacturaTeste");
-			Ruleaza("openssl", "pkcs12 -export -inkey " + c + ".key -in " + c + ".pem -out " + c + ".pfx -passout pass:t -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1");
+			Assert.NotNull(Comun.Ruleaza("openssl", "req -x509 -newkey rsa:2048 -nodes -keyout " + c + ".key -out " + c + ".pem -days 2 -subj /CN=RFacturaTeste"));
+			Assert.NotNull(Comun.Ruleaza("openssl", "pkcs12 -export -inkey " + c + ".key -in " + c + ".pem -out " + c + ".pfx -passout pass:t -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1"));
 			X509Certificate2 cert = new X509Certificate2(c + ".pem");
-			Ruleaza("certmgr", "-add -c -p t My " + c + ".pfx");
-			Ruleaza("certmgr", "-importKey -c -p t My " + c + ".pfx");
 			try
 			{
+				Assert.NotNull(Comun.Ruleaza("certmgr", "-add -c -p t My " + c + ".pfx"));
+				Assert.NotNull(Comun.Ruleaza("certmgr", "-importKey -c -p t My " + c + ".pfx"));
 				m.d.DigiSign = "1";
 				string pdf = SalveazaPdf();
 				SignedCms s = new SignedCms();
@@ -232,17 +197,23 @@ namespace Teste
 			}
 			finally
 			{
-				// certmgr sterge dupa "Unique Hash"-ul din lista lui
-				string[] l = Ruleaza("certmgr", "-list -c My").Split('\n');
-				int i = Array.FindIndex(l, r => r.Contains("Serial Number: " + cert.SerialNumber));
-				Ruleaza("certmgr", "-del -c My " + l.Skip(i).First(r => r.Contains("Unique Hash:")).Split(':')[1].Trim());
+				// certmgr sterge certificatul dupa "Unique Hash"-ul din lista lui, unde seria e scrisa cu octetii in ordinea
+				// GetSerialNumber (invers fata de SerialNumber); cheia adusa de -importKey ramane in perechile de chei ale
+				// utilizatorului (~/.config/.mono/keypairs) si se sterge dupa modulul ei
+				string[] l = Comun.Ruleaza("certmgr", "-list -c My").Split('\n');
+				int i = Array.FindIndex(l, r => r.Contains("Serial Number: " + BitConverter.ToString(cert.GetSerialNumber()).Replace("-", "")));
+				if (i >= 0) Comun.Ruleaza("certmgr", "-del -c My " + l.Skip(i).First(r => r.Contains("Unique Hash:")).Split(':')[1].Trim());
+				string modul = Convert.ToBase64String(((RSA)cert.PublicKey.Key).ExportParameters(false).Modulus);
+				string chei = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "keypairs");
+				foreach (string k in Directory.Exists(chei) ? Directory.GetFiles(chei) : new string[0])
+					if (File.ReadAllText(k).Contains(modul)) File.Delete(k);
 			}
 		}
 
 		[Fact]
 		public void EmailulTrimiteFacturaPdfLaServerulSmtpAlFirmei()
 		{
-			int port = PortLiber();
+			int port = Comun.PortLiber();
 			Process sink = Process.Start(new ProcessStartInfo("python3", "-u -m smtpd -n -c DebuggingServer 127.0.0.1:" + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
 			try
 			{
@@ -260,7 +231,7 @@ namespace Teste
 					{
 						if (!(x is Email)) SalveazaIn(x);
 						else foreach (string b in new[] { "button1", "button3" })
-							((Button)x.GetType().GetField(b, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(x)).PerformClick();
+							Comun.Camp<Button>(x, b).PerformClick();
 					});
 					Assert.IsType<Email>(e.Last());
 					Assert.Equal(new[] { "Factura a fost salvata in format PDF.", "S-a trimis mail catre client@example.com !!!", "S-au trimis prin mail si s-au salvat 1 facturi in PDF in directorul\n" + DIR }, d.Mesaje);
@@ -285,21 +256,11 @@ namespace Teste
 		[Fact]
 		public void TrimitereaEFacturaPastreazaIndexulIncarcariiInRegistru()
 		{
-			string rad = AppDomain.CurrentDomain.BaseDirectory;
-			while (!File.Exists(Path.Combine(rad, "stubs", "ServerSPV.py"))) rad = Path.GetDirectoryName(rad.TrimEnd('/'));
-			int port = PortLiber();
-			Process server = Process.Start(new ProcessStartInfo("python3", Path.Combine(rad, "stubs", "ServerSPV.py") + " " + port) { UseShellExecute = false, RedirectStandardOutput = true });
-			System.Configuration.Configuration setari = System.Configuration.ConfigurationManager.OpenExeConfiguration(typeof(eFactura).Assembly.Location);
-			string[] chei = { "eFacturaPortal", "eFacturaApi", "eFacturaPdf" };
-			string[] vechi = chei.Select(k => setari.AppSettings.Settings[k].Value).ToArray();
-			try
+			using (ServerSPV server = new ServerSPV())
 			{
-				Assert.StartsWith("ServerSPV pe", server.StandardOutput.ReadLine());
-				foreach (string k in chei) setari.AppSettings.Settings[k].Value = "http://127.0.0.1:" + port;
-				setari.Save();
 				// autorizarea firmei pe portal si token-ul dupa hash
 				string hash = Guid.NewGuid().ToString("N");
-				new WebClient().DownloadString("http://127.0.0.1:" + port + "/web/authorize_anaf.php?hash=" + hash + "&cui=12345678&firma=FIRMA");
+				new WebClient().DownloadString(server.Adresa + "/web/authorize_anaf.php?hash=" + hash + "&cui=12345678&firma=FIRMA");
 				Assert.Equal("OK", new eFactura(Conect, m.d).GetTokenDupaHash(hash));
 				Selecteaza("FX 1");
 				using (Dialoguri d = new Dialoguri())
@@ -310,13 +271,6 @@ namespace Teste
 				string index = ((ArrayList)new MidBase(Conect).ExecSql("select IndexIncarcare from eFactura_loguri where Raspuns='ok'")[0])[0].ToString();
 				Assert.NotEqual("", index);
 				Assert.Equal(new[] { "Trimis", index }, new[] { lista.Items[0].SubItems[43].Text, lista.Items[0].SubItems[44].Text });
-			}
-			finally
-			{
-				for (int i = 0; i < chei.Length; i++) setari.AppSettings.Settings[chei[i]].Value = vechi[i];
-				setari.Save();
-				server.Kill();
-				server.WaitForExit();
 			}
 		}
 

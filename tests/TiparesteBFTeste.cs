@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -64,12 +63,10 @@ namespace Teste
 		{
 			TiparesteBF t = (TiparesteBF)c.FindForm();
 			Tasta(c, Keys.F5);
-			Assert.True(((Thread)Camp(t, "thread")).Join(20000));
+			Assert.True(Comun.Camp<Thread>(t, "thread").Join(20000));
 			for (int i = 0; i < pasi && !t.IsDisposed; i++) { Application.DoEvents(); Thread.Sleep(10); }
 			return t.IsDisposed;
 		}
-
-		static object Camp(object o, string nume) => o.GetType().GetField(nume, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
 
 		// Tasta ridicata in campul dat, ca de la tastatura (handlerul legat in InitializeComponent)
 		static void Tasta(Control c, Keys k) => typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new KeyEventArgs(k) });
@@ -124,24 +121,13 @@ namespace Teste
 		[Fact]
 		public void NotaDeComandaSeTiparesteInainteaBonului()
 		{
-			// ca la pornirea programului (Program.Main): PDFsharp gaseste fonturi prin rezolvitorul de rezerva
-			if (PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver == null)
-				PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver = new PdfSharp.Snippets.Font.FailsafeFontResolver();
-			string dosar = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-			string[] inainte = Directory.Exists(dosar) ? Directory.GetFiles(dosar) : new string[0];
+			Comun.Fonturi();
+			string[] inainte = Comun.PdfVechi();
 			BonFiscalR BBB = new BonFiscalR();
 			TiparesteBF t = Deschide("PARTNER 200-600", f => { f.BBB = BBB; f.DF.NCTipAut = "1"; f.DF.NCTitlu = "NOTA DE COMANDA"; });
 			Assert.True(Tipareste(t.CashT));
 			Assert.Equal("Tiparit", BBB.ObsBon);
-			string text = null;
-			for (Stopwatch s = Stopwatch.StartNew(); text == null && s.Elapsed.TotalSeconds < 60; Thread.Sleep(200))
-				foreach (string f in Directory.Exists(dosar) ? Directory.GetFiles(dosar).Except(inainte) : new string[0])
-				{
-					Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + f + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-					string x = p.StandardOutput.ReadToEnd();
-					p.WaitForExit();
-					if (x.Contains("NOTA DE COMANDA")) text = x;
-				}
+			string text = Comun.LaImprimanta(inainte, "NOTA DE COMANDA");
 			Assert.NotNull(text);
 			Assert.Contains("1 Ciment", text);
 			Assert.Contains("2 Var", text);
@@ -153,7 +139,7 @@ namespace Teste
 			BonFiscalR BBB = new BonFiscalR();
 			TiparesteBF t = Deschide("PARTNER 200-600", f => f.BBB = BBB);
 			Tasteaza(t.BFT, N(50m));
-			Assert.Equal(N(21.20m), ((Label)Camp(t, "RestL")).Text);
+			Assert.Equal(N(21.20m), Comun.Camp<Label>(t, "RestL").Text);
 			Assert.True(Tipareste(t.BFT));
 			Assert.Equal(28.80m, BBB.BonFiscalCash);
 			Assert.EndsWith("\r\nP;1;2880;", File.ReadAllText(Directory.GetFiles(BFDir, "BF*.inp").Single()));
@@ -169,7 +155,7 @@ namespace Teste
 			TiparesteBF t = Deschide("PARTNER 200-600", f => f.BBB = BBB);
 			using (Dialoguri d = new Dialoguri())
 			{
-				TextBox c = (TextBox)Camp(t, camp);
+				TextBox c = Comun.Camp<TextBox>(t, camp);
 				Tasteaza(c, N(suma));
 				Assert.False(Tipareste(c, 20));
 				Assert.Contains("nu este la fel cu totalul bonului", d.Mesaje[0]);

@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Windows.Forms;
 using UpdateQuadatix;
 using Xunit;
@@ -8,8 +7,6 @@ namespace Teste
 	/// <summary>Dialogul de mesaj al actualizarii, prin propriul sau cod (sub Xvfb).</summary>
 	public class UpdateQuadatixTeste
 	{
-		static T Camp<T>(Form f, string nume) => (T)f.GetType().GetField(nume, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-
 		static MessageBoxF Arata(MessageBoxF f) { f.Show(); Application.DoEvents(); return f; }
 
 		[Theory]
@@ -19,8 +16,8 @@ namespace Teste
 		{
 			GlobalClass.GlobalVar = "";
 			var f = Arata(new MessageBoxF(4, "Actualizati ?", "Actualizare", ""));
-			Assert.True(Camp<Button>(f, "buttonDA").Visible && Camp<Button>(f, "buttonNU").Visible);
-			Camp<Button>(f, buton).PerformClick();
+			Assert.True(Comun.Camp<Button>(f, "buttonDA").Visible && Comun.Camp<Button>(f, "buttonNU").Visible);
+			Comun.Camp<Button>(f, buton).PerformClick();
 			Assert.Equal(raspuns, GlobalClass.GlobalVar);
 			Assert.False(f.Visible);
 		}
@@ -29,11 +26,11 @@ namespace Teste
 		public void MesajulDeNouaRanduriTreceInCasetaCuDerulare()
 		{
 			var scurt = Arata(new MessageBoxF(1, "1\n2\n3\n4\n5\n6\n7\n8"));
-			Assert.True(Camp<Label>(scurt, "MesajL").Visible);
-			Assert.False(Camp<RichTextBox>(scurt, "MesT").Visible);
+			Assert.True(Comun.Camp<Label>(scurt, "MesajL").Visible);
+			Assert.False(Comun.Camp<RichTextBox>(scurt, "MesT").Visible);
 			var lung = Arata(new MessageBoxF(1, "1\n2\n3\n4\n5\n6\n7\n8\n9"));
-			Assert.True(Camp<RichTextBox>(lung, "MesT").Visible);
-			Assert.False(Camp<Label>(lung, "MesajL").Visible);
+			Assert.True(Comun.Camp<RichTextBox>(lung, "MesT").Visible);
+			Assert.False(Comun.Camp<Label>(lung, "MesajL").Visible);
 			scurt.Close(); lung.Close();
 		}
 
@@ -41,9 +38,9 @@ namespace Teste
 		public void EroareaFaraExplicatiiPrimesteSfatul()
 		{
 			var f = Arata(new MessageBoxF(3, "Eroare", "Titlu", ""));
-			Assert.StartsWith("Ce puteti face ?", Camp<Label>(f, "ExpL").Text);
+			Assert.StartsWith("Ce puteti face ?", Comun.Camp<Label>(f, "ExpL").Text);
 			var g = Arata(new MessageBoxF(3, "Eroare", "Titlu", "explicatia mea"));
-			Assert.Equal("explicatia mea", Camp<Label>(g, "ExpL").Text);
+			Assert.Equal("explicatia mea", Comun.Camp<Label>(g, "ExpL").Text);
 			f.Close(); g.Close();
 		}
 
@@ -52,9 +49,9 @@ namespace Teste
 		{
 			var f = Arata(new MessageBoxF(0, "Atentie", "Titlu", "de ce"));
 			Assert.True(f.Height < 410);
-			Camp<Button>(f, "picExp").PerformClick();
+			Comun.Camp<Button>(f, "picExp").PerformClick();
 			Assert.Equal(410, f.Height);
-			Assert.False(Camp<Button>(f, "picExp").Visible);
+			Assert.False(Comun.Camp<Button>(f, "picExp").Visible);
 			f.Close();
 		}
 	}

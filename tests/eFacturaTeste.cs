@@ -1,12 +1,8 @@
 using System;
 using System.Collections;
-using System.Configuration;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using MimeDor;
@@ -27,28 +23,12 @@ namespace Teste
 		// ordinea elementelor de pe primul nivel din schema UBL 2.1 Invoice
 		static readonly string[] OrdineUBL = ("UBLExtensions UBLVersionID CustomizationID ProfileID ProfileExecutionID ID CopyIndicator UUID IssueDate IssueTime DueDate InvoiceTypeCode Note TaxPointDate DocumentCurrencyCode TaxCurrencyCode PricingCurrencyCode PaymentCurrencyCode PaymentAlternativeCurrencyCode AccountingCostCode AccountingCost LineCountNumeric BuyerReference InvoicePeriod OrderReference BillingReference DespatchDocumentReference ReceiptDocumentReference StatementDocumentReference OriginatorDocumentReference ContractDocumentReference AdditionalDocumentReference ProjectReference Signature AccountingSupplierParty AccountingCustomerParty PayeeParty BuyerCustomerParty SellerSupplierParty TaxRepresentativeParty Delivery DeliveryTerms PaymentMeans PaymentTerms PrepaidPayment AllowanceCharge TaxExchangeRate PricingExchangeRate PaymentExchangeRate PaymentAlternativeExchangeRate TaxTotal WithholdingTaxTotal LegalMonetaryTotal InvoiceLine").Split(' ');
 
-		Process server;
-		string adresa, Conect, IdFac;
+		readonly ServerSPV server = new ServerSPV();
+		string Conect, IdFac;
 		DateFirma DF;
-		Configuration setari = ConfigurationManager.OpenExeConfiguration(typeof(eFactura).Assembly.Location);
-		static readonly string[] Chei = { "eFacturaPortal", "eFacturaApi", "eFacturaPdf" };
-		string[] vechi;
 
 		public eFacturaTeste()
 		{
-			string rad = AppDomain.CurrentDomain.BaseDirectory;
-			while (!File.Exists(Path.Combine(rad, "stubs", "ServerSPV.py"))) rad = Path.GetDirectoryName(rad.TrimEnd('/'));
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			server = Process.Start(new ProcessStartInfo("python3", Path.Combine(rad, "stubs", "ServerSPV.py") + " " + port) { UseShellExecute = false, RedirectStandardOutput = true });
-			Assert.StartsWith("ServerSPV pe", server.StandardOutput.ReadLine());
-			adresa = "http://127.0.0.1:" + port;
-			vechi = Chei.Select(k => setari.AppSettings.Settings[k].Value).ToArray();
-			foreach (string k in Chei) setari.AppSettings.Settings[k].Value = adresa;
-			setari.Save();
-
 			string DIR = Comun.BazaNoua();
 			Conect = Program.GetConect(DIR);
 			MidBase mb = new MidBase(Conect);
@@ -72,10 +52,7 @@ namespace Teste
 
 		public void Dispose()
 		{
-			for (int i = 0; i < Chei.Length; i++) setari.AppSettings.Settings[Chei[i]].Value = vechi[i];
-			setari.Save();
-			server.Kill();
-			server.WaitForExit();
+			server.Dispose();
 			Comun.InchideBaza();
 		}
 
@@ -84,7 +61,7 @@ namespace Teste
 		{
 			string hash = Guid.NewGuid().ToString("N");
 			Assert.Equal("NOK", new eFactura(Conect, DF).GetTokenDupaHash(hash));
-			new WebClient().DownloadString(adresa + "/web/authorize_anaf.php?hash=" + hash + "&cui=12345678&firma=FIRMA");
+			new WebClient().DownloadString(server.Adresa + "/web/authorize_anaf.php?hash=" + hash + "&cui=12345678&firma=FIRMA");
 			Assert.Equal("OK", new eFactura(Conect, DF).GetTokenDupaHash(hash));
 			return hash;
 		}
@@ -188,7 +165,7 @@ namespace Teste
 
 		static void Apasa(Form f, string buton)
 		{
-			((Button)f.GetType().GetField(buton, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+			Comun.Camp<Button>(f, buton).PerformClick();
 		}
 
 		static string[] Autorizare(string Conect)
@@ -213,8 +190,8 @@ namespace Teste
 				Apasa(f, "button2");
 				Assert.Equal(new[] { "867 " + hash }, Autorizare(Conect));
 				// utilizatorul deschide linkul (la portalul din setari) si autorizeaza
-				string link = ((TextBox)f.GetType().GetField("LinkT", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text;
-				Assert.StartsWith(adresa + "/web/authorize_anaf.php?hash=" + hash, link);
+				string link = Comun.Camp<TextBox>(f, "LinkT").Text;
+				Assert.StartsWith(server.Adresa + "/web/authorize_anaf.php?hash=" + hash, link);
 				new WebClient().DownloadString(link);
 				Apasa(f, "button2");
 				Assert.Equal(2, d.Mesaje.Count);
@@ -232,7 +209,7 @@ namespace Teste
 			eFactura_um f = new eFactura_um();
 			f.DF = DF;
 			f.uu = new UserP();
-			DataGridView g = (DataGridView)f.GetType().GetField("Lista", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			DataGridView g = Comun.Camp<DataGridView>(f, "Lista");
 			using (new Dialoguri())
 			{
 				f.Show();
