@@ -78,4 +78,8 @@ insert into admin (Nume,Valoare) values ('IdFirma','1');
 insert into date_firma (IdVal,Valoare,IdFirma) values (1,'Firma mea',1);
 insert into date_firma (IdVal,Valoare,IdFirma) values (12,'FACTURA',1);
 insert into date_firma (IdVal,Valoare,IdFirma) values (9,'19%',1);
+-- moneda nationala (DateFF: "Moneda nationala", IdVal 94), pe care facturile o scriu la totaluri si la suma in litere
+insert into date_firma (IdVal,Valoare,IdFirma) values (94,'RON',1);
+-- monedele ale caror cursuri le ia CursAct din fluxul BNR si pe care le ofera listele de monede
+insert into valute (Valuta) values ('EUR'),('USD'),('GBP'),('CHF');
 insert into nir_gestiune (Nume,IdFirma,Fact) values ('Gestiune 1',1,1);

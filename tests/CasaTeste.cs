@@ -34,6 +34,7 @@ namespace Teste
 			m = Comun.Porneste();
 			Conect = m.Conect;
 			mb = new MidBase(Conect);
+			mb.ExecSqlFara("delete from valute");
 			foreach (string v in new[] { "EUR", "USD", "HUF" })
 				mb.ExecSqlFara("insert into valute (Valuta) values ('" + v + "')");
 		}
@@ -85,6 +86,36 @@ namespace Teste
 				new CursAct(Conect, 0).ActualizeazaCurs(new DateTime(2024, 3, 15));
 				Assert.Empty(d.Mesaje);
 			}
+			Assert.Equal("EUR=4.97 HUF=0.0126 USD=4.55", Curs(new DateTime(2024, 3, 15)));
+		}
+
+		// registrul de casa "In Valuta" pe o zi fara curs: fluxul BNR e intrebat doar cu actualizarea automata bifata si
+		// salvata in Date firma (factura)
+		[Fact]
+		public void CursulZileiFaraCursVineDinFluxulBnrDoarCuActualizareaAutomata()
+		{
+			Baza();
+			Assert.True(mb.ExecSqlFara("insert into chitante (Serie,Numar,An,Luna,Zi,Nume,Valoare,Tip,IdFirma,Mon) values ('CH',1,2024,3,15,'Client A',100,'Incasare',1,'EUR')"));
+			Func<string> registru = () =>
+			{
+				Casa f = Comun.Deschide<Casa>(m, "Registru de casa");
+				C<ComboBox>(f, "ComboMon").SelectedItem = "In Valuta";
+				f.DP1.Value = new DateTime(2024, 3, 15);
+				f.DP2.Value = new DateTime(2024, 3, 15, 0, 0, 10);
+				C<Button>(f, "button1").PerformClick();
+				string r = Randuri(C<ListView>(f, "Lista"));
+				f.Close();
+				return r;
+			};
+			// nebifata: cursul ramane 0, fara cerere (CursAct ar fi scris un rand si pentru cursul 0)
+			Assert.Contains("1.|CH|CH - 1|Incasare - Client A|100.00||0|||||||0.00|0.00", registru());
+			Assert.Equal("", Curs(new DateTime(2024, 3, 15)));
+			DateFF d = Comun.Deschide<DateFF>(m, "Date firma");
+			Comun.Camp<CheckBox>(d, "CursBNRC").Checked = true;
+			Assert.Equal(new[] { "S-au introdus datele de configurare : factura !!!" }, Comun.Apasa(d, "button6"));
+			Assert.Equal("1", m.d.AAC);
+			// cursul BNR din 14.03 (ziua lucratoare dinainte), in lei in registru si in tabelul curs
+			Assert.Contains("1.|CH|CH - 1|Incasare - Client A|100.00||4.97|||||||497.00|497.00", registru());
 			Assert.Equal("EUR=4.97 HUF=0.0126 USD=4.55", Curs(new DateTime(2024, 3, 15)));
 		}
 
@@ -164,8 +195,9 @@ namespace Teste
 			l.Items[0].Selected = true;
 			string[] vechi = Comun.PdfVechi();
 			Assert.Empty(Comun.CuDialoguri(() => C<Button>(f, "button5").PerformClick()));
-			// sub Mono (libgdiplus) pe imprimanta raman doar primele texte ale paginii: antetul dispozitiei
-			Assert.Contains("Dispozitie de PLATA din 15-03-2024 (1)", Comun.LaImprimanta(vechi, "UNITATEA : Firma mea", "-layout"));
+			string t = Regex.Replace(Comun.LaImprimanta(vechi, "UNITATEA : Firma mea", "-layout"), @"\s+", " ");
+			Assert.Contains("Dispozitie de PLATA din 15-03-2024 (1) Numele si prenumele : ION POP", t);
+			Assert.Contains("suma : 200 RON (in cifre) (doua sute RON) (in litere) Scopul platii : AVANS SALARIU", t);
 		}
 
 		[Fact]
@@ -187,6 +219,15 @@ namespace Teste
 			Assert.Equal("|||Sold Initial 14 - 03 - 2024|||100.00|\n1.|DI|1|Ion Pop - Incasare avans|500.00||600.00|\n2.|DP|2|Ion Pop - Avans salariu||200.00|400.00|\n" +
 				"3.|Cash|D 2|Chirie - martie||50.00|350.00|\n|||Sold Final 14 - 03 - 2024|500.00|250.00|350.00|\n|||||||\n" +
 				"|||Sold Initial 15 - 03 - 2024|||350.00|\n1.|DP|3|Ion Pop - Plata furnizor||450.00|-100.00|\n|||Sold Final 15 - 03 - 2024|0.00|450.00|-100.00|\n|||||||", Randuri(C<ListView>(f, "Lista")));
+			// la imprimanta (dialogul ei, apoi previzualizarea inchisa): fiecare zi pe pagina ei, cu textele pe randurile lor
+			// (pagina a doua a unei lucrari landscape o taie CUPS, vezi README: Limite)
+			string[] vechi = Comun.PdfVechi();
+			Assert.Empty(Comun.CuDialoguri(() => C<Button>(f, "button2").PerformClick()));
+			string[] tiparit = Regex.Replace(Comun.LaImprimanta(vechi, "SOLD FINAL", "-layout"), @"[ \n]+", " ").TrimEnd('\f', ' ').Split('\f');
+			Assert.Equal(2, tiparit.Length);
+			Assert.Contains("REGISTRU DE CASA (RON) 14 03 2024", tiparit[0]);
+			Assert.Contains("Sold Initial 100.00 1. DI 1 Ion Pop - Incasare avans 500.00 2. DP 2 Ion Pop - Avans salariu 200.00", tiparit[0]);
+			Assert.Contains("RULAJ ZI 500.00 250.00 SOLD FINAL 350.00", tiparit[0]);
 			// registrul salvat in PDF (in PDF/ din folderul programului): o zi pe pagina, soldul final trece in ziua urmatoare
 			Directory.CreateDirectory(m.DIR + "/PDF");
 			Directory.SetCurrentDirectory(m.DIR);

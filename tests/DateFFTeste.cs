@@ -29,6 +29,17 @@ namespace Teste
 
 		static DateFF Deschide(Meniu m) => Comun.Deschide<DateFF>(m, "Date firma");
 
+		// Date firma > Casa de marcat (ConfCASA) cu DATECS DUDE prin LAN, la 127.0.0.1:3999
+		static ConfCASA CasaDude(Meniu m)
+		{
+			Comun.Apasa(Deschide(m), "button8");
+			ConfCASA c = Application.OpenForms.OfType<ConfCASA>().Single();
+			Comun.Camp<ComboBox>(c, "ComboCasa").SelectedItem = "DATECS DUDE";
+			Comun.Camp<ComboBox>(c, "ComboComFPRWin").Text = "127.0.0.1";
+			Comun.Camp<ComboBox>(c, "ComboSerieFPRWin").Text = "3999";
+			return c;
+		}
+
 		[Theory]
 		[InlineData("NumeFT", "pictureBox3", "NumeFirma", "date firma")]
 		[InlineData("TitluT", "button6", "Titlu", "factura")]
@@ -78,19 +89,32 @@ namespace Teste
 		{
 			using (Meniu m = Comun.Porneste())
 			{
-				DateFF f = Deschide(m);
-				Comun.Apasa(f, "button8");
-				ConfCASA c = Application.OpenForms.OfType<ConfCASA>().Single();
 				// modelul ales pune codurile de plata ale casei
-				Comun.Camp<ComboBox>(c, "ComboCasa").SelectedItem = "DATECS DUDE";
-				Comun.Camp<ComboBox>(c, "ComboComFPRWin").Text = "127.0.0.1";
-				Comun.Camp<ComboBox>(c, "ComboSerieFPRWin").Text = "3999";
+				ConfCASA c = CasaDude(m);
 				Comun.Camp<ComboBox>(c, "ComboDir").Text = m.DIR;
 				Assert.Equal(new[] { "S-au introdus datele firmei in baza de date !!!" }, Comun.Apasa(c, "pictureBox3"));
 				Assert.Equal(new[] { "DATECS DUDE", m.DIR, "0", "1", "2", "3", "8", "127.0.0.1 ", "3999" },
 					new[] { m.d.BFCasa, m.d.BFDir, m.d.BFPlataCash, m.d.BFPlataCard, m.d.BFPlataCec, m.d.BFPlataTichet, m.d.BFPlataAltaPlata, m.d.BFFprWinCom, m.d.BFFprWinSerie });
 				c.Close();
 			}
+		}
+
+		[Fact]
+		public void RaportulXAjungeLaCasaDatecsDudePrinTorviTor()
+		{
+			string cwd = Directory.GetCurrentDirectory();
+			using (Meniu m = Comun.Porneste())
+			try
+			{
+				// inlocuitorul driverului scrie jurnal.txt in dosarul curent
+				Directory.SetCurrentDirectory(m.DIR);
+				ConfCASA c = CasaDude(m);
+				Assert.Equal(new[] { "S-a facut legatura cu casa de marcat !!!" }, Comun.Apasa(c, "button2"));
+				Comun.Apasa(c, "button4");
+				Assert.Equal("69,X[\t]", File.ReadAllText(m.DIR + "/jurnal.txt").Trim());
+				c.Close();
+			}
+			finally { Directory.SetCurrentDirectory(cwd); }
 		}
 
 		[Fact]
@@ -110,6 +134,9 @@ namespace Teste
 					Comun.Camp<Button>(w, "button12").PerformClick();
 				});
 				Assert.Equal(new[] { "S-a selectat cu succes imaginea !!!" }, mesaje);
+				// ConfImg s-a inchis cu Dispose(): cand bucla de mesaje ajunge in asteptare, Date firma si fereastra principala se pot folosi
+				Application.RaiseIdle(EventArgs.Empty);
+				Assert.True(f.Enabled && m.Enabled);
 				Assert.True(File.Exists(m.DIR + "/File/f2__1.jpg"));
 				Assert.Equal("1", m.d.PrintF1A4);
 			}

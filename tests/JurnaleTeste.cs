@@ -105,7 +105,7 @@ namespace Teste
 				Factura(3, "Beta SRL", CodB, "PJ", 4, 50, 4.5m),
 				"insert into facturi_prod (SerieFac,NrFac,NumeProd,ValTotal,ValTVA,IdFirma) values ('F',3,'Alta',30,5.7,1)",
 				"insert into furnizori (Id,Nume,Cod,IdFirma) values (1,'Gama SRL','" + CodA + "',1)",
-				"insert into facturi_furnizori (IdFr,Val,TVA,Serie,Status,An,Luna,Zi,IdFirma) values (1,300,57,'G 1',0,2025,3,2,1)");
+				"insert into facturi_furnizori (IdFr,Val,TVA,Serie,Status,An,Luna,Zi,IdFirma) values (1,300,57,'G 1',0,2025,3,2,1),(1,100,19,'G 2',0,2025,3,9,1)");
 			string fisier;
 			using (Meniu m = Program.FereastraPrincipala(DIR, rez))
 			using (Dialoguri d = new Dialoguri())
@@ -114,11 +114,11 @@ namespace Teste
 				Assert.Equal(new[] { "1", "RO14399840", "Alfa SRL", "357", "300", "57", "2" }, Rand(l, 0));
 				Assert.Equal(new[] { "2", "RO15900825", "Beta SRL", "90.2", "80", "10.2", "1" }, Rand(l, 1));
 				Assert.Equal("", Rand(l, 2)[0]);
-				Assert.Equal(new[] { "1", "RO14399840", "Gama SRL", "357", "300", "57" }, Rand(l, 3).Take(6));
+				Assert.Equal(new[] { "1", "RO14399840", "Gama SRL", "476", "400", "76", "2" }, Rand(l, 3));
 			}
 			Assert.Equal(new[] {
 				"394,3,2025,##,##,##,##," + CodFirma + ",#Firma mea#,#CLUJ Str. Lunga 1#,##,##,##",
-				"#L#,14399840,#Alfa SRL#, 2,300,57", "#L#,15900825,#Beta SRL#, 1,80,10.2", "#A#,14399840,#Gama SRL#, ,300,57" }, File.ReadAllLines(fisier));
+				"#L#,14399840,#Alfa SRL#, 2,300,57", "#L#,15900825,#Beta SRL#, 1,80,10.2", "#A#,14399840,#Gama SRL#, 2,400,76" }, File.ReadAllLines(fisier));
 		}
 
 		[Theory]

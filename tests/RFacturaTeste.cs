@@ -12,6 +12,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -234,6 +235,9 @@ namespace Teste
 							Comun.Camp<Button>(x, b).PerformClick();
 					});
 					Assert.IsType<Email>(e.Last());
+					// Email s-a inchis cu Dispose(): registrul ramane folosibil
+					Application.RaiseIdle(EventArgs.Empty);
+					Assert.True(f.Enabled && m.Enabled);
 					Assert.Equal(new[] { "Factura a fost salvata in format PDF.", "S-a trimis mail catre client@example.com !!!", "S-au trimis prin mail si s-au salvat 1 facturi in PDF in directorul\n" + DIR }, d.Mesaje);
 				}
 				// mesajul, cum il scrie serverul: antetul si PDF-ul atasat
@@ -250,6 +254,59 @@ namespace Teste
 			{
 				sink.Kill();
 				sink.WaitForExit();
+			}
+		}
+
+		// la imprimanta (dialogul ei, apoi previzualizarea inchisa): textele facturii pe randurile lor
+		[Fact]
+		public void PrintareaFacturiiLaImprimantaPoartaTexteleEi()
+		{
+			Selecteaza("FX 1");
+			string[] vechi = Comun.PdfVechi();
+			Assert.Equal(new[] { "S-au printat 1 facturi." }, Comun.CuDialoguri(() => Apasa("button14")));
+			string t = Regex.Replace(Comun.LaImprimanta(vechi, "Laptop", "-layout"), @"\s+", " ");
+			Assert.Contains("Furnizor : Firma Test SRL Cumparator : Alfa SRL C.I.F. : 12345678 C.I.F. : RO14399840", t);
+			Assert.Contains("1. Laptop buc 2 50 100 19 2. Cafea kg 3 10 30 5.7 TOTAL 130.00 24.70 TOTAL GENERAL 154.70 RON", t);
+		}
+
+		// Date firma > Plicuri (ConfPlicuri): expeditorul si destinatarul apar, la pozitiile date in mm; "Plicuri" pe doua
+		// facturi tipareste cate un plic pentru fiecare client, cu firma ca expeditor
+		[Fact]
+		public void PlicurileSeTiparescCuSetarileSalvateInDateFirma()
+		{
+			string[] mesaje = Comun.Apasa(Comun.Deschide<DateFF>(m, "Date firma"), "button19", alta: w =>
+			{
+				Comun.Camp<CheckBox>(w, "ExApare").Checked = true;
+				Comun.Camp<TextBox>(w, "ExX").Text = "10";
+				Comun.Camp<TextBox>(w, "ExY").Text = "15";
+				Comun.Camp<CheckBox>(w, "DestApare").Checked = true;
+				Comun.Camp<TextBox>(w, "DestX").Text = "100";
+				Comun.Camp<TextBox>(w, "DestY").Text = "60";
+				Comun.Camp<Button>(w, "button1").PerformClick();
+				w.Close();
+			});
+			Assert.Equal(new[] { "S-au introdus datele de configurare : plicuri !!!" }, mesaje);
+			Assert.Equal("1|100|60", m.d.PlicDestApare + "|" + m.d.PlicDestX + "|" + m.d.PlicDestY);
+			Selecteaza("FX 1", "FX 2");
+			string[] vechi = Comun.PdfVechi();
+			Assert.Empty(Comun.CuDialoguri(() => Apasa("button11")));
+			// pe fiecare pagina (plic): cuvintele cu pozitia lor in puncte; 1 mm = 3.9215 sutimi de inch = 2.8235 puncte
+			string[] pagini = Comun.LaImprimanta(vechi, "Destinatar", "-bbox").Split(new[] { "<page " }, StringSplitOptions.None).Skip(1).ToArray();
+			Assert.Equal(2, pagini.Length);
+			string[] clienti = { "ALFA SRL Str. Mare 2 Judet : Cluj", "BETA SRL Bd. Unirii 3 Judet : Bucuresti" };
+			for (int i = 0; i < 2; i++)
+			{
+				var cuvinte = Regex.Matches(pagini[i], "xMin=\"([0-9.]+)\" yMin=\"([0-9.]+)\"[^>]*>([^<]*)<").Cast<Match>()
+					.Select(c => (x: double.Parse(c.Groups[1].Value, CultureInfo.InvariantCulture), y: double.Parse(c.Groups[2].Value, CultureInfo.InvariantCulture), t: c.Groups[3].Value)).ToList();
+				var ex = cuvinte.First(c => c.t == "Expeditor");
+				var dest = cuvinte.First(c => c.t == "Destinatar");
+				Assert.InRange(ex.x, 27, 29.5);
+				Assert.InRange(ex.y, 41.5, 43.5);
+				Assert.InRange(dest.x, 281, 283.5);
+				Assert.InRange(dest.y, 168, 170.5);
+				string text = string.Join(" ", cuvinte.OrderBy(c => Math.Round(c.y)).ThenBy(c => c.x).Select(c => c.t));
+				Assert.Contains("Expeditor : FIRMA TEST SRL Str. Lunga 1 Judet : Cluj", text);
+				Assert.Contains("Destinatar : " + clienti[i], text);
 			}
 		}
 

@@ -21,7 +21,7 @@ namespace Teste
 			("insert into codbare (IdFirma,IdMod,Nume,Valoare) values ('1','2','Latime','40')", "select Nume,Valoare from codbare where IdFirma='1' and IdMod=2", "Latime|40"),
 			("insert into model_factura (Nume) values ('Model A')", "select Nume,Id from model_factura order by Nume collate nocase", "Model A|1"),
 			("insert into model_ex (E1,E2,IdMod) values ('Cod','X1','1')", "select E1,E2,Id from model_ex where Idmod=1 order by E1", "Cod|X1|1"),
-			("insert into valute (Valuta) values ('EUR')", "select Valuta from valute order by Valuta", "EUR"),
+			("insert into valute (Valuta) values ('HUF')", "select Valuta from valute order by Valuta", "CHF;EUR;GBP;HUF;USD"),
 			("insert into curs (An,Luna,Zi,Valuta,Valoare) values ('2024','3','15','EUR','4.9735')", "select Valoare from curs where An=2024 and Luna=3 and Zi=15 and Valuta='EUR'", "4.9735"),
 			("insert into cote_tva (TVA) values ('19%')", "select Id,TVA from cote_tva order by TVA", "1|19%"),
 			("delete from plaje where IdFirma=1", "select count(*) from plaje", "0"),

@@ -106,6 +106,22 @@ namespace Teste
 				"DISCOUNT;0.95;1", "TOTAL;28.80", "PLATA;0;28.80" }, File.ReadAllLines(Path.Combine(BFDir, "bon 1.txt")));
 		}
 
+		// ca la apelantul programului: tiparirea porneste singura la Load, pe firul ei, cu fereastra deschisa modal,
+		// si o inchide la raspunsul casei
+		[Fact]
+		public void ZeceBonuriLaRandSeTiparescSiInchidFereastra()
+		{
+			for (int i = 1; i <= 10; i++)
+			{
+				BonFiscalR2 BBB2 = new BonFiscalR2();
+				TiparesteBF t = Fereastra("TREMOL M20");
+				t.BBB2 = BBB2;
+				t.ComboPlata.Text = "Plata in numerar";
+				t.ShowDialog();
+				Assert.Equal("Tiparit OK bon " + i, BBB2.ObsBon);
+			}
+		}
+
 		// PARTNER 200-600: fisierul .inp din BFDir, cantitatea in miimi si pretul in bani; la o singura plata, numerarul.
 		[Fact]
 		public void Partner200ScrieBonulInDosarulCasei()

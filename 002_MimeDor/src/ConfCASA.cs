@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO.Ports;
 using System.Management;
+using TorviTor;
 
 namespace MimeDor
     {
@@ -467,6 +468,31 @@ namespace MimeDor
 
         private void button4_Click(object sender, EventArgs e)
         {
+            // raportul X la DATECS DUDE, prin TorviTor
+            if (ComboCasa.Text == "DATECS DUDE" && ConecteazaDude())
+            {
+                DUDEService.RaportX();
+                DUDEService.StopCOMServer();
+            }
+        }
+
+        // ca la tiparirea bonului (TiparesteBF.DatecsDude): o adresa cu punct se leaga prin LAN, altfel port COM si viteza
+        private bool ConecteazaDude()
+        {
+            if (ComboComFPRWin.Text.IndexOf(".") > 0)
+            {
+                int port = 3999;
+                try { port = Convert.ToInt32(ComboSerieFPRWin.Text); } catch { }
+                DUDEService.SetLANAddress(ComboComFPRWin.Text);
+                DUDEService.SetLANPort(port);
+                return DUDEService.OpenLANConnection();
+            }
+            int com = 1, viteza = 115200;
+            try { com = Convert.ToInt32(ComboComFPRWin.Text.ToUpper().Replace("COM", "")); } catch { }
+            try { viteza = Convert.ToInt32(ComboSerieFPRWin.Text); } catch { }
+            DUDEService.SetCOMPort(com);
+            DUDEService.SetBaudRate(viteza);
+            return DUDEService.OpenCOMConnection();
         }
 
         
@@ -495,6 +521,14 @@ namespace MimeDor
 
         private void button2_Click(object sender, EventArgs e)
         {
+            // legatura cu DATECS DUDE prin TorviTor; celelalte modele scriu bonurile in folderul din setari
+            if (ComboCasa.Text == "DATECS DUDE")
+            {
+                bool ok = ConecteazaDude();
+                DUDEService.StopCOMServer();
+                if (ok) new MessageBoxF(2, "S-a facut legatura cu casa de marcat !!!", "Mesaj !!!").ShowDialog();
+                else new MessageBoxF(3, "Nu se poate face legatura cu casa de marcat !!!", "EROARE !!!").ShowDialog();
+            }
         }
 
         private void ComboDir_SelectedIndexChanged(object sender, EventArgs e)

@@ -432,7 +432,7 @@ namespace MimeDor
                 string[] s = new string[7];
                 s[0] = me.ToString(); s[1] = ((ArrayList)B[i])[0].ToString();
                 s[2] = ((ArrayList)B[i])[1].ToString(); s[3] = ((ArrayList)B[i])[2].ToString();
-                s[4] = ((ArrayList)B[i])[3].ToString(); ; s[5] = ((ArrayList)B[i])[4].ToString(); ;
+                s[4] = ((ArrayList)B[i])[3].ToString(); ; s[5] = ((ArrayList)B[i])[4].ToString(); ; s[6] = ((ArrayList)B[i])[5].ToString(); ;
 
                 ListViewItem li = new ListViewItem(s);
                 if (Lista.Items.Count % 2 == 1) li.BackColor = ListaC;

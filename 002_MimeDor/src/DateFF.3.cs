@@ -374,6 +374,8 @@ namespace MimeDor
             {
                 flag = false;
             }
+            // actualizarea automata a cursului BNR si procentul ei (98, 99)
+            base2.ExecSqlTransaction(new ArrayList { new ArrayList { this.IdFirma } }, "delete from date_firma where IdVal in (98,99) and IdFirma=@p0");
             ArrayList arrayList = new ArrayList();
             ArrayList list2 = new ArrayList();
             // Every queued row is an ArrayList of three strings bound in order to @p0 (Valoare),
@@ -439,6 +441,8 @@ namespace MimeDor
                 list2 = new ArrayList();
                 list2.AddRange(new string[] { this.ComboCursFactura.Text.Replace("'", "''"), "83", this.IdFirma });
                 arrayList.Add(list2);
+                arrayList.Add(new ArrayList { this.CursBNRC.Checked ? "1" : "0", "98", this.IdFirma });
+                arrayList.Add(new ArrayList { this.CursBNRProcT.Text, "99", this.IdFirma });
                 list2 = new ArrayList();
                 list2.AddRange(new string[] { this.ComboSalvProd.Text.Replace("'", "''"), "84", this.IdFirma });
                 arrayList.Add(list2);

@@ -33,7 +33,7 @@ namespace MimeDor
 			ContactNumeT, ContactTelefonT, ContactEmailT, IdFurnizorT, SchemeIdT, IntNumeF, TitluT, NrT, MonNT, DPText, Obs1T, Obs2T, Obs3T, NrZileS, PersL,
 			FontObsT, BackupT, DirAltT, FidelT, SecundeT, EmailS, EmailA, EmailPass, EmailPort, ZileS, TextN, TitluE, DevizT, CP1, CP2, CP3, CP4, CP5, CP6,
 			CD1, CD2, CD3, CD4, CD5, CD6, CJ1, CJ2, CJ3, CJ4, DateProdus, SMST, SMS1, SMS2, SMS3, ObsAT, ObsPT, OfertaT, CO1, CO2, CO3, CO4, CO5, CO6,
-			ObsOfertaT, CObs1T, CObs2T, CObs3T, CObs4T, NrMinEFacturaT, textBox1;
+			ObsOfertaT, CObs1T, CObs2T, CObs3T, CObs4T, NrMinEFacturaT, textBox1, CursBNRProcT;
 		private ComboBox JudetT, ComboFirme, ComboFF, ComboCC, ComboCursFactura, ComboSalvProd, ComboAccizaTva, ComboGes, ComboST0, ComboPret, ComboNIR,
 			ComboNIRV, ComboSer, ComboPrintS, ComboNirNr, ComboFacturare, ComboBonFiscal, ComboAviz, ComboNeg, ComboNirPrint, ComboEx, ComboLot, ComboAct,
 			ComboNirSub, ComboPret23, ComboRetetar, ComboZec, ComboCant, ComboPFT, ComboPers, ComboFac, ComboAvizTVA, ComboObs1, ComboObs2, ComboObs3,
@@ -41,7 +41,7 @@ namespace MimeDor
 		private CheckBox ChecTVA, CheckCTvaSplit, ComboF, DS, MP, DP, CodP, CodPD, AltCodP, AltCodPD, SdP, SSCh, OraC, CursC, PersLC, ChQuadatix, ObsF,
 			ComboAccize, ComboPTVA, ColC, SF, GreutateC, CantitateC, IndexIncarcareC, PFA, PFT, FS, GrupC, ComboAfis, ComboExp, ComboSelTva, ComboPrint,
 			AutoComC, SugComC, SugComStoc, NirCh, ChitantaC, ComboConex, OptimizareBD, CheckOpt, CheckNom, CheckPretMod, ChSSL, ConfL, ConfP,
-			checkDevizFTVA, CheckCodProdus, CantitateTAviz, GreutateTAviz, CantitateTPrf, GreutateTPrf, ComboTest, CheckApiSemnatura;
+			checkDevizFTVA, CheckCodProdus, CantitateTAviz, GreutateTAviz, CantitateTPrf, GreutateTPrf, ComboTest, CheckApiSemnatura, CursBNRC;
 		private Label label10, label18, label21, label79, label87, label91, label92, label97, ExL, EXSMS, NrML, SMSL1, SMSL2, SMSL3;
 		private PictureBox pictureBox1, P1;
 		private Button pictureBox3, pictureBox4, IesireP, button1, button2, button3, button4, button5, button6, button7, button8, button9, button10,
@@ -109,6 +109,8 @@ namespace MimeDor
 			NrT = Asezare.C(p, label18, new TextBox()); NrT.TextChanged += NrT_TextChanged;
 			MonNT = Asezare.C(p, "Moneda nationala :", new TextBox());
 			ComboCursFactura = Asezare.C(p, "Curs valutar pe factura :", new ComboBox());
+			CursBNRC = Asezare.C(p, null, new CheckBox { Text = "Actualizare automata curs BNR" });
+			CursBNRProcT = Asezare.C(p, "Procent la cursul BNR :", new TextBox());
 			ComboFF = Asezare.C(p, "Tiparire factura :", new ComboBox());
 			ComboCC = Asezare.C(p, "Tiparire chitanta :", new ComboBox());
 			Obs1T = Asezare.C(p, "Text dupa datele furnizorului :", new TextBox { Multiline = true, Height = 45 }, 300); Obs1T.TextChanged += Obs1T_TextChanged;

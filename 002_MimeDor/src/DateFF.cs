@@ -176,6 +176,8 @@ namespace MimeDor
             if (dateFirma.AparToateConturi == "1")
                 this.ComboF.CheckState = CheckState.Checked;
             this.ComboCursFactura.Text = dateFirma.CursPeFactura;
+            this.CursBNRC.Checked = dateFirma.AAC == "1";
+            this.CursBNRProcT.Text = dateFirma.AAC_Proc.ToString();
             // NrZileSc of -1 means no due-days value; any other value checks DS and shows the
             // number of days.
             if (dateFirma.NrZileSc != -1)

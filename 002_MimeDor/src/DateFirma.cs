@@ -85,7 +85,7 @@ namespace MimeDor
             "24 CodProdus", "25 SdP", "26 StampSemn", "27 OraFacturii", "29 PersL", "31 CursProdus", "32 ObservatiiFactura", "36 PretCuTva",
             "40 CodProdusDupa", "46 PrintC", "50 QuadatixRO", "50 FaraQuadatix", "51 DPText", "83 CursPeFactura", "84 SalveazaProdusFactura",
             "85 ObservatiiFont", "86 Accize", "87 AltCodProdus", "88 AltCodProdusDupa", "89 Obs3", "93 AccizeTVA", "94 MonedaNationala",
-            "95 AfiseazaGreutate", "96 AfiseazaCantitate", "97 PrinteazaIndexIncarcare",
+            "95 AfiseazaGreutate", "96 AfiseazaCantitate", "97 PrinteazaIndexIncarcare", "98 AAC", "99 AAC_Proc",
             // DateFF.3 button5_Click_1: stoc
             "21 Stoc", "100 STOC0", "101 STOCpret", "102 STOCnir", "103 STOCnirV", "104 STOCserii", "105 STOCseriiPrint", "106 STOCnirNr",
             "107 STOCfacturare", "108 STOCaviz", "110 STOCbonfiscal", "111 STOCtip", "112 STOCnegativ", "113 NirPrintCod", "114 DataExpirarii",
@@ -126,8 +126,11 @@ namespace MimeDor
             "228 NCTitlu", "229 NCTipAut", "233 NCfp", "238 NCAdresaL", "242 NCTextSfarsit", "248 NCSiglaFactura",
             "235 BFPlataTichetLabel", "236 BFPlataCecLabel", "237 BFPlataAltaPlataLabel", "240 BFTiparesteAutBF", "247 BFProtocolActivare",
             // ConfImg Update1/2/3, SelectProd AS_CheckedChanged, GraficeCriterii ComboAfis_CheckedChanged
-            "90 PrintF2A4", "91 PrintF1A4", "92 PrintStA4", "550 SPAfiseazaTotal", "551 AfiseazaGraficIntrare"
-            // fara scriitor (raman la valoarea de la declarare): Obs2 (15 doar sters de DateFF.3), BFCoteTva (205 doar sters de ConfCASA.2), AAC, AAC_Proc, CulFactura, MP, P, Mon, Plic*, Tipizat, TipizatFix
+            "90 PrintF2A4", "91 PrintF1A4", "92 PrintStA4", "550 SPAfiseazaTotal", "551 AfiseazaGraficIntrare",
+            // ConfPlicuri button1_Click: plicuri
+            "300 PlicDim", "301 PlicDimLandscape", "302 PlicExApare", "303 PlicExX", "304 PlicExY", "305 PlicDestApare", "306 PlicDestX",
+            "307 PlicDestY", "308 PlicSiglaApare", "309 PlicSiglaX", "310 PlicSiglaY"
+            // fara scriitor (raman la valoarea de la declarare): Obs2 (15 doar sters de DateFF.3), BFCoteTva (205 doar sters de ConfCASA.2), CulFactura, MP, P, Mon, Tipizat, TipizatFix
         };
 
         /// <summary>

@@ -594,6 +594,7 @@ namespace MimeDor
         /// </summary>
         private void PrintFisa_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             System.Drawing.Font fo7 = new System.Drawing.Font("Arial", 10);
             System.Drawing.Font fo8 = new System.Drawing.Font("Arial", 8);
             System.Drawing.Font fo9 = new System.Drawing.Font("Arial", 10, FontStyle.Bold);

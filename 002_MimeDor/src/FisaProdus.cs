@@ -807,6 +807,7 @@ namespace MimeDor
         /// </summary>
         private void PrintFisa_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font f8 = new Font("Arial", 10);
             Font f10 = new Font("Arial", 8);
             Font f10b = new Font("Arial", 10, FontStyle.Bold);

@@ -649,6 +649,7 @@ namespace MimeDor
 		/// </summary>
 		private void Pdoc2_PrintPageNew(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
+			Program.TiparireMono(sender, e);
 			System.Drawing.Font printFont = new Font("Arial", 9);
 			System.Drawing.Font printFont2 = new Font("Arial", 8);
 			System.Drawing.Font printFont3 = new Font("Arial", 9,FontStyle.Bold);

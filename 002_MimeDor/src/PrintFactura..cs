@@ -16,6 +16,7 @@ namespace MimeDor
         /// </summary>
         private void RegistruPrintEZileValuta_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font fnt_mic = new Font("Arial", 8);
             Font fnt = new Font("Arial", 9);
             Font fnt_b = new Font("Arial", 10, FontStyle.Bold);
@@ -282,6 +283,7 @@ namespace MimeDor
         /// </summary>
         private void RegistruPrintZileValuta_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font fnt_mic = new Font("Arial", 8);
             Font fnt = new Font("Arial", 10);
             Font fnt_titlu = new Font("Times New Roman", 17);

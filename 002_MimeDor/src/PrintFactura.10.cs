@@ -18,6 +18,7 @@ namespace MimeDor
         /// </summary>
         private void RolaPrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font myFont = new Font("Arial", 9);
             Font myFontBold = new Font("Arial", 9, FontStyle.Bold);
             Font myFontBold1 = new Font("Arial", 8);

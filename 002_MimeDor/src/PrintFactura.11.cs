@@ -31,6 +31,7 @@ namespace MimeDor
         /// </summary>
         private void RolaPrintPageNC(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font printFont = new Font("Arial", 9);
             Font printFontB = new Font("Arial", 9, FontStyle.Bold);
             Font printFont1 = new Font("Arial", 8);
@@ -278,6 +279,7 @@ namespace MimeDor
         /// </summary>
         private void RolaCHPrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font printFont = new Font("Arial", 9);
             Font printFontB = new Font("Arial", 9, FontStyle.Bold);
             Font printFont1 = new Font("Arial", 8);

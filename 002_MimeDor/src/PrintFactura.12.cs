@@ -6,6 +6,7 @@ namespace MimeDor
     {
         private void Pdoc1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             // This page counter drives the colour and copy numbering below. It must be incremented
             // before Culoare is derived from it, or the odd/even split shifts by one page.
             TiparireEx2++;

@@ -26,6 +26,7 @@ namespace MimeDor
         /// </summary>
         private void Print3_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font f = new Font("Arial", 9);
             Font mic = new Font("Arial", 7);
             Font fb = new Font("Arial", 9, FontStyle.Bold);

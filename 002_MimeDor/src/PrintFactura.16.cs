@@ -145,6 +145,7 @@ namespace MimeDor
 
 		private void FacturaPrintPage(object sender, PrintPageEventArgs e)
 		{
+            Program.TiparireMono(sender, e);
             // A new PdfDocument is created on every call, including each printed page, but it is
             // only saved on the PDF path.
             document = new PdfDocument();

@@ -30,6 +30,7 @@ namespace MimeDor
         /// </summary>
         private void Pdoc2_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             // Names do not match sizes: f10 is 9 point, f8 is 7, f12b is 9 bold, f10b is 8 bold
             // and f10e is 8.
             System.Drawing.Font f10 = new System.Drawing.Font("Arial", 9);

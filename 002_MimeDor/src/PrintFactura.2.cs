@@ -23,6 +23,7 @@ namespace MimeDor
         /// </summary>
         private void PlicPrint_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font font = new Font("Arial", 10.0F);
             Font bold_font = new Font("Arial", 10.0F, FontStyle.Bold);
             Graphics g = e.Graphics;
@@ -160,6 +161,7 @@ namespace MimeDor
         /// </summary>
         private void RegistruPrint_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font font = new Font("Arial", 8.0F);
             Font bold_font = new Font("Arial", 10.0F);
             Font mic_font = new Font("Arial", 7.0F);

@@ -21,6 +21,7 @@ namespace MimeDor
         //the event takes 2 parameters:the object which was assigned to it and a PrintPageEventArgs object
         private void Pdoc2_PrintPageNew(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             //create the fonts used when drawing
             Font font9 = new Font("Arial", 9);
             Font font7 = new Font("Arial", 7);

@@ -16,6 +16,7 @@ namespace MimeDor
         /// </summary>
         private void Pdoc22_PrintPageNew(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font fbaza = new Font("Arial", 9);
             Font fderepede = new Font("Arial", 7);
             Font fsusst = new Font("Arial", 9, FontStyle.Bold);

@@ -29,6 +29,7 @@ namespace MimeDor
         /// </summary>
         private void Pdoc222_PrintPageNew(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font FontText = new Font("Arial", 9);
             Font FontTextTitlu = new Font("Arial", 7);
             Font FontTextRom = new Font("Arial", 9, FontStyle.Bold);

@@ -21,6 +21,7 @@ namespace MimeDor
         /// </summary>
         private void Pdoc33_PrintPageNew(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             //--------------------------
             Font fm = new Font("Arial", 9);//normal micsorat
             Font fmb = new Font("Arial", 7);//normal light

@@ -18,6 +18,7 @@ namespace MimeDor
         /// </summary>
         private void Pdoc333_PrintPageNew(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             #region font
             Font fTit = new Font("Arial", 9);
             Font fTitM = new Font("Arial", 7);

@@ -20,6 +20,7 @@ namespace MimeDor
         /// </summary>
         private void Pdoc3333_PrintPageNew(Object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font fmi = new Font("Arial", 9);
             Font fmii = new Font("Arial", 7);
             Font fmiii = new Font("Arial", 9, FontStyle.Bold);

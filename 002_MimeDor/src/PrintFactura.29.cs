@@ -16,6 +16,7 @@ namespace MimeDor
         /// </summary>
         private void Pdoc3_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font fnt1 = new Font("Arial", 9);
             Font fnts = new Font("Arial", 7);
             Font fntb = new Font("Arial", 9, FontStyle.Bold);

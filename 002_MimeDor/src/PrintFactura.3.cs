@@ -10,6 +10,7 @@ namespace MimeDor
     {
         private void RegistruPrintEZile_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font font8 = new Font("Arial", 8);
             Font font9 = new Font("Arial", 9);
             Font font7 = new Font("Arial", 7);
@@ -210,6 +211,7 @@ namespace MimeDor
         /// </summary>
         private void RegistruPrintZile_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font font8 = new Font("Arial", 8);
             Font font9 = new Font("Arial", 10);
             Font font7 = new Font("Times New Roman", 17);

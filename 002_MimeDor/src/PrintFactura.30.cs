@@ -20,6 +20,7 @@ namespace MimeDor
     {
         private void Pdoc4_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font f = new Font("Arial", 9);
             Font f1 = new Font("Arial", 7);
             Font f2 = new Font("Arial", 9, FontStyle.Bold);
@@ -253,6 +254,7 @@ namespace MimeDor
         /// </summary>
         private void Pdoc4_PrintPageNew(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font f = new Font("Arial", 9);
             Font f1 = new Font("Arial", 7);
             Font f2 = new Font("Arial", 9, FontStyle.Bold);

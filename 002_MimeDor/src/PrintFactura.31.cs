@@ -17,6 +17,7 @@ namespace MimeDor
         /// </summary>
         private void Tipizat11_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             System.Drawing.Graphics g = e.Graphics;
             // Stays false unless a code 38 or 63 field is placed. While false, the fixed footer is
             // drawn at the end of the page.
@@ -625,6 +626,7 @@ namespace MimeDor
         /// </summary>
         private void Tipizat2_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             System.Drawing.Graphics g = e.Graphics;
             Criptare y = new Criptare();
             for (int i = 0; i < DFe.Tipizat.Count; i++)

@@ -9,6 +9,7 @@ namespace MimeDor
 	{
 		private void RegistruPrintE_PrintPage(object sender,PrintPageEventArgs e)
 		{ 
+			Program.TiparireMono(sender, e);
 			Font fontNor = new Font("Arial",8);
 			Font fontNorm = new Font("Arial",9);
 			Font fontNorMare = new Font("Arial",10,FontStyle.Bold);

@@ -14,6 +14,7 @@ namespace MimeDor
 		/// </summary>
 		private void RegistruPrintValuta_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
+			Program.TiparireMono(sender, e);
 			Font f8 = new Font("Arial", 8), f8_7 = new Font("Arial", 7), f10 = new Font("Arial", 10), f20 = new Font("Times New Roman", 17), f11b = new Font("Arial", 11, FontStyle.Bold), f10b = new Font("Arial", 10, FontStyle.Bold), f12 = new Font("Arial", 12), f10i = new Font("Arial", 10, FontStyle.Italic);
 			Graphics gfx = e.Graphics;
 			SolidBrush brush = new SolidBrush(System.Drawing.Color.Black);

@@ -17,6 +17,7 @@ namespace MimeDor
         private void RegistruPrintEValuta_PrintPage
 (object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             System.Drawing.Font recordFont = new System.Drawing.Font("Arial", 8);
             System.Drawing.Font Tab1 = new System.Drawing.Font("Arial", 9);
             System.Drawing.Font Tab2 = new System.Drawing.Font("Arial", 10, System.Drawing.FontStyle.Bold);
@@ -209,6 +210,7 @@ namespace MimeDor
         private void DispozitiePrint_PrintPage
             (object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
 
             System.Drawing.Font Tab1 = new System.Drawing.Font("Arial", 11);
             System.Drawing.Font Tab2 = new System.Drawing.Font("Arial", 13, System.Drawing.FontStyle.Bold);
@@ -359,6 +361,7 @@ namespace MimeDor
         private void DispozitiePrintA4_PrintPage
 (object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
 
             System.Drawing.Font Tab1 = new System.Drawing.Font("Arial", 11);
             System.Drawing.Font Tab2 = new System.Drawing.Font("Arial", 13, System.Drawing.FontStyle.Bold);

@@ -21,6 +21,7 @@ namespace MimeDor
         /// </summary>
         private void Pdoc_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             TiparireEx2++;
             Font fmores = new Font("Arial", 9);
             Font fm = new Font("Arial", 7);

@@ -619,6 +619,7 @@ namespace MimeDor
 
 		private void Tipizat1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
+			Program.TiparireMono(sender, e);
 			System.Drawing.Graphics g = e.Graphics;
 			
 			bool afara = false;

@@ -20,6 +20,7 @@ namespace MimeDor
     /// </summary>
     private void Pdoc2222_PrintPageNew(object sender, PrintPageEventArgs e)
     {
+      Program.TiparireMono(sender, e);
       Font font1 = new Font("Arial", 9f);
       Font font2 = new Font("Arial", 7f);
       Font font3 = new Font("Arial", 9f, FontStyle.Bold);

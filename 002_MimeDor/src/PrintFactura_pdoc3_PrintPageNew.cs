@@ -10,6 +10,7 @@ namespace MimeDor
     {
         private void Pdoc3_PrintPageNew(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            Program.TiparireMono(sender, e);
             Font fa = new Font("Arial", 9);
             Font ft = new Font("Arial", 7);
             Font fb = new Font("Arial", 9, FontStyle.Bold);

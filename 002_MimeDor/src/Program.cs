@@ -1,11 +1,27 @@
 using System;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace MimeDor
 {
 	public static class Program
 	{
+		/// <summary>
+		/// Mono: dupa ShowDialog, o fereastra modala inchisa cu Dispose() lasa dezactivate ferestrele de sub ea
+		/// (Mono nu da Application.LeaveThreadModal); cand nu mai e deschisa nicio fereastra modala, ele redevin active.
+		/// </summary>
+		static Program()
+		{
+			Application.Idle += (s, e) =>
+			{
+				Form[] f = Application.OpenForms.Cast<Form>().ToArray();
+				if (!f.Any(x => x.Modal)) foreach (Form x in f) if (!x.Enabled) x.Enabled = true;
+			};
+		}
+
 		/// <summary>
 		/// Pornirea: baza de date din folderul curent (folderul programului, ca la Ident si MidBase),
 		/// creata din date.sql daca lipseste, verificarea perioadei de proba / licentei, firma curenta si
@@ -23,6 +39,22 @@ namespace MimeDor
 				return;
 			}
 			Application.Run(FereastraPrincipala(DIR, rez));
+		}
+
+		/// <summary>
+		/// Prima linie a fiecarui handler PrintPage. Mono (libgdiplus, PostScript, unitate Display) pune la imprimanta
+		/// textul la pozitii nescalate si taie textul scris intr-un dreptunghi; in puncte, cu scara 0.72, pagina iese
+		/// ca in previzualizare (care ramane neatinsa, ca si apelurile fara PrintDocument: PDF). Mono da aceeasi Graphics
+		/// tuturor paginilor: fiecare pagina porneste, ca in .NET, fara transformarea si decuparea celei dinainte.
+		/// </summary>
+		public static void TiparireMono(object sender, PrintPageEventArgs e)
+		{
+			PrintDocument d = sender as PrintDocument;
+			if (Type.GetType("Mono.Runtime") == null || d == null || d.PrintController == null || d.PrintController.IsPreview) return;
+			e.Graphics.ResetTransform();
+			e.Graphics.ResetClip();
+			e.Graphics.PageUnit = GraphicsUnit.Point;
+			e.Graphics.ScaleTransform(0.72f, 0.72f);
 		}
 
 		public static string GetConect(string DIR)

@@ -16,6 +16,7 @@ namespace MimeDor
 	{
         private void Tipareste()
         {
+            afisata.WaitOne(10000);
             ApasatClickTipareste = true;
             decimal cash = 0;
             decimal card = 0;
@@ -101,10 +102,13 @@ namespace MimeDor
 
             // The close and print buttons stay disabled while printing. ButClose is enabled again
             // once any branch below returns.
-            label20.Show();
-            ButClose.Enabled = false;
-            button1.Enabled = false;
-            button1.Visible = false;
+            PeFereastra(delegate
+            {
+                label20.Show();
+                ButClose.Enabled = false;
+                button1.Enabled = false;
+                button1.Visible = false;
+            });
 
             // This model list must match the one at the FunctieBonFiscal branch below.
             // ScoateRotunjiri runs for these models before the index 5/6 early exit and before the
@@ -277,7 +281,7 @@ namespace MimeDor
                 }
             }
            
-            ButClose.Enabled = true;
+            PeFereastra(delegate { ButClose.Enabled = true; });
         }
 
         public void button1_Click(object sender, System.EventArgs e)

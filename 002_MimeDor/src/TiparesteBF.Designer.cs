@@ -255,6 +255,7 @@ namespace MimeDor
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Bon fiscal";
             this.Load += new System.EventHandler(this.TiparesteBF_Load);
+            this.Shown += delegate { afisata.Set(); };
             this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.TiparesteBF_KeyUp);
             this.groupBox1.ResumeLayout(false);
             this.groupBox2.ResumeLayout(false);

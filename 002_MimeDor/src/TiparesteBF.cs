@@ -340,6 +340,23 @@ namespace MimeDor
             }
         }
 
+        // Tipareste ruleaza pe firul lui: ce schimba in fereastra (si inchiderea ei, la iesirile lui) trece pe firul
+        // ferestrei, fiindca sub Mono doua fire care deseneaza deodata opresc programul (Xlib); fereastra deja inchisa nu
+        // mai primeste nimic. Pornit din Load, firul asteapta fereastra afisata: Mono ar face schimbarile trimise lui
+        // in timp ce inca isi creeaza controalele.
+        readonly ManualResetEvent afisata = new ManualResetEvent(false);
+
+        void PeFereastra(MethodInvoker a)
+        {
+            try { if (InvokeRequired) BeginInvoke(a); else a(); }
+            catch { }
+        }
+
+        new void Close()
+        {
+            PeFereastra(base.Close);
+        }
+
         private void AfiseazaLogFile(string file)
         {
             try
@@ -360,6 +377,8 @@ namespace MimeDor
         {
             try
             {
+                // Tipareste ruleaza pe alt fir: textul se scrie pe firul ferestrei (Mono nu rabda altfel)
+                if (InvokeRequired) { BeginInvoke(new Action<string>(AfiseazaLog), log); return; }
                 // An empty message becomes a separator line with no timestamp.
                 if (log == "")
                     log = "---------------------------------------------";
