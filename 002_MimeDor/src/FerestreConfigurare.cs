@@ -70,13 +70,13 @@ namespace MimeDor
 			Panel p = new Panel { Dock = DockStyle.Fill };
 			Controls.Add(p);
 			GroupBox g = Asezare.Grup(p, "Expeditor", 90);
-			ExApare = Asezare.C(g, null, new CheckBox { Text = "Apare" });
+			ExApare = Asezare.C(g, null, new CheckBox { Text = "Apare" }, 420);
 			ExX = Asezare.C(g, "X (mm) :", new TextBox()); ExY = Asezare.C(g, "Y (mm) :", new TextBox());
 			g = Asezare.Grup(p, "Destinatar", 90);
-			DestApare = Asezare.C(g, null, new CheckBox { Text = "Apare" });
+			DestApare = Asezare.C(g, null, new CheckBox { Text = "Apare" }, 420);
 			DestX = Asezare.C(g, "X (mm) :", new TextBox()); DestY = Asezare.C(g, "Y (mm) :", new TextBox());
 			g = Asezare.Grup(p, "Sigla", 90);
-			SiglaApare = Asezare.C(g, null, new CheckBox { Text = "Apare" });
+			SiglaApare = Asezare.C(g, null, new CheckBox { Text = "Apare" }, 420);
 			SiglaX = Asezare.C(g, "X (mm) :", new TextBox()); SiglaY = Asezare.C(g, "Y (mm) :", new TextBox());
 			ComboDim = Asezare.C(p, "Marime plic :", new ComboBox());
 			Landscape = Asezare.C(p, null, new CheckBox { Text = "Orientare landscape" });
