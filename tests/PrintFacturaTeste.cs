@@ -195,8 +195,6 @@ namespace Teste
 		}
 
 		[Theory]
-		[InlineData("plic", 3)]
-		[InlineData("registru 0 1", 2)]
 		[InlineData("registru 1 1", 2)]
 		[InlineData("registru 0 2", 1)]
 		[InlineData("registru 1 2", 1)]
@@ -204,14 +202,13 @@ namespace Teste
 		[InlineData("chitanta blanco", 1)]
 		public void TiparireaCuDialogulImprimanteiDaPaginileDocumentului(string ce, int pagini)
 		{
-			// plicul: Disp[0] e expeditorul, fiecare destinatar pe pagina lui; registrul: o zi pe pagina cu zile = 1
+			// registrul: o zi pe pagina cu zile = 1 (plicurile si registrul landscape pe zile trec prin RFacturaTeste si CasaTeste)
 			PrintFactura PF = new PrintFactura();
 			PF.PrintP = DF.PrintPreview;
 			PF.DFe = DF;
 			Action a;
 			string[] c = ce.Split(' ');
-			if (ce == "plic") a = () => PF.PrintPlic(new ArrayList { Rand("Firma mea", "Str. A 1", "Cluj"), Rand("Client 1", "Str. B 2", "Alba", "", ""), Rand("Client 2", "Str. C 3", "Arad", "", ""), Rand("Client 3", "Str. D 4", "Bihor", "", "") });
-			else if (c[0] == "registru") a = () => PF.PrintReg(DouaZile(), int.Parse(c[1]), int.Parse(c[2]));
+			if (c[0] == "registru") a = () => PF.PrintReg(DouaZile(), int.Parse(c[1]), int.Parse(c[2]));
 			// dispozitia A5 (PrintDisp, implicita in fereastra Dispozitie) trece prin CasaTeste
 			else if (c[0] == "dispozitie") a = () => PF.PrintDispA4(new ArrayList { Rand("DP", "05 - 03 - 2024", "Ion Pop", "Sofer", "AB 123", "Avans deplasare", "200.00", "RON", "7") });
 			else

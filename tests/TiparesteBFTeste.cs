@@ -94,31 +94,22 @@ namespace Teste
 			finally { Environment.CurrentDirectory = cwd; }
 		}
 
-		[Fact]
-		public void CasaDeMarcatPrimesteVanzarileReducereaSiPlata()
-		{
-			BonFiscalR2 BBB2 = new BonFiscalR2();
-			// BBB / BBB2 aleg plata prin textul lui ComboPlata, pe care Load il cauta intre modalitati
-			TiparesteBF t = Deschide("TREMOL M20", f => { f.BBB2 = BBB2; f.ComboPlata.Text = "Plata in numerar"; });
-			Assert.True(Tipareste(t.CashT));
-			Assert.Equal("Tiparit OK bon 1", BBB2.ObsBon);
-			Assert.Equal(new[] { "BON FISCAL;TREMOL M20", "VANZARE;Ciment;buc;11.90;2.000;23.80;0;1;", "VANZARE;Var;kg;5.95;1.000;5.95;0;1;",
-				"DISCOUNT;0.95;1", "TOTAL;28.80", "PLATA;0;28.80" }, File.ReadAllLines(Path.Combine(BFDir, "bon 1.txt")));
-		}
-
 		// ca la apelantul programului: tiparirea porneste singura la Load, pe firul ei, cu fereastra deschisa modal,
-		// si o inchide la raspunsul casei
+		// si o inchide la raspunsul casei; casa primeste vanzarile, reducerea si plata, de zece ori la rand
 		[Fact]
-		public void ZeceBonuriLaRandSeTiparescSiInchidFereastra()
+		public void ZeceBonuriLaRandAjungLaCasaSiInchidFereastra()
 		{
 			for (int i = 1; i <= 10; i++)
 			{
 				BonFiscalR2 BBB2 = new BonFiscalR2();
 				TiparesteBF t = Fereastra("TREMOL M20");
 				t.BBB2 = BBB2;
+				// BBB / BBB2 aleg plata prin textul lui ComboPlata, pe care Load il cauta intre modalitati
 				t.ComboPlata.Text = "Plata in numerar";
 				t.ShowDialog();
 				Assert.Equal("Tiparit OK bon " + i, BBB2.ObsBon);
+				Assert.Equal(new[] { "BON FISCAL;TREMOL M20", "VANZARE;Ciment;buc;11.90;2.000;23.80;0;1;", "VANZARE;Var;kg;5.95;1.000;5.95;0;1;",
+					"DISCOUNT;0.95;1", "TOTAL;28.80", "PLATA;0;28.80" }, File.ReadAllLines(Path.Combine(BFDir, "bon " + i + ".txt")));
 			}
 		}
 

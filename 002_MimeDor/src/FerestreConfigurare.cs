@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 
 namespace MimeDor
@@ -87,8 +89,8 @@ namespace MimeDor
 		private void ConfPlicuri_Load(object sender, System.EventArgs e)
 		{
 			// marimile pe care PrintPlic le gaseste: hartiile imprimantei, dupa numele PaperKind
-			foreach (System.Drawing.Printing.PaperSize h in new System.Drawing.Printing.PrinterSettings().PaperSizes)
-				if (h.Kind != System.Drawing.Printing.PaperKind.Custom && !ComboDim.Items.Contains(h.Kind.ToString())) ComboDim.Items.Add(h.Kind.ToString());
+			foreach (PaperSize h in new PrinterSettings().PaperSizes)
+				if (h.Kind != PaperKind.Custom && !ComboDim.Items.Contains(h.Kind.ToString())) ComboDim.Items.Add(h.Kind.ToString());
 			ExApare.Checked = DF.PlicExApare == "1"; ExX.Text = DF.PlicExX; ExY.Text = DF.PlicExY;
 			DestApare.Checked = DF.PlicDestApare == "1"; DestX.Text = DF.PlicDestX; DestY.Text = DF.PlicDestY;
 			SiglaApare.Checked = DF.PlicSiglaApare == "1"; SiglaX.Text = DF.PlicSiglaX; SiglaY.Text = DF.PlicSiglaY;
@@ -99,11 +101,11 @@ namespace MimeDor
 		private void button1_Click(object sender, System.EventArgs e)
 		{
 			MidBase mb = new MidBase(Conect) { BDCurenta = "BD" };
-			mb.ExecSqlTransaction(new System.Collections.ArrayList { new System.Collections.ArrayList { DF.IdFirma } }, "delete from date_firma where IdVal between 300 and 310 and IdFirma=@p0");
-			System.Collections.ArrayList r = new System.Collections.ArrayList();
+			mb.ExecSqlTransaction(new ArrayList { new ArrayList { DF.IdFirma } }, "delete from date_firma where IdVal between 300 and 310 and IdFirma=@p0");
+			ArrayList r = new ArrayList();
 			string[] v = { ComboDim.Text, Landscape.Checked ? "1" : "0", ExApare.Checked ? "1" : "0", ExX.Text, ExY.Text,
 				DestApare.Checked ? "1" : "0", DestX.Text, DestY.Text, SiglaApare.Checked ? "1" : "0", SiglaX.Text, SiglaY.Text };
-			for (int i = 0; i < v.Length; i++) r.Add(new System.Collections.ArrayList { v[i], (300 + i).ToString(), DF.IdFirma });
+			for (int i = 0; i < v.Length; i++) r.Add(new ArrayList { v[i], (300 + i).ToString(), DF.IdFirma });
 			if (!mb.ExecSqlTransaction(r, "insert into date_firma (Valoare,IdVal,IdFirma) values (@p0,@p1,@p2)"))
 				new MessageBoxF(3, "Nu s-au introdus datele corect !!!", "EROARE !!!").ShowDialog();
 			else new MessageBoxF(2, "S-au introdus datele de configurare : plicuri !!!", "Mesaj !!!").ShowDialog();
