@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using MimeDor;
 using Xunit;
@@ -142,28 +140,16 @@ namespace Teste
 			}
 		}
 
-		// "Ajutor" deschide manualul cu xdg-open (al testului, primul in PATH: scrie adresa primita si iese cu eroare, ca
-		// fara browser); programul ramane deschis
+		// "Ajutor" deschide manualul cu xdg-open; programul ramane deschis
 		[Fact]
 		public void AjutorDeschideManualulCuXdgOpen()
 		{
-			string d = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "xdg_" + Guid.NewGuid().ToString("N"))).FullName;
-			File.WriteAllText(d + "/xdg-open", "#!/bin/sh\necho \"$@\" > " + d + "/url\nexit 3\n");
-			Comun.Ruleaza("chmod", "+x " + d + "/xdg-open");
-			string path = Environment.GetEnvironmentVariable("PATH");
-			Environment.SetEnvironmentVariable("PATH", d + ":" + path);
-			try
+			using (Meniu m = Comun.Porneste())
 			{
-				using (Meniu m = Comun.Porneste())
-				{
-					Agenti a = Comun.Deschide<Agenti>(m, "Agenti");
-					Comun.Apasa(a, "button25");
-					for (int i = 0; i < 200 && !File.Exists(d + "/url"); i++) Thread.Sleep(50);
-					Assert.Equal("https://www.manual-program.example/manual-de-utilizare/meniuri-program-de-facturare-si-gestiune-stocuri/meniu-nomenclator/agenti/", File.ReadAllText(d + "/url").Trim());
-					Assert.False(a.IsDisposed);
-				}
+				Agenti a = Comun.Deschide<Agenti>(m, "Agenti");
+				Assert.Equal("https://www.manual-program.example/manual-de-utilizare/meniuri-program-de-facturare-si-gestiune-stocuri/meniu-nomenclator/agenti/", Comun.XdgOpen(() => Comun.Apasa(a, "button25")));
+				Assert.False(a.IsDisposed);
 			}
-			finally { Environment.SetEnvironmentVariable("PATH", path); }
 		}
 
 		[Theory]

@@ -158,6 +158,23 @@ namespace Teste
 		}
 
 		/// <summary>
+		/// Ruleaza a cu un xdg-open al testului primul in PATH (scrie adresa primita si iese cu eroare, ca fara browser);
+		/// intoarce adresa.
+		/// </summary>
+		public static string XdgOpen(Action a)
+		{
+			string d = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "xdg_" + Guid.NewGuid().ToString("N"))).FullName;
+			File.WriteAllText(d + "/xdg-open", "#!/bin/sh\necho \"$@\" > " + d + "/url\nexit 3\n");
+			Ruleaza("chmod", "+x " + d + "/xdg-open");
+			string path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", d + ":" + path);
+			try { a(); }
+			finally { Environment.SetEnvironmentVariable("PATH", path); }
+			for (int i = 0; i < 200 && !File.Exists(d + "/url"); i++) Thread.Sleep(50);
+			return File.ReadAllText(d + "/url").Trim();
+		}
+
+		/// <summary>
 		/// Un port liber pe 127.0.0.1.
 		/// </summary>
 		public static int PortLiber()
@@ -217,17 +234,22 @@ namespace Teste
 		readonly List<Form> vazute = new List<Form>();
 		readonly string buton;
 
+		// si la fiecare 10 ms: sub Mono, o fereastra modala deschisa dintr-un DoEvents (de un fir, pe firul ferestrei) nu da Idle
+		readonly System.Windows.Forms.Timer ceas = new System.Windows.Forms.Timer { Interval = 10 };
+
 		public Dialoguri(string buton = "picOk")
 		{
 			this.buton = buton;
 			Application.Idle += Raspunde;
+			ceas.Tick += Raspunde;
+			ceas.Start();
 		}
 
 		void Raspunde(object s, EventArgs e)
 		{
 			foreach (Form f in Application.OpenForms)
 			{
-				if (!f.Visible || !f.Modal) continue;
+				if (!f.Visible || !f.Modal || f.InvokeRequired) continue;
 				if (f is MimeDor.MessageBoxF)
 				{
 					Mesaje.Add(Comun.Camp<Label>(f, "MesajL").Text);
@@ -253,6 +275,7 @@ namespace Teste
 		public void Dispose()
 		{
 			Application.Idle -= Raspunde;
+			ceas.Dispose();
 		}
 	}
 

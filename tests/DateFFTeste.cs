@@ -117,6 +117,21 @@ namespace Teste
 			finally { Directory.SetCurrentDirectory(cwd); }
 		}
 
+		// "Cumpara mesaje" deschide pagina de comanda SMS cu xdg-open, cu datele firmei in adresa
+		[Fact]
+		public void CumparaMesajeDeschidePaginaCuDateleFirmei()
+		{
+			using (Meniu m = Comun.Porneste())
+			{
+				Assert.True(new MidBase(m.Conect).ExecSqlFara("insert into date_firma (IdVal,Valoare,IdFirma) values (3,'RO14399840',1)"));
+				m.d.GetDate(m.Conect, "1", m.DIR);
+				DateFF f = Deschide(m);
+				string url = Comun.XdgOpen(() => Comun.Apasa(f, "button22"));
+				Assert.StartsWith("https://www.invoicing-vendor.example/default.aspx?page=sms&nume=Firma%20mea&cod=RO14399840&", url);
+				Assert.False(f.IsDisposed);
+			}
+		}
+
 		[Fact]
 		public void ImagineaAleasaDevineFundalulFacturii()
 		{

@@ -27,15 +27,14 @@ namespace Teste
 
 		static string Baza(params string[] sql) { int rez; return Baza(out rez, sql); }
 
-		// lasa ferestrele sa lucreze pana la conditie (firele de fundal ale rapoartelor); fara pompa cand firul
-		// de fundal isi deschide singur dialogul modal (il inchide tot el, prin Dialoguri)
-		static void Asteapta(Func<bool> gata, bool pompa = true)
+		// lasa ferestrele sa lucreze pana la conditie (firele de fundal ale rapoartelor, ce fac ele in fereastra trece pe firul ei)
+		static void Asteapta(Func<bool> gata)
 		{
 			DateTime t = DateTime.Now;
 			while (!gata())
 			{
 				Assert.True(DateTime.Now - t < TimeSpan.FromSeconds(60), "timp depasit");
-				if (pompa) Application.DoEvents();
+				Application.DoEvents();
 				Thread.Sleep(5);
 			}
 		}
@@ -91,7 +90,7 @@ namespace Teste
 			afis.PerformClick();
 			Asteapta(() => l.Items.Count > 0 && afis.Enabled);
 			Comun.Camp<Button>(f, "button11").PerformClick();
-			Asteapta(() => d.Mesaje.Count > 0 && afis.Enabled, false);
+			Asteapta(() => d.Mesaje.Count > 0 && afis.Enabled);
 			fisier = m.DIR + "/Declaratia394/394_2025_J12345674.txt";
 			Assert.Contains(fisier, d.Mesaje[0]);
 			return l;

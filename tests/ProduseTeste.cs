@@ -102,7 +102,7 @@ namespace Teste
 			Comun.Camp<DateTimePicker>(f, "DP1").Value = de;
 			Comun.Camp<DateTimePicker>(f, "DP2").Value = pana;
 			Comun.Camp<Button>(f, "button6").PerformClick();
-			f.thread.Join();
+			while (f.thread.IsAlive) Application.DoEvents();
 			return f;
 		}
 

@@ -57,13 +57,14 @@ namespace Teste
 			return t;
 		}
 
-		// F5 in campul dat; asteapta firul tiparirii fara a atinge fereastra cat lucreaza el, apoi mesajele ferestrei
-		// (cel mult pasi x 10 ms); true daca fereastra s-a inchis singura.
+		// F5 in campul dat; asteapta firul tiparirii cu fereastra raspunzand (ce face firul in ea, si mesajele lui, trec pe
+		// firul ei), apoi mesajele ferestrei (cel mult pasi x 10 ms); true daca fereastra s-a inchis singura.
 		static bool Tipareste(TextBox c, int pasi = 500)
 		{
 			TiparesteBF t = (TiparesteBF)c.FindForm();
 			Tasta(c, Keys.F5);
-			Assert.True(Comun.Camp<Thread>(t, "thread").Join(20000));
+			Thread fir = Comun.Camp<Thread>(t, "thread");
+			for (DateTime l = DateTime.Now.AddSeconds(20); fir.IsAlive; Thread.Sleep(10)) { Assert.True(DateTime.Now < l); Application.DoEvents(); }
 			for (int i = 0; i < pasi && !t.IsDisposed; i++) { Application.DoEvents(); Thread.Sleep(10); }
 			return t.IsDisposed;
 		}

@@ -680,7 +680,7 @@ namespace MimeDor
 		private void button8_Click(object sender, System.EventArgs e)
 		{
 			Thread thrShow;
-			ThreadStart delShow = new ThreadStart(AfisDec);
+			ThreadStart delShow = new ThreadStart(delegate { Program.PeFereastra(this, AfisDec); });
 			thrShow = new Thread(delShow);
 			thrShow.IsBackground = true;
 			thrShow.Start();
@@ -689,7 +689,7 @@ namespace MimeDor
 		private void button11_Click(object sender, System.EventArgs e)
 		{
 			Thread thrShow;
-			ThreadStart delShow = new ThreadStart(CreeazaDec);
+			ThreadStart delShow = new ThreadStart(delegate { Program.PeFereastra(this, CreeazaDec); });
 			thrShow = new Thread(delShow);
 			thrShow.IsBackground = true;
 			thrShow.Start();

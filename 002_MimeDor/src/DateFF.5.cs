@@ -579,7 +579,7 @@ namespace MimeDor
         private void button22_Click(object sender, EventArgs e)
         {
             System.Diagnostics.Process OpenIt = new System.Diagnostics.Process();
-            OpenIt.StartInfo.FileName = "explorer.exe";
+            OpenIt.StartInfo.FileName = Type.GetType("Mono.Runtime") == null ? "explorer.exe" : "xdg-open";
             OpenIt.StartInfo.Arguments = "\"https://www.invoicing-vendor.example/default.aspx?page=sms&nume=" + Esc(K.d.NumeFirma) + "&cod=" + Esc(K.d.Cod) + "&nrreg=" + Esc(K.d.Reg) + "&adresa=" + Esc(K.d.Sediul + " " + K.d.Judet) + "&cont=" + Esc(K.d.Cont) + "&banca=" + Esc(K.d.Banca) + "&tel=-\"";
             OpenIt.Start();
         }

@@ -212,7 +212,7 @@ namespace MimeDor
         {
             // The report runs on a background thread, so a closing application does not wait for
             // it.
-            ThreadStart s = new ThreadStart(Afiseaza);
+            ThreadStart s = new ThreadStart(delegate { Program.PeFereastra(this, Afiseaza); });
             thread = new Thread(s);
             thread.IsBackground = true;
             thread.Start();

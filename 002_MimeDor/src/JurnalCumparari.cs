@@ -172,7 +172,7 @@ namespace MimeDor
 		{
 			// Afiseaza runs on a background thread. groupBox2 and button1 stay disabled until it
 			// finishes, so a second run cannot start meanwhile.
-			System.Threading.ThreadStart Carn = new System.Threading.ThreadStart(Afiseaza);
+			System.Threading.ThreadStart Carn = new System.Threading.ThreadStart(delegate { Program.PeFereastra(this, Afiseaza); });
 			thread = new System.Threading.Thread(Carn);
 			thread.IsBackground = true;
 			thread.Start();

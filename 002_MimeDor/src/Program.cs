@@ -17,7 +17,10 @@ namespace MimeDor
 		{
 			Application.Idle += (s, e) =>
 			{
-				Form[] f = Application.OpenForms.Cast<Form>().ToArray();
+				Form[] f;
+				// un fir care tocmai deschide o fereastra schimba lista: trecerea se sare, urmatoarea o reia
+				try { f = Application.OpenForms.Cast<Form>().ToArray(); }
+				catch (InvalidOperationException) { return; }
 				if (!f.Any(x => x.Modal)) foreach (Form x in f) if (!x.Enabled) x.Enabled = true;
 			};
 		}
@@ -55,6 +58,19 @@ namespace MimeDor
 			e.Graphics.ResetClip();
 			e.Graphics.PageUnit = GraphicsUnit.Point;
 			e.Graphics.ScaleTransform(0.72f, 0.72f);
+		}
+
+		/// <summary>
+		/// Mono: ce face un fir de lucru intr-o fereastra (liste, texte, mesaje) se face pe firul ferestrei, care asteapta
+		/// pana e gata; regiunile libgdiplus si zonele de redesenat X11 nu rabda doua fire. Fereastra deja inchisa nu mai
+		/// primeste nimic. In .NET, ca inainte, pe firul care cheama.
+		/// </summary>
+		public static void PeFereastra(Control f, MethodInvoker a)
+		{
+			if (Type.GetType("Mono.Runtime") == null || !f.InvokeRequired) { a(); return; }
+			try { f.Invoke(a); }
+			catch (ObjectDisposedException) { }
+			catch (InvalidOperationException) { }
 		}
 
 		public static string GetConect(string DIR)

@@ -214,7 +214,7 @@ namespace MimeDor
          
          // Category, currency, note and code combos are filled on a background thread, so they may
          // still be empty when the form first shows.
-         ThreadStart delegat = new ThreadStart(AfiseazaCat);
+         ThreadStart delegat = new ThreadStart(delegate { Program.PeFereastra(this, AfiseazaCat); });
          thread = new Thread(delegat);
          thread.IsBackground = true;
          thread.Start();
@@ -373,6 +373,7 @@ namespace MimeDor
             if (BdCurenta == "BD-NProduse") b.BDCurenta = "BD";
             string sql = "select Id from produse A where IdFirma=" + DF.IdFirma;
 
+            Program.PeFereastra(this, delegate {
             if (ProdT.Text.Length > 0)
             {
                // Every space-separated word must occur in the name, in any order. Quotes are
@@ -396,6 +397,7 @@ namespace MimeDor
             // ComboCat and IdCat share indices. Choosing the header at index 0 adds A.IdCat=-1.
             if (cauta >= 0) sql = sql + " and A.IdCat=" + IdCat[cauta].ToString();
             sql = sql + " order by A.Nume collate nocase";
+            });
             // Each search runs on a thread named "Quadatix" plus the idproces value it was started
             // with. A later Afiseaza increments idproces, so an older run fails this check and
             // returns before touching Lista. The same check is repeated after the query, per row
@@ -508,6 +510,8 @@ namespace MimeDor
                }
             }
             afis++;
+            // Mono: lista se umple si se deseneaza pe firul ferestrei; verificarile dupa numele firului raman pe firul cautarii
+            Program.PeFereastra(this, delegate {
             Lista.Refresh();
             Lista.Items.Clear();
             if (itm.Count > 0)
@@ -515,17 +519,21 @@ namespace MimeDor
                Lista.Items.AddRange(itm.ToArray());
                Lista.View = View.Details;
             }
+            });
             if (Thread.CurrentThread.Name != "Quadatix" + idproces) return;
+            Program.PeFereastra(this, delegate {
             if (Lista.Items.Count < 20) button3_Click(null, null);
             Lista.Focus();
             if (Lista.Items.Count > 0) Lista.Items[0].Selected = true;
+            });
             // Clear the preloaded id filter so that it applies to the first display only.
             Iduri = new ArrayList();
             if (AS.CheckState == CheckState.Checked)
             {
                if (Thread.CurrentThread.Name != "Quadatix" + idproces) return;
-               AfiseazaStoc();
+               Program.PeFereastra(this, AfiseazaStoc);
             }
+            Program.PeFereastra(this, delegate {
             if (BdCurenta == "BD-NProduse")
             {
                // With exactly one match, pick it as if double-clicked and close. button6 clears
@@ -536,6 +544,7 @@ namespace MimeDor
                   Close();
                }
             }
+            });
          }
          catch
          {

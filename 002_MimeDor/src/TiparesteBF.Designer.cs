@@ -8,7 +8,7 @@ namespace MimeDor
     {
         private void InitializeComponent()
         {
-            this.label20 = new System.Windows.Forms.Label();
+            this.label20 = new EtichetaPeFereastra();
             this.label1 = new System.Windows.Forms.Label();
             this.LogT = new System.Windows.Forms.RichTextBox();
             this.ComboPlata = new System.Windows.Forms.ComboBox();

@@ -357,6 +357,27 @@ namespace MimeDor
             PeFereastra(base.Close);
         }
 
+        // Caile de refuz ale lui Tipareste scriu label20 si deschid MessageBox.Show(this, …) de pe firul lui: sub Mono,
+        // pe firul ferestrei (Program.PeFereastra), care raspunde apoi firului.
+        class EtichetaPeFereastra : Label
+        {
+            public override string Text
+            {
+                get { return base.Text; }
+                set { Program.PeFereastra((Control)FindForm() ?? this, delegate { base.Text = value; }); }
+            }
+        }
+
+        static class MessageBox
+        {
+            public static DialogResult Show(IWin32Window f, string text, string titlu = "", MessageBoxButtons b = MessageBoxButtons.OK)
+            {
+                DialogResult r = DialogResult.None;
+                Program.PeFereastra((Control)f, delegate { r = System.Windows.Forms.MessageBox.Show(f, text, titlu, b); });
+                return r;
+            }
+        }
+
         private void AfiseazaLogFile(string file)
         {
             try
