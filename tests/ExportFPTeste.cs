@@ -29,7 +29,8 @@ namespace Teste
 			Comun.Fonturi();
 		}
 
-		public void Dispose() { Directory.SetCurrentDirectory(vechi); Thread.CurrentThread.CurrentCulture = cultura; Directory.Delete(dir, true); }
+		// folderul ramane: dialogul de salvare Mono se deschide in ultimul folder folosit, iar intr-unul sters nu mai salveaza
+		public void Dispose() { Directory.SetCurrentDirectory(vechi); Thread.CurrentThread.CurrentCulture = cultura; }
 
 		// coloanele (text, latime) si randurile date; latimea 0 e coloana ascunsa
 		static ListView Lista(string[] coloane, params string[][] randuri)
