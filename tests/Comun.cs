@@ -157,6 +157,18 @@ namespace Teste
 			return d.Mesaje;
 		}
 
+		// lasa ferestrele sa lucreze pana la conditie (firele de fundal ale rapoartelor, ce fac ele in fereastra trece pe firul ei)
+		public static void Asteapta(Func<bool> gata)
+		{
+			DateTime t = DateTime.Now;
+			while (!gata())
+			{
+				Assert.True(DateTime.Now - t < TimeSpan.FromSeconds(60), "timp depasit");
+				Application.DoEvents();
+				Thread.Sleep(5);
+			}
+		}
+
 		/// <summary>
 		/// Ruleaza a cu un xdg-open al testului primul in PATH (scrie adresa primita si iese cu eroare, ca fara browser);
 		/// intoarce adresa.

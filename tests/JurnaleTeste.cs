@@ -27,18 +27,6 @@ namespace Teste
 
 		static string Baza(params string[] sql) { int rez; return Baza(out rez, sql); }
 
-		// lasa ferestrele sa lucreze pana la conditie (firele de fundal ale rapoartelor, ce fac ele in fereastra trece pe firul ei)
-		static void Asteapta(Func<bool> gata)
-		{
-			DateTime t = DateTime.Now;
-			while (!gata())
-			{
-				Assert.True(DateTime.Now - t < TimeSpan.FromSeconds(60), "timp depasit");
-				Application.DoEvents();
-				Thread.Sleep(5);
-			}
-		}
-
 		static string[] Rand(ListView l, int i) => l.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
 
 		[Fact]
@@ -57,7 +45,7 @@ namespace Teste
 				Comun.Camp<DateTimePicker>(f, "DP1").Value = new DateTime(2025, 3, 1);
 				Comun.Camp<DateTimePicker>(f, "DP2").Value = new DateTime(2025, 3, 31);
 				Comun.Camp<Button>(f, "button1").PerformClick();
-				Asteapta(() => Comun.Camp<Thread>(f, "thread") != null && !Comun.Camp<Thread>(f, "thread").IsAlive);
+				Comun.Asteapta(() => Comun.Camp<Thread>(f, "thread") != null && !Comun.Camp<Thread>(f, "thread").IsAlive);
 				ListView l = Comun.Camp<ListView>(f, "Lista");
 				// nr, doc, data, nume, cod, total, baza, tva, cota; factura, nir-ul pe cote, gol, total, gol, totaluri pe cote
 				Assert.Equal(new[] { "1.", "FA 10", "05-03-2025", "Alfa SRL", CodA, "119.00", "100", "19", "19%" }, Rand(l, 0));
@@ -88,9 +76,9 @@ namespace Teste
 			ListView l = Comun.Camp<ListView>(f, "Lista");
 			Button afis = Comun.Camp<Button>(f, "button8");
 			afis.PerformClick();
-			Asteapta(() => l.Items.Count > 0 && afis.Enabled);
+			Comun.Asteapta(() => l.Items.Count > 0 && afis.Enabled);
 			Comun.Camp<Button>(f, "button11").PerformClick();
-			Asteapta(() => d.Mesaje.Count > 0 && afis.Enabled);
+			Comun.Asteapta(() => d.Mesaje.Count > 0 && afis.Enabled);
 			fisier = m.DIR + "/Declaratia394/394_2025_J12345674.txt";
 			Assert.Contains(fisier, d.Mesaje[0]);
 			return l;

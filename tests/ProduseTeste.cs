@@ -102,7 +102,7 @@ namespace Teste
 			Comun.Camp<DateTimePicker>(f, "DP1").Value = de;
 			Comun.Camp<DateTimePicker>(f, "DP2").Value = pana;
 			Comun.Camp<Button>(f, "button6").PerformClick();
-			while (f.thread.IsAlive) Application.DoEvents();
+			Comun.Asteapta(() => !f.thread.IsAlive);
 			return f;
 		}
 

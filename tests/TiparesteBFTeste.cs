@@ -63,8 +63,7 @@ namespace Teste
 		{
 			TiparesteBF t = (TiparesteBF)c.FindForm();
 			Tasta(c, Keys.F5);
-			Thread fir = Comun.Camp<Thread>(t, "thread");
-			for (DateTime l = DateTime.Now.AddSeconds(20); fir.IsAlive; Thread.Sleep(10)) { Assert.True(DateTime.Now < l); Application.DoEvents(); }
+			Comun.Asteapta(() => !Comun.Camp<Thread>(t, "thread").IsAlive);
 			for (int i = 0; i < pasi && !t.IsDisposed; i++) { Application.DoEvents(); Thread.Sleep(10); }
 			return t.IsDisposed;
 		}
