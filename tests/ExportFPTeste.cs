@@ -4,6 +4,8 @@ using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -132,15 +134,17 @@ namespace Teste
 			Assert.Contains("PDF", PrinterSettings.InstalledPrinters.Cast<string>());
 			string[] inainte = Comun.PdfVechi();
 			int pagini = 0;
+			// pornirea programului (Program) da butonul Print previzualizarilor
+			RuntimeHelpers.RunClassConstructor(typeof(Program).TypeHandle);
 			CuFerestre(() => new ExportFP().PrintFile(l, "Lista de proba"), "", p =>
 			{
-				// paginile previzualizarii, apoi aceeasi tiparire la imprimanta implicita
+				// paginile previzualizarii, apoi butonul Print (primul din bara ei), apasat ca de mouse
 				var pc = new PreviewPrintController();
 				p.Document.PrintController = pc;
 				p.Document.Print();
 				pagini = pc.GetPreviewPageInfo().Length;
-				p.Document.PrintController = new StandardPrintController();
-				p.Document.Print();
+				ToolBar bara = p.Controls.OfType<ToolBar>().First();
+				typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bara, new object[] { new ToolBarButtonClickEventArgs(bara.Buttons[0]) });
 			});
 			Assert.True(pagini > 1);
 

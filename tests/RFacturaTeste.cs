@@ -176,18 +176,38 @@ namespace Teste
 			Assert.False(File.Exists(pdf + ".p7m"));
 		}
 
+		const string CheieDScurt = @"-----BEGIN PRIVATE KEY-----
+MIICdgIBADANBgkqhkiG9w0BAQEFAASCAmAwggJcAgEAAoGBAM2UTcIrm7k2IHQt
+iK6xYoDxVYuz3B2o0m1Lx000JB6qcgDwXLtncK37CMAJ1XfrQUWkEY3M+gZF8l4j
+VfHVz+CAOMpUvq/4D7IA4t2QhqUUi8pkl4wPxfN7YikQONDavU97rCJ6Aft26Hul
+/Vr15d6hU8JFzphkZtw10SF6L9eLAgMBAAECf2ubNRhtuxU3P8WQD/tg3i6gJCb7
+/juIIp0TDT9cC4wBq6rSJbfybQikXfAnNZWPjprlRkry/+xIsJSV6marhCMOqWRg
+ysQkyLngrTwgkBMVi/SicMZBARUzAoApLwVCc7WpFWuQnmhR7DJjDmMikdruEP+q
+SY9HMrJs5vaLkuECQQDtz2P18Sqkp8tKuBxl9vEVsDE81Tbhx0XQ2FtgF+A4gYIj
+HGq+SgMhEnCW0wmXAUyOL5cKbcG/PGXLXRq2vPOpAkEA3U3LjE0+wxIuC14fJyCC
+/5TV8YKBtCYni8tVAPh5VtLJT2dxt9LE3sHzitxrwGhpAC/ElJ90Ic7PBA4H0bTy
+EwJBANdq9BvHeF9q98YZfPAIf16sGg4G/g4LmvyR4EPtnNjSx/XSOgdht+/vajnV
+tWwqaxSpm2KBBe6bYYKUNiyugPECQQCiNBoD/L4KtnF/LX6B7Cd38vwYpwIwK2MC
+6IamTniJNbgNdhF4nYhkiR3bYpGrlhuX4msgT/sLqIw9OZdrkkd3AkEAySTSqIpr
+p8rMbXfS03GoAPD5tIYRucuY4xU9Lsy5zWJHjqkP2T8bUAC2OL7wuV9nSq7Sx55w
+HVqx3Gta5ickRg==
+-----END PRIVATE KEY-----";
+
 		[Fact]
 		public void SemnaturaP7mSeVerificaCuCertificatulUtilizatorului()
 		{
-			// certificatul utilizatorului (cheia si certificatul) in depozitul lui, cum il pune certmgr
+			// certificatul utilizatorului (cheia si certificatul) in depozitul lui, cum il pune certmgr; exponentul privat
+			// al cheii are un octet mai putin decat modulul: Mono (BTLS) nu o da singur certificatului din depozit
 			string c = Path.Combine(DIR, "cert");
-			Assert.NotNull(Comun.Ruleaza("openssl", "req -x509 -newkey rsa:2048 -nodes -keyout " + c + ".key -out " + c + ".pem -days 2 -subj /CN=RFacturaTeste"));
+			File.WriteAllText(c + ".key", CheieDScurt);
+			Assert.NotNull(Comun.Ruleaza("openssl", "req -x509 -new -key " + c + ".key -out " + c + ".pem -days 2 -subj /CN=RFacturaTeste"));
 			Assert.NotNull(Comun.Ruleaza("openssl", "pkcs12 -export -inkey " + c + ".key -in " + c + ".pem -out " + c + ".pfx -passout pass:t -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1"));
 			X509Certificate2 cert = new X509Certificate2(c + ".pem");
 			try
 			{
-				Assert.NotNull(Comun.Ruleaza("certmgr", "-add -c -p t My " + c + ".pfx"));
-				Assert.NotNull(Comun.Ruleaza("certmgr", "-importKey -c -p t My " + c + ".pfx"));
+				// certmgr iese cu 0 si cand nu reuseste
+				Assert.Contains("1 certificate(s) added", Comun.Ruleaza("certmgr", "-add -c -p t My " + c + ".pfx"));
+				Assert.Contains("1 keys(s) imported", Comun.Ruleaza("certmgr", "-importKey -c -p t My " + c + ".pfx"));
 				m.d.DigiSign = "1";
 				string pdf = SalveazaPdf();
 				SignedCms s = new SignedCms();

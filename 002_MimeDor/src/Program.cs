@@ -12,6 +12,7 @@ namespace MimeDor
 		/// <summary>
 		/// Mono: dupa ShowDialog, o fereastra modala inchisa cu Dispose() lasa dezactivate ferestrele de sub ea
 		/// (Mono nu da Application.LeaveThreadModal); cand nu mai e deschisa nicio fereastra modala, ele redevin active.
+		/// Butonul Print al unei previzualizari deschise tipareste prin TiparestePrevizualizarea.
 		/// </summary>
 		static Program()
 		{
@@ -22,7 +23,28 @@ namespace MimeDor
 				try { f = Application.OpenForms.Cast<Form>().ToArray(); }
 				catch (InvalidOperationException) { return; }
 				if (!f.Any(x => x.Modal)) foreach (Form x in f) if (!x.Enabled) x.Enabled = true;
+				if (Type.GetType("Mono.Runtime") != null)
+					foreach (ToolBar t in f.OfType<PrintPreviewDialog>().SelectMany(p => p.Controls.OfType<ToolBar>()))
+					{
+						t.ButtonClick -= TiparestePrevizualizarea;
+						t.ButtonClick += TiparestePrevizualizarea;
+					}
 			};
+		}
+
+		/// <summary>
+		/// Mono: butonul Print (primul din bara previzualizarii) nu face nimic; ca in .NET, tipareste documentul previzualizat
+		/// la imprimanta implicita. Previzualizarea i-a lasat documentului controlerul ei: tiparirea trece prin cel standard.
+		/// </summary>
+		static void TiparestePrevizualizarea(object sender, ToolBarButtonClickEventArgs e)
+		{
+			ToolBar t = (ToolBar)sender;
+			PrintDocument d = ((PrintPreviewDialog)t.FindForm()).Document;
+			if (t.Buttons.IndexOf(e.Button) != 0 || d == null) return;
+			PrintController c = d.PrintController;
+			d.PrintController = new StandardPrintController();
+			try { d.Print(); }
+			finally { d.PrintController = c; }
 		}
 
 		/// <summary>
