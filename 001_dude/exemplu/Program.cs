@@ -16,7 +16,6 @@ static class Program
 		Directory.CreateDirectory(args[1]);
 		DUDEService.SetLANAddress("127.0.0.1");
 		DUDEService.SetLANPort(3999);
-		// Ca in TiparesteBF: InitSybedorFiscal("LAN") cu adresa si portul puse s-ar socoti legat fara sa porneasca driverul.
 		Console.WriteLine("Legatura LAN: " + DUDEService.OpenLANConnection());
 		DUDEService.DownloadANAFFilesByZ(1, 3, args[1], false); Asteapta();
 		Console.WriteLine("Bon trimis: " + DUDEService.PrintBonFile(args[0])); Asteapta();

@@ -184,16 +184,13 @@ namespace TorviTor
                             System.Windows.Forms.MessageBox.Show("Operation failed: " + exc.Message);
                             return false;
                         }
-                        finally
-                        {                            
-                            if (error_Code != 0)
-                            {
-                                System.Windows.Forms.MessageBox.Show(serv.lastError_Message);
-                            }
-                        }
                     }
                 }
 
+                if (error_Code != 0)
+                {
+                    System.Windows.Forms.MessageBox.Show(serv.lastError_Message);
+                }
             }
             return false;
         }
@@ -320,19 +317,19 @@ namespace TorviTor
             switch (ConnectionType)
             {
                 case "COM":
-                    // A stored port and speed count as connected without checking the device.
+                    // A stored port and speed are opened directly; otherwise the ports are scanned.
                     if (SelectedCOMPort <= 0 || SelectedBaudRate <= 0)
                     {
                         return OpenCOMConnection();
                     }
                     else
                     {
-                        return true;
+                        return OpenCOMConnection();
                     }
                 case "LAN":
                     if (SelectedLANAddress != "" && SelectedLANPort > 0)
                     {
-                        return true;
+                        return OpenLANConnection();
                     }
                     else
                     {
@@ -500,6 +497,11 @@ namespace TorviTor
                             error_Code = serv.download_ANAF_ZRange();
                         }
                         
+                    }
+                    catch (Exception exc)
+                    {
+                        var x = exc.GetBaseException();
+                        error_Code = -1;
                     }
                     finally
                     {
