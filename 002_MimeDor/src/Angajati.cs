@@ -71,6 +71,7 @@ namespace MimeDor
         private void apartament_Click0(object sender, EventArgs e)
         {
             var export = new ExportFP();
+            export.NuAcces = uu.AccesFer("00");
             string fisier = export.ExportExcel(Lista);
             // ExportExcel returns an empty string when nothing was written, and then no message is
             // shown.
@@ -354,7 +355,8 @@ namespace MimeDor
             {
                 var cm = new MidBase(Conect);
                 string sql;
-                StreamReader sr = new StreamReader(openFileDialog1.FileName);
+                using (StreamReader sr = new StreamReader(openFileDialog1.FileName))
+                {
                 // The file dialog can change the process's current directory. The directory saved
                 // before the dialog is put back.
                 Directory.SetCurrentDirectory(path);
@@ -397,6 +399,7 @@ namespace MimeDor
                     linie = sr.ReadLine();
                 }
                 new MessageBoxF(2, "S-au adaugat " + importat + " clienti in baza de date !!!", "Mesaj !!!").ShowDialog();
+                }
             }
             // Runs even when the dialog is cancelled, so the list is always reread.
             Afiseaza(false);
