@@ -137,6 +137,8 @@ namespace MimeDor
             ComboFac.Show();
             ComboDir.Show();
             button5.Show();
+            label14.Show();
+            ComboSerieFPRWin.Show();
             label13.Show();
             ComboStornare.Show();
             label13.Hide();
