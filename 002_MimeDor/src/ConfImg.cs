@@ -101,20 +101,23 @@ namespace MimeDor
 
             ComboA4.Items.Add("Tabel produse");
             ComboA4.Items.Add("Pagina");
-            // Index 1 ("Pagina") is set before UpdateImg, so the "== -1" fallbacks there do not
-            // apply when the form loads.
-            ComboA4.SelectedIndex = 1;
 
             ComboA5.Items.Add("Tabel produse");
             ComboA5.Items.Add("Pagina");
-            ComboA5.SelectedIndex = 1;
 
-            mutexNuSelecta = false;
             ComboModel.Items.Add("2 facturi si 2 chitante pe un A4");
             ComboModel.Items.Add("2 facturi pe un A4");
             ComboModel.Items.Add("o factura si o chitanta pe un A4");
             ComboModel.Items.Add("o factura pe un A4");
+            // UpdateImg selects the index matching the stored file through its "== -1" fallbacks.
+            // Index 1 ("Pagina") is the default only when no file was found.
             UpdateImg();
+            if (ComboA4.SelectedIndex == -1)
+                ComboA4.SelectedIndex = 1;
+            if (ComboA5.SelectedIndex == -1)
+                ComboA5.SelectedIndex = 1;
+
+            mutexNuSelecta = false;
 
 
             // PrintF2A4 drives the AF_*1 boxes in the two-per-page group. PrintF1A4 drives the
