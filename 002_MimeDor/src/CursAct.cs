@@ -29,6 +29,7 @@ namespace MimeDor
         /// </summary>
         String first = "";
         String firstdate = "";
+        String firstmul = "1";
         public CursAct(String cc,Decimal pr)
         {
             Con=cc;
@@ -139,6 +140,7 @@ namespace MimeDor
                                                     {
                                                         first = reader.Value.ToString();
                                                         mult = mul;
+                                                        firstmul = mul;
                                                         firstdate = data;
                                                     }
                                                 }
@@ -196,6 +198,7 @@ namespace MimeDor
                 double valoare = 0;
                 first = "";
                 firstdate = "";
+                firstmul = "1";
                 // The rate used is the one published on the previous weekday. A Monday looks back
                 // from Sunday by 2 days to Friday, and a Sunday looks back from Saturday by 1 day
                 // to Friday. The Sunday case lands on Friday, so the Saturday check does not fire
@@ -259,6 +262,7 @@ namespace MimeDor
                             CultureInfo cr = CultureInfo.CurrentCulture;
                             first = first.Replace(".", cr.NumberFormat.NumberDecimalSeparator.ToString());
                             valoare = Convert.ToDouble(first);
+                            if (firstmul != null) valoare /= Convert.ToDouble(firstmul);
 
                         }
                         catch { }
@@ -267,15 +271,16 @@ namespace MimeDor
                    
                 }
                 // Deleting before the insert keeps at most one row per day and currency when the
-                // update runs again.
+                // update runs again. A row already stored is kept when no rate was found.
+                if (valoare == 0 && new Criptare().GetCurs(((ArrayList)arl[i])[0].ToString(), dt, Con, null) != 0) continue;
                 com = "delete from curs where An=" + dt.Year.ToString() + " and Luna=" + dt.Month.ToString() + " and Zi=" + dt.Day.ToString() +" and Valuta='" + ((ArrayList)arl[i])[0].ToString().Replace("'", "''")  +"'";
                 myst.ExecSqlFara(com);
                 // The markup is applied only to a positive rate. For example, 4.5 with proc 2
                 // gives 4.5 * 102 / 100 = 4.59, rounded to 4 decimals with midpoints away from
                 // zero.
                 if (valoare > 0) valoare = Math.Round(valoare * (Convert.ToDouble("100") + Convert.ToDouble(proc)) / Convert.ToDouble("100"), 4,MidpointRounding.AwayFromZero);
-                // This row is written even when valoare is 0, so a day with no rate is stored as
-                // 0.
+                // This row is written even when valoare is 0 if the day had no rate stored, so a
+                // day with no rate is stored as 0.
                 com = "insert into curs (An,Luna,Zi,Valuta,Valoare) values ('" + dt.Year.ToString() + "','" + dt.Month.ToString() + "','" + dt.Day.ToString() + "','" + ((ArrayList)arl[i])[0].ToString().Replace("'", "''") + "','" + valoare.ToString() + "')";
                 bool rez = myst.ExecSqlFara(com);
                 if (!rez)
