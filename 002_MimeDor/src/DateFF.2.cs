@@ -305,7 +305,7 @@ namespace MimeDor
             bool s = true;
             // All the keys written below are deleted first and then inserted again. This way each
             // IdVal appears once per IdFirma, no matter whether it already existed.
-            q = "delete from date_firma where IdVal in (1,2,3,4,5,50001,6,7,8,9,10,400,401,402,403,404,405,406,407,408,409,410,411,412,413) and IdFirma=" + IdFirma;
+            q = "delete from date_firma where IdVal in (1,2,3,4,5,50001,6,7,8,9,10,399,400,401,402,403,404,405,406,407,408,409,410,411,412,413) and IdFirma=" + IdFirma;
             bool r = bd.ExecSqlFara(q);
             // If the delete fails, nothing is inserted and the old values stay in place.
             if (!r)
