@@ -433,7 +433,7 @@ namespace MimeDor
             bool ba = true;
             // The IdVal list must cover every key inserted below, or the inserts would add
             // duplicate rows for the same key.
-            comanda = "delete from date_firma where IdVal in (28,30,33,34,35,37,38,39,41,42,43,45,47,48,70,71,72,73,74,75,76,77,78) and IdFirma=" + this.IdFirma;
+            comanda = "delete from date_firma where IdVal in (28,30,33,34,35,37,38,39,41,42,43,45,47,48,49,70,71,72,73,74,75,76,77,78) and IdFirma=" + this.IdFirma;
             bool bbb = bas.ExecSqlFara(comanda);
             // If the delete fails, nothing is inserted and the options stay as they were.
             if (!bbb)
@@ -851,10 +851,12 @@ namespace MimeDor
                     }
                     catch
                     {
+                        new MessageBoxF(3, "S-au sters stocurile dar nu se poate salva stocul initial !!!", "ERAORE").ShowDialog();
+                        GlobalClass.GlobalVar = "";
                     }
                 }
-                // GlobalVar still holds the answer to the second dialog here, so the message
-                // matches the choice made.
+                // GlobalVar still holds the answer to the second dialog here, unless the initial
+                // stock could not be saved, so the message matches the outcome.
                 if (GlobalClass.GlobalVar == "DA")
                 {
                     Jurnal.Adauga(IdFirma, Utilizator.nume, "Stergere Stocuri cu preluare stoc initial", Utilizator.nume + " a sters toate stocurile din program cu preluare stoc initial.", Conect);
