@@ -826,14 +826,20 @@ namespace MimeDor
                 {
                     fs = new FileStream(DIR + "/File/oferta_" + K.d.IdFirma + ".jpg", FileMode.Open);
                     img = Image.FromStream(fs);
+                    img = new Bitmap(img, new Size(100, 50));
+                }
+                catch
+                {
+                    img = null;
                 }
                 finally
                 {
-                    fs.Close();
-                    fs.Dispose();
+                    if (fs != null)
+                    {
+                        fs.Close();
+                        fs.Dispose();
+                    }
                 }
-
-                img = new Bitmap(img, new Size(100, 50));
 
                 P1.Image = img;
             }
