@@ -46,6 +46,8 @@ namespace MimeDor {
                     // on 3 Mar 2024 gives "2024_03_03__14_05_09del".
                     string aa = DateTime.Now.ToString("yyyy_MM_dd__HH_mm_ss");
                     string aDIR = DIR + "/Backup";
+                    if (!Directory.Exists(aDIR))
+                        Directory.CreateDirectory(aDIR);
                     // The first copy goes to DIR/Backup. The second goes to a Backup folder next
                     // to the database file, which is created if needed. Any failure in either copy
                     // is swallowed, so the deletes below still run even if no backup was made.
