@@ -562,6 +562,7 @@ namespace MimeDor
 		private void apartament_Click0(object sender, EventArgs e)
 		{
 			ExportFP expo=new ExportFP();
+			expo.NuAcces=uu.AccesFer("00");
 			string s=expo.ExportExcel(Lista);
 			if(s!="")
 				new MessageBoxF(2,s,"Mesaj !!!").ShowDialog();
