@@ -48,11 +48,13 @@ namespace MimeDor
                     try
                     {
                         sr = new System.IO.StreamReader(DIR + "/File/conf_mail.txt");
-                        DF.EmailSMTP = sr.ReadLine();
-                        DF.EmailAdresa = sr.ReadLine();
-                        DF.EmailPass = sr.ReadLine();
+                        string smtp = sr.ReadLine();
+                        string adresa = sr.ReadLine();
+                        string parola = sr.ReadLine();
                         string vssl = "0";
-                        DF.EmailPort = sr.ReadLine();
+                        string port = sr.ReadLine();
+                        if (smtp == null || adresa == null || parola == null || port == null) throw new System.IO.InvalidDataException();
+                        DF.EmailSMTP = smtp; DF.EmailAdresa = adresa; DF.EmailPass = parola; DF.EmailPort = port;
                         // Only the exact text "DA" turns SSL on. Any other line, or none, stores
                         // "0".
                         if (sr.ReadLine() == "DA") vssl = "1";
@@ -82,8 +84,8 @@ namespace MimeDor
                         Raspuns = MyConn.ExecSqlFara(SQLCommand);
 
                         // The file is deleted only after every insert has run. A short file makes
-                        // ReadLine return null and ToString throw, so the file stays for the next
-                        // load.
+                        // ReadLine return null, which stops the migration before any row is
+                        // deleted, so the file stays for the next load.
                         sr.Close();
                         System.IO.File.Delete(DIR + "/File/conf_mail.txt");
                     }
@@ -96,6 +98,8 @@ namespace MimeDor
                         catch
                         {
                         }
+                        MessageBoxF Msg = new MessageBoxF(1, "Configurarea serverului de Email nu a putut fi preluata din fisierul conf_mail.txt !!!", "ATENTIE !!!");
+                        Msg.ShowDialog();
                     }
                 }
                 else
@@ -229,7 +233,7 @@ namespace MimeDor
                 if (ConfL.CheckState == CheckState.Checked) email.DeliveryNotificationOptions = System.Net.Mail.DeliveryNotificationOptions.OnSuccess;
                 if (cc.Length > 0)
                 {
-                    string[] CC = cc.Replace(" ", "").Split(new char[3] { ',', ':', ';' });
+                    string[] CC = cc.Replace(" ", "").Split(new char[3] { ',', ':', ';' }, StringSplitOptions.RemoveEmptyEntries);
                     for (int utr = 0; utr < CC.Length; utr++)
                     {
                         email.CC.Add(CC[utr]);
