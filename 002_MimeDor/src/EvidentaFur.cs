@@ -619,6 +619,7 @@ namespace MimeDor
 		private void apartament_Click0(object sender, System.EventArgs e)
 		{
 			ExportFP exp=new ExportFP();			
+			exp.NuAcces=Us.AccesFer("00");
 			string tt=exp.ExportExcel(Lista);
 			// An empty result shows no message here. The other export handlers always show theirs.
 			if(tt!="") new MessageBoxF(2, tt, "Mesaj !!!").ShowDialog();
@@ -956,6 +957,8 @@ namespace MimeDor
 				
 				//
 				int poz=ComboFur.SelectedIndex;
+				if(poz==-1 && ComboFur.Text.Length>0)
+					comanda=comanda+" and A.Nume='"+ComboFur.Text.Replace("'","''")+"'";
 				if(poz!=-1)
 				{
 					comanda=comanda+" and (IdFr="+IdFr[poz].ToString()+" or (IdFr=0 and A.Nume='"+ComboFur.Text.Replace("'","''")+"'))";						
