@@ -490,8 +490,8 @@ namespace MimeDor
 				}
 
 				// Visible columns share 780 points in proportion to their widths. For example,
-				// widths 100 and 300 give the first column 195. The last column takes whatever is
-				// left (780 - 195 = 585), so rounding never leaves a gap. A zero total width
+				// widths 100 and 300 give the first column 195. A visible last column takes whatever
+				// is left (780 - 195 = 585), so rounding never leaves a gap. A zero total width
 				// throws inside the try, and the width stays 0.
 				for (int i = 0; i < (Lista.Columns.Count - 1); i++)
 				{
@@ -513,7 +513,7 @@ namespace MimeDor
 						}
 					}
 				}
-				Lun[Lista.Columns.Count - 1] = 780 - LLs;
+				Lun[Lista.Columns.Count - 1] = (Lista.Columns[Lista.Columns.Count - 1].Width == 0) ? 0 : 780 - LLs;
 				LL[Lista.Columns.Count - 1] = LLs;
 
 				G.DrawLine(pen, 30, 60 + x, 810, 60 + x);
@@ -593,7 +593,7 @@ namespace MimeDor
 					{
 						if (j == 0) l = s1;
 						t.Add(l);
-						l = W1[j];
+						l = W1[j] + " ";
 						if (j == 0) l ="";
 					}					
 					else
