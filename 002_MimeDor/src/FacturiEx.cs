@@ -164,6 +164,7 @@ public class FacturiEx : System.Windows.Forms.Form
     private void apartament_Click0(Object sender, EventArgs e)
     {
       ExportFP ef = new ExportFP();
+      ef.NuAcces = uu.AccesFer("00");
       string sResult = ef.ExportExcel(this.Lista);
       // Only a non-empty result is shown here, while the file exports always show their result.
       if (sResult != "")
