@@ -349,8 +349,9 @@ private void button1_Click(object sender, System.EventArgs e)
     catch{k.ObsT.Text=k.ObsT.Text+" "+Lista.Items[t].SubItems[1].Text+" din "+Lista.Items[t].SubItems[2].Text+";";}
     
     tot++;
-    try{k.FacturiPlSerie.Add(Lista.Items[t].SubItems[1].Text);k.FacturiPlId.Add(Lista.Items[t].SubItems[10].Text);
-        k.FacturiPlSuma.Add(System.Convert.ToDecimal(Lista.Items[t].SubItems[5].Text));total=total+System.Convert.ToDecimal(Lista.Items[t].SubItems[5].Text);}
+    try{decimal suma=System.Convert.ToDecimal(Lista.Items[t].SubItems[5].Text);
+        k.FacturiPlSerie.Add(Lista.Items[t].SubItems[1].Text);k.FacturiPlId.Add(Lista.Items[t].SubItems[10].Text);
+        k.FacturiPlSuma.Add(suma);total=total+suma;}
     catch{}
    }
   }k.SumaT.Text=total.ToString();
