@@ -114,9 +114,10 @@ namespace MimeDor
                     ArrayList dth = new ArrayList();
                     for (int j = 0; j < seriefac.Count; j++)
                     {
-                        // The subquery gives the amount already paired on each invoice. When the
-                        // invoice has no pairings it comes back empty and is stored as "0" below.
-                        sqlcom = "select Status,ValTotala + ValTVA - ValD,Id,(select sum(Suma) from facturi_inc_imp B where (B.IdFact=A.Id)) from facturi A where IdFirma=" + DF.IdFirma + " and IdCl=" + ValoareNumerica(IdClient) + " and Mon='" + ((ArrayList)Rez[i])[2].ToString().Replace("'", "''") + "' and Status in (0,1,4) and SerieFac='" + seriefac[j].ToString().Replace("'","''") + "' and NrFac=" + ValoareNumerica(nrfac[j].ToString());
+                        // The subquery gives the amount already paired on each invoice, on either side, so a
+                        // storno counts what it has already spread. With no pairings it comes back empty and
+                        // is stored as "0" below.
+                        sqlcom = "select Status,ValTotala + ValTVA - ValD,Id,(select sum(Suma) from facturi_inc_imp B where (B.IdFact=A.Id or (B.IdIncasare=A.Id and B.TipIncasare='FF'))) from facturi A where IdFirma=" + DF.IdFirma + " and IdCl=" + ValoareNumerica(IdClient) + " and Mon='" + ((ArrayList)Rez[i])[2].ToString().Replace("'", "''") + "' and Status in (0,1,4) and SerieFac='" + seriefac[j].ToString().Replace("'","''") + "' and NrFac=" + ValoareNumerica(nrfac[j].ToString());
                         ArrayList Rezzz = D.ExecSql(sqlcom);
                         ArrayList fac = new ArrayList();
                         for (int k = 0; k < Rezzz.Count; k++)
@@ -164,7 +165,7 @@ namespace MimeDor
                                         catch { }
 
                                         //daca se poate realiza imperecherea si daca se poate actualizeaza totalul factura incasari
-                                        if (suma_rez_i > 0) //se impereche numai daca mai sunt sume libere
+                                        if (suma_rez_i > 0 && numar_sa_implineasca > 0) //se impereche numai daca mai sunt sume libere
                                         {
                                             // Each ordinary invoice takes at most its own free
                                             // amount. Example: 250.00 left on the storno and
