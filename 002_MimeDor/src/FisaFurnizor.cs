@@ -987,12 +987,13 @@ namespace MimeDor
             {
                 try
                 {
-                    // A failed save is silent.
+                    // A failed save shows an error message.
                     pdfdocument.Save(sareq.FileName);
                     new MessageBoxF(2, "Fisa furnizorului a fost salvata in format PDF.", "Quadatix").ShowDialog();
                 }
                 catch
                 {
+                    new MessageBoxF(3, "Fisa furnizorului nu a putut fi salvata in format PDF !!!", "ATENTIE !!!", "Verificati ca fisierul nu este deschis si ca aveti drept de scriere in folder.").ShowDialog();
                 }
             }
             System.Environment.CurrentDirectory = str1;
