@@ -131,6 +131,7 @@ namespace MimeDor
         private void apartament_Click0(Object sender, System.EventArgs e)
         {
             ExportFP ex = new ExportFP();
+            ex.NuAcces = Us.AccesFer("00");
             string x = ex.ExportExcel(Lista);
             if (x != "")
                 new MessageBoxF(2, x, "Mesaj !!!").ShowDialog();
