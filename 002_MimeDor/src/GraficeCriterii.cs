@@ -214,8 +214,10 @@ namespace MimeDor
 			ComboObs2.Text="";
 			ComboDelegat.Text="";
 			ComboAg.Text="";
+			ComboAg.SelectedIndex=-1;
 			ComboP.Text="";
 			ComboI.Text="";						
+			ComboI.SelectedIndex=-1;
 		}
 
 		private void button1_Click(object sender, System.EventArgs e)
@@ -252,9 +254,9 @@ namespace MimeDor
 				}
 			}						
 			// A category is matched only when picked from the list; typed text that matches no
-			// item adds no category filter. Index 0 is the blank entry, mapped to "-1".
+			// item adds no category filter. Index 0 is the blank entry and adds no filter either.
 			int poz=ComboCat.SelectedIndex;
-			if (poz>=0) GlobalClass.GlobalVar+=" and F.IdCat="+IdCat[poz].ToString();
+			if (poz>0) GlobalClass.GlobalVar+=" and F.IdCat="+IdCat[poz].ToString();
 			if (ComboObs1.Text!="") 						
 			{		
 				int pozh=ComboObs1.SelectedIndex;
