@@ -439,24 +439,28 @@ namespace MimeDor
 		{
 			// If the last row has no quantity it is the discount-split row from Total, and it is
 			// removed before sorting.
+			if(Lista.Items.Count==0) return;
 			if(Lista.Items[Lista.Items.Count-1].SubItems[3].Text.Length==0) Lista.Items[Lista.Items.Count-1].Remove();
 			Criptare cr1=new Criptare();
 			cr1.SorteazaLista(Lista,MeniuColNr,ListaC);
 		}
 		private void SorteazaDesRaport(object sender, System.EventArgs e)
 		{
+			if(Lista.Items.Count==0) return;
 			if(Lista.Items[Lista.Items.Count-1].SubItems[3].Text.Length==0) Lista.Items[Lista.Items.Count-1].Remove();
 			Criptare cr1=new Criptare();
 			cr1.SorteazaDesLista(Lista,MeniuColNr,ListaC);
 		}
 		private void AdSubtotaluri(object sender, System.EventArgs e)
 		{
+			if(Lista.Items.Count==0) return;
 			if(Lista.Items[Lista.Items.Count-1].SubItems[3].Text.Length==0) Lista.Items[Lista.Items.Count-1].Remove();
 			Criptare cr1=new Criptare();
 			cr1.AdSubtotaluri(Lista,MeniuColNr,MeniuColSortDupa,ListaC);
 		}
 		private void AfSubtotaluri(object sender, System.EventArgs e)
 		{
+			if(Lista.Items.Count==0) return;
 			if(Lista.Items[Lista.Items.Count-1].SubItems[3].Text.Length==0) Lista.Items[Lista.Items.Count-1].Remove();
 			Criptare cr1=new Criptare();
 			cr1.AfSubtotaluri(Lista,MeniuColNr,MeniuColSortDupa,ListaC);
@@ -739,7 +743,7 @@ namespace MimeDor
 				if(FPP.CheckState==CheckState.Checked) comanda+=",4";
 				if(PRT.CheckState==CheckState.Checked) comanda+=",5";
 				if(AVC.CheckState==CheckState.Checked) comanda+=",6";
-				if(BF.CheckState==CheckState.Checked) comanda+=",7";
+				if(BF.CheckState==CheckState.Checked || (BFP.CheckState==CheckState.Checked && BFP.Visible)) comanda+=",7";
 				comanda+=")";
 				// Ticking both BF and BFP adds no condition here. With only BFP ticked, status 7
 				// is still in the list and is narrowed to protocol receipts.
@@ -817,7 +821,7 @@ namespace MimeDor
 						comanda=comanda+" and E.Obs2='"+ComboObs2.Text.Replace("'","''")+"'";
 					}
 				}
-				if(ComboCat.Text.Length>0)
+				if(ComboCat.Text.Length>0 && ComboCat.SelectedIndex>=0)
 				{
 					try
 					{
@@ -1350,6 +1354,7 @@ namespace MimeDor
 		private void apartament_Click0(object sender, System.EventArgs e)
 		{
 			ExportFP exp=new ExportFP();
+			exp.NuAcces=Us.AccesFer("00");
 			string mesaj=exp.ExportExcel(Lista);
 			if(mesaj!="") new MessageBoxF(2,mesaj,"Mesaj !!!").ShowDialog();
 		}
@@ -1413,6 +1418,11 @@ namespace MimeDor
 		private void apartament_Click5(object sender, System.EventArgs e)
 		{
 			
+			if(Us.AccesFer("00"))
+			{
+				new MessageBoxF(3,"Nu aveti acces la exportul datelor !!!","ATENTIE !!!","Pentru modificare drepturi de acces va rugam accesati meniul de Configurare - Utilizatori Program !!!").ShowDialog();
+				return;
+			}
 			// The currency column is hidden only while the PDF is written, and its width is
 			// restored afterwards.
 			int Ww=Lista.Columns[16].Width;
