@@ -119,6 +119,7 @@ namespace MimeDor
 		private void apartament_Click0(object sender, System.EventArgs e)
 		{
 			ExportFP Export=new ExportFP();
+			Export.NuAcces=Us.AccesFer("00");
 			String Rest=Export.ExportExcel(Lista);
 			if(Rest!="")
 			{
@@ -351,9 +352,9 @@ namespace MimeDor
 						try
 						{
 							// Splits ValTotala by the payment's share. Example: Total 200, Cash
-							// 30, Card 70 gives 60.00 on the cash row. This replaces the converted
-							// value computed above.
-							ValTemp=Math.Round(Total*Cash/(Card+Cash),2,MidpointRounding.AwayFromZero).ToString("0.00");
+							// 30, Card 70 gives 60.00 on the cash row. The converted value computed
+							// above is scaled the same way.
+							ValTemp=Math.Round(Convert.ToDecimal(ValTemp)*Total/(Card+Cash),2,MidpointRounding.AwayFromZero).ToString("0.00");
 						}
 						catch{}
 					}
@@ -377,7 +378,7 @@ namespace MimeDor
 					{
 						try
 						{
-							ValTemp=Math.Round(Total*Card/(Card+Cash),2,MidpointRounding.AwayFromZero).ToString("0.00");
+							ValTemp=Math.Round(Convert.ToDecimal(ValTemp)*Total/(Card+Cash),2,MidpointRounding.AwayFromZero).ToString("0.00");
 						}
 						catch{}
 					}
