@@ -147,6 +147,7 @@ namespace MimeDor
                                         DirectoryInfo dir = new DirectoryInfo(System.IO.Directory.GetCurrentDirectory() + "/Backup/");
 
                                         System.IO.FileInfo[] files = dir.GetFiles(DateTime.Now.ToString("yyyy_MM_dd_") + "*aut");
+                                        NumeBD = "";
                                         for (int i = 0; i < files.Length; i++)
                                         {
                                             NumeBD = files[i].FullName;
@@ -275,7 +276,8 @@ namespace MimeDor
 
                     DeschideBDMemory();
 
-                    comand = GlobalClass.GlobalSqliteMemory.CreateCommand();
+                    if (GlobalClass.GlobalSqliteMemory == null) { DeschideBD(); comand = GlobalClass.GlobalSqlite.CreateCommand(); }
+                    else comand = GlobalClass.GlobalSqliteMemory.CreateCommand();
                 }
                 else
                 {
@@ -441,7 +443,9 @@ namespace MimeDor
             {
                 SQLiteCommand comand;
 
-                if ((GlobalClass.GlobalConexiune_Memory == "1" && TipInterogare(str) != "insert" && GlobalClass.GlobalSqliteMemory != null || BDCurenta == "Memory")&& BDCurenta!="BD")
+                string tip = str.TrimStart().ToLower();
+                bool scriere = TipInterogare(tip) == "insert" || tip.IndexOf("replace ") == 0 || tip.IndexOf("create ") == 0 || tip.IndexOf("alter ") == 0;
+                if ((GlobalClass.GlobalConexiune_Memory == "1" && !scriere && GlobalClass.GlobalSqliteMemory != null || BDCurenta == "Memory")&& BDCurenta!="BD")
                 {
                     DeschideBDMemory();
                     comand = GlobalClass.GlobalSqliteMemory.CreateCommand();
@@ -518,11 +522,11 @@ namespace MimeDor
 
             bool ok = true;
             if (comandtext.Length == 0) return true;
+            SQLiteTransaction transaction = null;
 
             try
             {
                 SQLiteCommand comand;
-                SQLiteTransaction transaction;
                 if (BDCurenta == "Memory")
                 {
                     DeschideBDMemory();
@@ -570,7 +574,7 @@ namespace MimeDor
 
                         comand.ExecuteNonQuery();
                     }
-                    catch (SQLiteException ex) { ex.GetBaseException(); ScrieLog(comandtext, ex.ToString()); ok = false; }
+                    catch (SQLiteException ex) { ex.GetBaseException(); ScrieLog(comandtext, ex.ToString()); ok = false; throw; }
                 }
                 
                 transaction.Commit();
@@ -603,6 +607,7 @@ namespace MimeDor
 
             }
             catch (SQLiteException ex) {ex.GetBaseException();
+                try { if (transaction != null) transaction.Dispose(); } catch { }
                 ScrieLog(comandtext, ex.ToString());
                 if (ex.ToString().IndexOf("database is locked") > 0 && IncercariLocked < NrMaxIncercariLocked)
                 {
