@@ -160,14 +160,13 @@ namespace MimeDor
             {
                 try
                 {
-                    // Convert.ToDecimal parses with the current culture, so the decimal separator
-                    // depends on the machine's regional settings. Text that cannot be parsed falls
-                    // back to a rate of 1 instead of failing the whole entry.
-                    Curs = Convert.ToDecimal(curss);
+                    // The decimal separator may be a dot or a comma, whatever the machine's regional
+                    // settings. Text that cannot be parsed fails the whole entry instead of using a rate of 1.
+                    Curs = Convert.ToDecimal(curss.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
                 }
-                catch
+                catch (Exception ex)
                 {
-                    Curs = 1;
+                    throw new FormatException("Exchange rate text cannot be read: " + curss, ex);
                 }
             }
             Valuta = valutaa;
