@@ -279,8 +279,9 @@ namespace MimeDor
                     MessageBox.Show("Registrul de casa a fost salvat in format PDF.", "Quadatix", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show("Registrul de casa nu a putut fi salvat in format PDF.\n" + ex.Message, "Quadatix", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 
@@ -566,7 +567,7 @@ namespace MimeDor
                 }
                 catch { }
 
-                Decimal suma = 0;
+                Decimal suma = d;
                 try
                 {
                     suma = d + Convert.ToDecimal(numar2);
