@@ -167,9 +167,8 @@ namespace MimeDor
                         gr.DrawString(rulaj_p.ToString("0.00"), fnt_subtitlu, sbr_p,
                             new Rectangle(640, 1040, 110, 30), strF_r);
 
-                        // The next page resumes near the end of the day's rows instead of at the
-                        // next row.
-                        index = aux_reg.Count - 3;
+                        // The next page resumes at this row, which has not been printed yet.
+                        index = i;
                         e.HasMorePages = true;
                         return;
                     }
@@ -537,9 +536,8 @@ namespace MimeDor
                         gr.DrawString(rulaj_p.ToString("0.00"), fnt_subtitlu, sbr_p,
                             new Rectangle(890, 671, 130, 29), strF_r);
 
-                        // The next page resumes near the end of the day's rows instead of at the
-                        // next row.
-                        index = aux_reg.Count - 3;
+                        // The next page resumes at this row, which has not been printed yet.
+                        index = i;
                         e.HasMorePages = true;
                         line = 200;
                         return;
@@ -591,6 +589,8 @@ namespace MimeDor
                 // continues from i+1.
                 if (line >= 671)
                 {
+                    gr.DrawString(rulaj_i.ToString("0.00"), fnt_subtitlu, sbr_p,
+                        new Rectangle(760, 671, 130, 29), strF_r);
                     gr.DrawString(rulaj_p.ToString("0.00"), fnt_subtitlu, sbr_p,
                         new Rectangle(890, 671, 130, 29), strF_r);
 
