@@ -861,7 +861,7 @@ namespace MimeDor
                 // The barcode encodes the grand total text. Its vertical offset, 0 or 554, must
                 // match d so it lands on the matching copy.
                 CB.Load(3);
-                if (CB.PC == 1)
+                if (CB.PC == 1 && Lista.Count != 0)
                 {
                     if (m == 0)
                         PrinteazaCodDeBareFactura(g, ((System.Collections.ArrayList)Lista[Lista.Count - 1])[2].ToString(), 0);
