@@ -395,7 +395,7 @@ namespace MimeDor
                         }
                     }
                     graphics.DrawString(((ArrayList)Lista[i])[0].ToString(), f, sb, new Rectangle(40, 356 + 20 * P + w, 30, 20 * nrRanduri), alims);
-                    graphics.DrawString(GetProdus(((ArrayList)Lista[i])[0].ToString(), ((ArrayList)Lista[i])[1].ToString(), ((ArrayList)Lista[i])[7].ToString(), ((ArrayList)Lista[i])[3].ToString(), ((ArrayList)Lista[i])[13].ToString(), ((ArrayList)Lista[i])[5].ToString(), ((ArrayList)Lista[i])[6].ToString()), mic, sb, new Rectangle(73, 356 + 20 * P + w, 280, 20 * nrRanduri), alim);
+                    graphics.DrawString(GetProdus(((ArrayList)Lista[i])[0].ToString(), ((ArrayList)Lista[i])[1].ToString(), ((ArrayList)Lista[i])[7].ToString(), ((ArrayList)Lista[i])[13].ToString(), ((ArrayList)Lista[i])[3].ToString(), ((ArrayList)Lista[i])[5].ToString(), ((ArrayList)Lista[i])[6].ToString()), mic, sb, new Rectangle(73, 356 + 20 * P + w, 280, 20 * nrRanduri), alim);
                     graphics.DrawString(((ArrayList)Lista[i])[2].ToString(), f, sb, new Rectangle(353, 356 + 20 * P + w, 50, 20 * nrRanduri), alims);
                     // Quantities of six characters or more switch to the small font so they fit in
                     // the 50-wide cell.
