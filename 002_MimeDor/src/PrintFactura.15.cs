@@ -33,8 +33,8 @@ namespace MimeDor
         {
             string retf = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
             Criptare cripta = new Criptare();
-            // Any exception while building leaves retf with the XML written so far, and that
-            // partial text is still returned.
+            // Any exception while building discards the XML written so far, and empty content
+            // is returned instead.
             try
             {
                 retf += "\n<Invoice xmlns=\"https://app.einvoice.example/embedded_invoice.xsd\">";
@@ -179,7 +179,7 @@ namespace MimeDor
                             retf += "\n<discountInformation>";
                             retf += "\n<discountPercent />";
                             retf += "\n<discountValue>" + NumarEngleza(((ArrayList)Lista[i])[11].ToString()) + "</discountValue>";
-                            retf += "\n<discountDescription>" + ((ArrayList)Lista[i])[12].ToString() + "</discountDescription>";
+                            retf += "\n<discountDescription>" + SpecialCaractereXML(((ArrayList)Lista[i])[12].ToString()) + "</discountDescription>";
                             retf += "\n</discountInformation>";
                         }
                         else
@@ -317,7 +317,7 @@ namespace MimeDor
                 retf += "\n</invoiceNotes>";
                 retf += "\n</Invoice>";
             }
-            catch { }
+            catch { retf = ""; }
             try
             {
                 // The text is encoded as UTF-8 to match the declaration in the header.
