@@ -74,6 +74,8 @@ namespace MimeDor
                         }
                     }
 
+                    index = 0;
+                    pagina = 0;
                     pp.FindForm().Text = "Printare Factura";
                     pp.FindForm().WindowState = FormWindowState.Maximized;
                     pp.Document = PrintDoc;
@@ -359,7 +361,7 @@ namespace MimeDor
 
 			if (PDF) // salveaza PDF-ul
 			{
-				// Only the first save asks for a file name. Later saves write to the folder first
+				// Saves ask for a file name until one is chosen. Later saves write to the folder first
 				// chosen, under a name built from series, number and customer, deleting any
 				// existing file first.
 				if (DirectorPDF == "") 
@@ -379,6 +381,7 @@ namespace MimeDor
                         saveFileD.FileName = PathCorect("AV_" + SerieFac + "_" + NumarFac.PadLeft(DFe.NrC, '0') + "_" + DFc.NumeFirma.Replace(".", "").Replace(" ", "_") + ".pdf");
 					if (saveFileD.ShowDialog() == DialogResult.OK)
 					{
+						DirectorPDF = saveFileD.FileName;
 						try
 						{
 							document.Save(saveFileD.FileName);
@@ -386,11 +389,10 @@ namespace MimeDor
 						}
 						catch
 						{
-							
+							MessageBox.Show("Factura nu a putut fi salvata in format PDF.", "Quadatix", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
 					}
 					Environment.CurrentDirectory = DirCurent;
-					DirectorPDF = saveFileD.FileName;
 				}
 				else // suprascriu un alt fisier
 				{
@@ -399,8 +401,8 @@ namespace MimeDor
                         URING += "\\" + PathCorect("AV_" + SerieFac + "_" + NumarFac.PadLeft(DFe.NrC, '0') + "_" + DFc.NumeFirma.Replace(".", "").Replace(" ", "_") + ".pdf");
 					else
                         URING += "\\" + PathCorect("F_" + SerieFac + "_" + NumarFac.PadLeft(DFe.NrC, '0') + "_" + DFc.NumeFirma.Replace(".", "").Replace(" ", "_") + ".pdf");
-					// Failures to delete or save are ignored without any message, so a locked
-					// target file leaves no PDF.
+					// A failure to delete or save is reported with a message, and no PDF is
+					// written.
 					try
 					{
 						File.Delete(URING);
@@ -408,6 +410,7 @@ namespace MimeDor
 					}
 					catch
 					{
+						MessageBox.Show("Factura nu a putut fi salvata in format PDF.", "Quadatix", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
 			}

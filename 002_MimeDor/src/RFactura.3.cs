@@ -905,7 +905,7 @@ namespace MimeDor
             {
                 // The message names the folder of the last PDF produced, even when several
                 // invoices were saved.
-                new MessageBoxF(2, "S-au trimis prin mail si s-au salvat " + C1.ToString() + " facturi in PDF in directorul\n" + Path.GetDirectoryName(denFisier), "Mesaj !!!").ShowDialog();
+                new MessageBoxF(2, "S-au trimis prin mail si s-au salvat " + C1.ToString() + " facturi in PDF in directorul\n" + (denFisier == "" ? "" : Path.GetDirectoryName(denFisier)), "Mesaj !!!").ShowDialog();
             }
             else new MessageBoxF(1, "Nu ati selectat nici o factura !!!", "ATENTIE !!!").ShowDialog();
         }
