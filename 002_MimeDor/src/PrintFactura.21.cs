@@ -822,7 +822,7 @@ namespace MimeDor
             index = pagina = 0;
             // CB.Load(6) must run before PC is read; PC == 1 turns on the barcode in the footer.
             CB.Load(6);
-            if (CB.PC == 1)
+            if (CB.PC == 1 && Lista.Count != 0)
             {
                 PrinteazaCodDeBareFactura(g, ((ArrayList)Lista[Lista.Count - 1])[2].ToString(), 0);
             }
