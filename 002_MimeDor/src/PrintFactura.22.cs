@@ -465,19 +465,31 @@ namespace MimeDor
             g.DrawString("3", fderepede, blackBrush, new Rectangle(403, 279 + 65 + dy, 50, 12), sf2c);
             g.DrawString(FacturaExterna("Cant"), fsusstmic, blackBrush, new Rectangle(403, 279 + dy, 50, 65), sf2c);
             // Without VAT there are only price, value and discount columns. The discount header is
-            // always drawn here, but the row cells only take the three-column layout when dec1 is
-            // nonzero.
+            // drawn only when dec1 is nonzero, matching the three-column layout of the row cells;
+            // otherwise price and value use two wide columns.
             if (DFe.TVA == "Neplatitor de TVA")
             {
-                g.DrawString("4", fderepede, blackBrush, new Rectangle(453, 279 + 65 + dy, 100, 12), sf2c);
-                g.DrawString(FacturaExterna("Pret unitar"), fsusstmic, blackBrush, new Rectangle(453, 279 + dy, 100, 25), sf2c);
-                g.DrawString("-" + DFe.Mon + "-", fsusstmic, blackBrush, new Rectangle(453, 279 + 45 + dy, 100, 20), sf2c);
-                g.DrawString("5", fderepede, blackBrush, new Rectangle(553, 279 + 65 + dy, 100, 12), sf2c);
-                g.DrawString(FacturaExterna("Valoarea"), fsusstmic, blackBrush, new Rectangle(553, 279 + dy, 100, 45), sf2c);
-                g.DrawString("-" + DFe.Mon + "-", fsusstmic, blackBrush, new Rectangle(553, 279 + 45 + dy, 100, 20), sf2c);
-                g.DrawString("6", fderepede, blackBrush2, new Rectangle(653, 279 + 65 + dy, 97, 12), sf2c);
-                g.DrawString(FacturaExterna("Discount"), fsusstmic, blackBrush2, new Rectangle(653, 279 + dy, 97, 45), sf2c);
-                g.DrawString("-" + DFe.Mon + "-", fsusstmic, blackBrush2, new Rectangle(653, 279 + 45 + dy, 97, 20), sf2c);
+                if (dec1 != 0)
+                {
+                    g.DrawString("4", fderepede, blackBrush, new Rectangle(453, 279 + 65 + dy, 100, 12), sf2c);
+                    g.DrawString(FacturaExterna("Pret unitar"), fsusstmic, blackBrush, new Rectangle(453, 279 + dy, 100, 25), sf2c);
+                    g.DrawString("-" + DFe.Mon + "-", fsusstmic, blackBrush, new Rectangle(453, 279 + 45 + dy, 100, 20), sf2c);
+                    g.DrawString("5", fderepede, blackBrush, new Rectangle(553, 279 + 65 + dy, 100, 12), sf2c);
+                    g.DrawString(FacturaExterna("Valoarea"), fsusstmic, blackBrush, new Rectangle(553, 279 + dy, 100, 45), sf2c);
+                    g.DrawString("-" + DFe.Mon + "-", fsusstmic, blackBrush, new Rectangle(553, 279 + 45 + dy, 100, 20), sf2c);
+                    g.DrawString("6", fderepede, blackBrush2, new Rectangle(653, 279 + 65 + dy, 97, 12), sf2c);
+                    g.DrawString(FacturaExterna("Discount"), fsusstmic, blackBrush2, new Rectangle(653, 279 + dy, 97, 45), sf2c);
+                    g.DrawString("-" + DFe.Mon + "-", fsusstmic, blackBrush2, new Rectangle(653, 279 + 45 + dy, 97, 20), sf2c);
+                }
+                else
+                {
+                    g.DrawString("4", fderepede, blackBrush, new Rectangle(453, 279 + 65 + dy, 148, 12), sf2c);
+                    g.DrawString(FacturaExterna("Pret unitar"), fsusstmic, blackBrush, new Rectangle(453, 279 + dy, 148, 25), sf2c);
+                    g.DrawString("-" + DFe.Mon + "-", fsusstmic, blackBrush, new Rectangle(453, 279 + 45 + dy, 148, 20), sf2c);
+                    g.DrawString("5", fderepede, blackBrush, new Rectangle(601, 279 + 65 + dy, 149, 12), sf2c);
+                    g.DrawString(FacturaExterna("Valoarea"), fsusstmic, blackBrush, new Rectangle(601, 279 + dy, 149, 45), sf2c);
+                    g.DrawString("-" + DFe.Mon + "-", fsusstmic, blackBrush, new Rectangle(601, 279 + 45 + dy, 149, 20), sf2c);
+                }
             }
             else
             {
@@ -948,7 +960,7 @@ namespace MimeDor
             // barcode is drawn.
             pagina = index = 0;
             CB.Load(6);
-            if (CB.PC == 1)
+            if (CB.PC == 1 && Lista.Count != 0)
             {
                 PrinteazaCodDeBareFactura(g, ((ArrayList)Lista[Lista.Count - 1])[2].ToString(), 0);
             }
