@@ -533,15 +533,27 @@ namespace MimeDor
 
             if (DFe.TVA == "Neplatitor de TVA")
             {
-                g.DrawString("5", FontTextTitlu, br1, new Rectangle(453, 344 + distRow, 100, 12), strFormatCenter);
-                g.DrawString(FacturaExterna("Pret unitar"), FontTextCif, br1, new Rectangle(453, 279 + distRow, 100, 25), strFormatCenter);
-                g.DrawString("-" + DFe.Mon + "-", FontTextCif, br1, new Rectangle(453, 324 + distRow, 100, 20), strFormatCenter);
-                g.DrawString("6", FontTextTitlu, br1, new Rectangle(553, 344 + distRow, 100, 12), strFormatCenter);
-                g.DrawString(FacturaExterna("Valoarea"), FontTextCif, br1, new Rectangle(553, 279 + distRow, 100, 45), strFormatCenter);
-                g.DrawString("-" + DFe.Mon + "-", FontTextCif, br1, new Rectangle(553, 324 + distRow, 100, 20), strFormatCenter);
-                g.DrawString("7", FontTextTitlu, br2, new Rectangle(653, 344 + distRow, 97, 12), strFormatCenter);
-                g.DrawString(FacturaExterna("Discount"), FontTextCif, br2, new Rectangle(653, 279 + distRow, 97, 45), strFormatCenter);
-                g.DrawString("-" + DFe.Mon + "-", FontTextCif, br2, new Rectangle(653, 324 + distRow, 97, 20), strFormatCenter);
+                if (TVA != decimal.Zero)
+                {
+                    g.DrawString("5", FontTextTitlu, br1, new Rectangle(453, 344 + distRow, 100, 12), strFormatCenter);
+                    g.DrawString(FacturaExterna("Pret unitar"), FontTextCif, br1, new Rectangle(453, 279 + distRow, 100, 25), strFormatCenter);
+                    g.DrawString("-" + DFe.Mon + "-", FontTextCif, br1, new Rectangle(453, 324 + distRow, 100, 20), strFormatCenter);
+                    g.DrawString("6", FontTextTitlu, br1, new Rectangle(553, 344 + distRow, 100, 12), strFormatCenter);
+                    g.DrawString(FacturaExterna("Valoarea"), FontTextCif, br1, new Rectangle(553, 279 + distRow, 100, 45), strFormatCenter);
+                    g.DrawString("-" + DFe.Mon + "-", FontTextCif, br1, new Rectangle(553, 324 + distRow, 100, 20), strFormatCenter);
+                    g.DrawString("7", FontTextTitlu, br2, new Rectangle(653, 344 + distRow, 97, 12), strFormatCenter);
+                    g.DrawString(FacturaExterna("Discount"), FontTextCif, br2, new Rectangle(653, 279 + distRow, 97, 45), strFormatCenter);
+                    g.DrawString("-" + DFe.Mon + "-", FontTextCif, br2, new Rectangle(653, 324 + distRow, 97, 20), strFormatCenter);
+                }
+                else
+                {
+                    g.DrawString("5", FontTextTitlu, br1, new Rectangle(453, 344 + distRow, 148, 12), strFormatCenter);
+                    g.DrawString(FacturaExterna("Pret unitar"), FontTextCif, br1, new Rectangle(453, 279 + distRow, 148, 25), strFormatCenter);
+                    g.DrawString("-" + DFe.Mon + "-", FontTextCif, br1, new Rectangle(453, 324 + distRow, 148, 20), strFormatCenter);
+                    g.DrawString("6", FontTextTitlu, br1, new Rectangle(601, 344 + distRow, 149, 12), strFormatCenter);
+                    g.DrawString(FacturaExterna("Valoarea"), FontTextCif, br1, new Rectangle(601, 279 + distRow, 149, 45), strFormatCenter);
+                    g.DrawString("-" + DFe.Mon + "-", FontTextCif, br1, new Rectangle(601, 324 + distRow, 149, 20), strFormatCenter);
+                }
             }
             else
             {
