@@ -394,7 +394,7 @@ namespace MimeDor
             }
             catch
             {
-                if (((ArrayList)Lista[Lista.Count - 1])[2].ToString().IndexOf(' ') > 0)
+                if (Lista.Count != 0 && ((ArrayList)Lista[Lista.Count - 1])[2].ToString().IndexOf(' ') > 0)
                 {
                     try
                     {
