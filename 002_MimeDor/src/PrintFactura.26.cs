@@ -385,14 +385,18 @@ namespace MimeDor
             }
             catch
             {
-                if (((ArrayList)Lista[Lista.Count - 1])[3 - 1].ToString().IndexOf(' ') > 0)
+                try
                 {
-                    try
+                    if (((ArrayList)Lista[Lista.Count - 1])[3 - 1].ToString().IndexOf(' ') > 0)
                     {
-                        pretz = Convert.ToDecimal(((ArrayList)Lista[Lista.Count - 1])[3 - 1].ToString().Substring(0, ((ArrayList)Lista[Lista.Count - 1])[3 - 1].ToString().IndexOf(' ')));
+                        try
+                        {
+                            pretz = Convert.ToDecimal(((ArrayList)Lista[Lista.Count - 1])[3 - 1].ToString().Substring(0, ((ArrayList)Lista[Lista.Count - 1])[3 - 1].ToString().IndexOf(' ')));
+                        }
+                        catch { }
                     }
-                    catch { }
                 }
+                catch { }
             }
 
             rectar[0] = new Rectangle(40, 279 + incr, 710, 77);
