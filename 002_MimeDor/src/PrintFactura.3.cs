@@ -131,9 +131,8 @@ namespace MimeDor
                         g.DrawString(rulaj_p.ToString("0.00"), fontb11, drawBrush, new System.Drawing.Rectangle(600, 1040, 70, 30), str2);
                         g.DrawLine(p1, 40, 1040, 750, 1040);
                         g.DrawLine(p1, 40, 1070, 750, 1070);
-                        // This resumes at Count - 3, the row just before the closing row, not at
-                        // j. The turnover shown above has not yet counted row j.
-                        index = aux_reg.Count - 3;
+                        // This resumes at row j. The turnover shown above has not yet counted row j.
+                        index = j;
                         e.HasMorePages = true;
                         return;
                     }
@@ -360,7 +359,7 @@ namespace MimeDor
                         i += 30;
                     }
                     // The grid is full before this voucher: the carried totals go into the 671
-                    // band and printing resumes at Count - 3. Resetting i has no effect, because i
+                    // band and printing resumes at j. Resetting i has no effect, because i
                     // is reset to 200 on every call.
                     if (i >= 671)
                     {
@@ -368,7 +367,7 @@ namespace MimeDor
                         g.DrawString(rulaj_p.ToString("0.00"), fontb, drawBrush, new System.Drawing.Rectangle(890, 671, 130, 29), str2);
                         // Same resume point as the list layout. The voucher at j is not drawn and
                         // not counted on this page.
-                        index = aux_reg.Count - 3;
+                        index = j;
                         e.HasMorePages = true;
                         i = 200;
                         return;
