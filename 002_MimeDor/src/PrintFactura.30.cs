@@ -512,9 +512,9 @@ namespace MimeDor
                         // rectangle.
                         if (i == 0) final = text_nou;
                         linii_noi.Add(final);
-                        // The overflowing word starts the next line without its trailing space;
-                        // the space is added back when the next word is appended.
-                        final = siruri[i];
+                        // The overflowing word starts the next line together with its trailing
+                        // space, so the next word appended stays separated from it.
+                        final = siruri[i] + " ";
                         // After a too-wide first word the carry-over is cleared, so that word is
                         // not repeated on the following line.
                         if (i == 0) final = "";
