@@ -165,9 +165,8 @@ namespace MimeDor
                     {
                         if (DFe.MP.Length == 2)
                         {
-                            // This repaints the top of the header band over text that has already
-                            // been drawn, so it runs after the column titles.
-                            myFillRectangles[0] = new Rectangle(40, 140, 710, 30);
+                            // The carry-over band at the foot of the page is shaded, as in the other layouts.
+                            myFillRectangles[0] = new Rectangle(40, 1040, 710, 30);
                             g.FillRectangle(ReportFactura, myFillRectangles[0]);
                         }
                         g.DrawLine(blackPen, (System.Single)(40), (System.Single)(1040), (System.Single)(750), (System.Single)(1040));
