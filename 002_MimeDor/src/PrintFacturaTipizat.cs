@@ -37,7 +37,7 @@ namespace MimeDor
                         // followed by its trailing space, rather than looping forever.
                         if (i == 0) temp2 = temp3;
                         spl2.Add(temp2);
-                        temp2 = spl3[i];
+                        temp2 = spl3[i] + " ";
                         if (i == 0) temp2 = "";
                     }
                     else
@@ -165,7 +165,7 @@ namespace MimeDor
 							temp2 = temp3;
 
 						spl2.Add(temp2);
-						temp2 = spl3[i];
+						temp2 = spl3[i] + " ";
 						if (i == 0)
 							temp2 = "";
 					}
@@ -231,7 +231,7 @@ namespace MimeDor
 							temp2 = temp3;
 
 						spl2.Add(temp2);
-						temp2 = spl3[i];
+						temp2 = spl3[i] + " ";
 						if (i == 0)
 							temp2 = "";
 					}
@@ -280,7 +280,7 @@ namespace MimeDor
                             temp2 = temp3;
 
                         spl2.Add(temp2);
-                        temp2 = spl3[i];
+                        temp2 = spl3[i] + " ";
                         if (i == 0)
                             temp2 = "";
                     }
