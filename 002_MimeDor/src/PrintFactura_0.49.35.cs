@@ -943,7 +943,7 @@ namespace MimeDor
           // total ends the document.
           this.index = this.pagina = 0;
           this.CB.Load(6);
-          if (this.CB.PC == 1)
+          if (this.CB.PC == 1 && this.Lista.Count != 0)
             this.PrinteazaCodDeBareFactura(graphics, ((ArrayList) this.Lista[this.Lista.Count - 1])[2].ToString(), 0);
         }
       }
