@@ -321,7 +321,7 @@ namespace MimeDor
             }
             catch
             {
-                if (((System.Collections.ArrayList)Lista[Lista.Count - 1])[2].ToString().IndexOf(' ') > 0)
+                if (Lista.Count != 0 && ((System.Collections.ArrayList)Lista[Lista.Count - 1])[2].ToString().IndexOf(' ') > 0)
                 {
                     try
                     {
