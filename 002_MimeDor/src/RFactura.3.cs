@@ -418,6 +418,7 @@ namespace MimeDor
                                                 }
                                                 catch
                                                 {
+                                                    PretTVAProd.Add(0M);
                                                 }
                                                 try
                                                 {
@@ -425,6 +426,7 @@ namespace MimeDor
                                                 }
                                                 catch
                                                 {
+                                                    PretProdFaraTVA.Add(0M);
                                                 }
                                             }
                                         }
