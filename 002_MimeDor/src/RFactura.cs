@@ -167,8 +167,12 @@ namespace MimeDor
             {
                 string ser = "#" + this.ListaFac.Items[j].SubItems[1].Text.ToString() + "#";
                 string nr = this.ListaFac.Items[j].SubItems[2].Text.ToString();
-                string data = this.ListaFac.Items[j].SubItems[3].Text.ToString().Substring(10, 4) + "," + this.ListaFac.Items[j].SubItems[3].Text.ToString().Substring(5, 2) + "," + this.ListaFac.Items[j].SubItems[3].Text.ToString().Substring(0, 2);
-                string dataL = this.ListaFac.Items[j].SubItems[22].Text.ToString().Substring(10, 4) + "," + this.ListaFac.Items[j].SubItems[22].Text.ToString().Substring(5, 2) + "," + this.ListaFac.Items[j].SubItems[22].Text.ToString().Substring(0, 2);
+                string data = "";
+                try { data = this.ListaFac.Items[j].SubItems[3].Text.ToString().Substring(10, 4) + "," + this.ListaFac.Items[j].SubItems[3].Text.ToString().Substring(5, 2) + "," + this.ListaFac.Items[j].SubItems[3].Text.ToString().Substring(0, 2); }
+                catch { }
+                string dataL = "";
+                try { dataL = this.ListaFac.Items[j].SubItems[22].Text.ToString().Substring(10, 4) + "," + this.ListaFac.Items[j].SubItems[22].Text.ToString().Substring(5, 2) + "," + this.ListaFac.Items[j].SubItems[22].Text.ToString().Substring(0, 2); }
+                catch { }
                 string cumparator = "#" + this.ListaFac.Items[j].SubItems[21].Text.ToString() + "#";
                 string rand = "#" + this.ListaFac.Items[j].SubItems[10].Text.ToString() + "#,#" + this.ListaFac.Items[j].SubItems[8].Text.ToString() + "#,#" + this.ListaFac.Items[j].SubItems[9].Text.ToString() + "#,#" + this.ListaFac.Items[j].SubItems[11].Text.ToString() + "#,#" + this.ListaFac.Items[j].SubItems[12].Text.ToString() + "#,#" + this.ListaFac.Items[j].SubItems[13].Text.ToString() + "#,#" + this.ListaFac.Items[j].SubItems[14].Text.ToString();
                 if (this.ListaFac.Items[j].SubItems[25].Text.ToString().Length > 0)
@@ -296,7 +300,7 @@ namespace MimeDor
                                 {
                                     if (val[16] != "" && val[15] != "")
                                     {
-                                        filtru = "insert into chitante (Serie,Numar,An,Luna,Zi,Nume,Adresa,Valoare,Tip,Mon,IdFirma) values ('" + val[16] + "','" + val[15] + "','" + val[12] + "','" + val[13] + "','" + val[14] + "','" + val[1] + "','" + val[4] + " " + val[5] + "'," + NumarSql(val[8].Replace(val[0], CI.NumberFormat.NumberDecimalSeparator)) + " + " + NumarSql(val[9].Replace(val[0], CI.NumberFormat.NumberDecimalSeparator)) + ",'Contravaloare factura " + val[10].Replace("'", "''") + " " + val[11].PadLeft(this.DF.NrC, '0') + "','" + val[21] + "','" + this.DF.IdFirma + "')";
+                                        filtru = "insert into chitante (Serie,Numar,An,Luna,Zi,Nume,Adresa,Valoare,Tip,Mon,IdFirma) values ('" + val[16] + "','" + val[15] + "','" + val[12] + "','" + val[13] + "','" + val[14] + "','" + val[1] + "','" + val[4] + " " + val[5] + "'," + NumarSql(val[8].Replace(val[0], ".")) + " + " + NumarSql(val[9].Replace(val[0], ".")) + ",'Contravaloare factura " + val[10].Replace("'", "''") + " " + val[11].PadLeft(this.DF.NrC, '0') + "','" + val[21] + "','" + this.DF.IdFirma + "')";
                                         MB.ExecSqlFara(filtru);
                                     }
 
@@ -317,6 +321,8 @@ namespace MimeDor
                             if (!exec)
                                 {
                                     eroate = eroate + "\nNu se pot introduce in baza de date produsele de la factura " + val[1] + " " + val[2] + " !!!";
+                                    s.Close();
+                                    new MessageBoxF(1, eroate, "EROARE !!!").ShowDialog();
                                     return;
                                 }
 
