@@ -904,6 +904,11 @@ namespace MimeDor
 							{
 								label20.Text = "PRINTARE INCOMPLETA !!! Bonul s-a anulat !!!";
 								AfiseazaLog("Bonul s-a anulat");
+								CM.AnuleazaBonDeschis();
+								CM.InchideConexiune(DF.BFFprWinCom);
+	                            if (FFF != null) FFF.ObsBon = "Netiparit";
+	                            if (BBB != null) BBB.ObsBon = "Netiparit";
+	                            if (BBB2 != null) BBB2.ObsBon = "Netiparit";
 								return;
 							}
 
@@ -918,6 +923,8 @@ namespace MimeDor
 	                                if (FFF != null) FFF.ObsBon = "Netiparit";
 	                                if (BBB != null) BBB.ObsBon = "Netiparit";
 	                                if (BBB2 != null) BBB2.ObsBon = "Netiparit";
+									CM.AnuleazaBonDeschis();
+									CM.InchideConexiune(DF.BFFprWinCom);
 									return;
 								}
 							}
