@@ -288,7 +288,7 @@ namespace MimeDor
                     if (text == "") text = "S,1,______,_,__;" + denuemarfa + ";" + pretP.ToString() + ";" + bucP.ToString() + ";" + dep + ";1;" + cotatva + ";0;0;"; else
                         text = text + "\n" + "S,1,______,_,__;" + denuemarfa + ";" + pretP.ToString() + ";" + bucP.ToString() + ";" + dep + ";1;" + cotatva + ";0;0;";
 
-                    if (DF.BFProd == "DA") text = text + "\n" + DatecsImarteText5(Lista.Items[k].SubItems[1].Text.Replace(";", ""));
+                    if (DF.BFProd == "DA") text = text + "\n" + (B55 == 10 ? DAISYImarteText5(Lista.Items[k].SubItems[1].Text.Replace(";", "")) : DatecsImarteText5(Lista.Items[k].SubItems[1].Text.Replace(";", "")));
                     // Recomputes the line total from the encoded fields as cents / 100 times
                     // thousandths / 1000. For example, 1234 and 2500 give 12.34 × 2.5 = 30.85.
                     decimal xxx = Math.Round(Convert.ToDecimal(pret2) / 100000 * Convert.ToDecimal(buc2), 2, MidpointRounding.AwayFromZero);
@@ -504,8 +504,8 @@ namespace MimeDor
                 AfiseazaLog("Se asteapta tiparirea bonului fiscal !!!");
                 int maxi = 30;
                 int mai = -1;
-                // Leaves only once DatecsNumarOK returns non-zero.
-                while (true)
+                // Leaves once DatecsNumarOK returns non-zero or after maxi one-second waits.
+                while (maxi > 0)
                 {
                     System.Threading.Thread.Sleep(1000);
                     maxi--;
@@ -515,9 +515,9 @@ namespace MimeDor
                         break;
                     }
                 }
-                // 1 means the register reported errors. Any other non-zero value counts as
-                // printed.
-                if (mai == 1)
+                // 1 means the register reported errors, and 0 means no answer in time. Any other
+                // non-zero value counts as printed.
+                if (mai == 1 || mai == 0)
                 {
                     AfiseazaLog("S-au primit mesaje de eroare de la casa de marcat. E posibil sa nu se fi printat complet bonul fiscal !!!");
                     label20.Text = "PRINTARE INCOMPLETA !!!";
