@@ -443,7 +443,7 @@ namespace MimeDor
                     AfiseazaLog("Se asteapta tiparirea bonului fiscal !!!");
                     int ccct = 30;
                     int iii = -1;
-                    while (true)
+                    while (ccct > 0)
                     {
                         System.Threading.Thread.Sleep(1000);
                         ccct--;
@@ -453,9 +453,9 @@ namespace MimeDor
                             break;
                         }
                     }
-                    // A result of 1 from DatecsNumarOK is reported as an incomplete print. Any
-                    // other non-zero result counts as printed.
-                    if (iii == 1)
+                    // A result of 1 from DatecsNumarOK, or no answer within 30 seconds, is reported
+                    // as an incomplete print. Any other non-zero result counts as printed.
+                    if (iii == 1 || iii == 0)
                     {
                         AfiseazaLog("S-au primit mesaje de eroare de la casa de marcat. E posibil sa nu se fi printat complet bonul fiscal !!!");
                         label20.Text = "PRINTARE INCOMPLETA !!!";
