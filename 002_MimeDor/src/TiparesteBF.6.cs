@@ -284,7 +284,7 @@ namespace MimeDor
                 // "I".
                 BonFiscal = "40;" + codT + ";" + CodT.Text.Replace(" ", "") + "; \n0;1;0;1;I";
             }
-            if (DF.BFText.Length > 0) BonFiscal = OptimaImarteText5(DF.BFText);
+            if (DF.BFText.Length > 0) BonFiscal = BonFiscal + "\n" + OptimaImarteText5(DF.BFText);
             decimal totalincasat = 0;
             for (int ii = 0; ii < Lista.Items.Count - 2; ii++)
             {
