@@ -29,10 +29,15 @@ namespace MimeDor
             }
 
             AfiseazaLog("Se verifica existenta executabilul ... " + DF.BFDir + "\\ClientCarat.exe");
-            // The check's result is only logged. The flow continues and launches the client either
-            // way.
+            // Without the client executable nothing is written and the print stops here.
             h = System.IO.File.Exists(DF.BFDir + "\\ClientCarat.exe");
             AfiseazaLog("Exe - " + h.ToString());
+            if (h == false)
+            {
+                AfiseazaLog("Nu se poate tipari bonul fiscal !!!");
+                label20.Text = "PRINTARE NEREUSITA !!!";
+                return;
+            }
 
 
             AfiseazaLog("Se creeaza fisierul");
@@ -274,7 +279,7 @@ namespace MimeDor
 
             System.Diagnostics.Process d = new System.Diagnostics.Process();
             d.StartInfo.FileName = DF.BFDir + "\\ClientCarat.exe";
-            d.StartInfo.Arguments = filebon;
+            d.StartInfo.Arguments = "\"" + filebon + "\"";
             // Start does not wait for the client. Success is reported once it is launched, and no
             // reply is read for this register.
             d.Start();
