@@ -65,9 +65,8 @@ namespace MimeDor
                         label20.Text = "PRINTARE NEREUSITA !!!";
                         return;
                     }
-                    // A zero quantity ends the loop, so every row after it is dropped, not just
-                    // this one.
-                    if (cantitatea == 0) { break; }
+                    // A zero quantity skips only this row. The rows after it are still read.
+                    if (cantitatea == 0) { continue; }
                     if (cantitatea < 0)
                     {
                         DialogResult dialogResult = MessageBox.Show(this, "Atentie !!! S-a detectat o linie cu"
@@ -242,10 +241,11 @@ namespace MimeDor
                     if (reducea != 0)
                     {
                         decimal red = reducea;
-                        // A line discount is always written with ";1", whatever the econmedia
-                        // setting. The file already has a line by now, so the leading newline is
+                        // A line discount ends with ";" for econmedia and with ";1" otherwise.
+                        // The file already has a line by now, so the leading newline is
                         // safe.
-                        fisier = fisier + "\nD;" + red.ToString("0.00").Replace(",", ".") + ";1";
+                        if (econmedia) fisier = fisier + "\nD;" + red.ToString("0.00").Replace(",", ".") + ";";
+                        else fisier = fisier + "\nD;" + red.ToString("0.00").Replace(",", ".") + ";1";
                         suma_bf = suma_bf - reducea;
                     }
                 }
@@ -410,8 +410,8 @@ namespace MimeDor
                             label20.Text = "PRINTARE NEREUSITA !!!";
                             return;
                         }
-                        // A zero quantity ends the loop, so every row after it is dropped.
-                        if (cantitatea == 0) { break; }
+                        // A zero quantity skips only this row.
+                        if (cantitatea == 0) { continue; }
                         decimal pretul_unitar;
                         decimal pretul = 0;
                         decimal reducea = 0;
@@ -579,7 +579,7 @@ namespace MimeDor
                             // Cents times thousandths gives hundred-thousandths, and 0.0001 is
                             // added before rounding. For example, 1500 × 333 = 499500, then 4.995
                             // + 0.0001 = 4.9951, which rounds to 5.00.
-                            decimal pretul_corect = Math.Round(((Convert.ToDecimal(cantcor * pretunitcor)) / 100000) + (Convert.ToDecimal("1") / Convert.ToDecimal("10000")), 2, MidpointRounding.AwayFromZero);
+                            decimal pretul_corect = Math.Round(((Convert.ToDecimal(cantcor) * pretunitcor) / 100000) + (Convert.ToDecimal("1") / Convert.ToDecimal("10000")), 2, MidpointRounding.AwayFromZero);
                             suma_bf = suma_bf + pretul_corect;
                             if (pretul != pretul_corect)
                             {
