@@ -331,9 +331,9 @@ namespace MimeDor
 
                     try
                     {
-                        // Quantity is rounded to 2 decimals here, so the later rounding to 3
-                        // changes nothing.
-                        Mc = Math.Round(Convert.ToDecimal(Lista.Items[i].SubItems[3].Text), 2, MidpointRounding.AwayFromZero);
+                        // Quantity is rounded to 3 decimals here, matching the thousandths sent
+                        // to the register.
+                        Mc = Math.Round(Convert.ToDecimal(Lista.Items[i].SubItems[3].Text), 3, MidpointRounding.AwayFromZero);
                     }
                     catch
                     {
@@ -558,7 +558,7 @@ namespace MimeDor
                     AfiseazaLog(DF.BFDir + "\\FPRWIN.EXE " + fn + param);
                     System.Diagnostics.Process proc1 = new System.Diagnostics.Process();
                     proc1.StartInfo.FileName = DF.BFDir + "\\FPRWIN.EXE";
-                    proc1.StartInfo.Arguments = fn + param;
+                    proc1.StartInfo.Arguments = "\"" + fn + "\"" + param;
                     // The driver runs on its own, and its exit code and output are not checked.
                     proc1.Start();
                 }
