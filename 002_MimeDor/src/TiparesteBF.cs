@@ -217,9 +217,9 @@ namespace MimeDor
                 else if (FFF.BonFiscalText == "BF TICHET")
                     ComboPlata.SelectedIndex = 2;
                 else if (FFF.BonFiscalText == "BF PROTOCOL")
-                    ComboPlata.SelectedIndex = 5;
+                    ComboPlata.SelectedIndex = ComboPlata.Items.IndexOf("Protocol");
                 else if (FFF.BonFiscalText == "BF IN CONT CLIENT")
-                    ComboPlata.SelectedIndex = 6;
+                    ComboPlata.SelectedIndex = ComboPlata.Items.IndexOf("In cont client");
                 else if (FFF.BonFiscalText == "BF ALTAP")
                     ComboPlata.SelectedIndex = 4;
                 else
@@ -248,11 +248,6 @@ namespace MimeDor
                 if (ComboPlata.Text == ComboPlata.Items[i].ToString())
                     ComboPlata.SelectedIndex = i;
 
-            // Printing can start here, before CodTCombo is filled and before CodT gets
-            // CodFiscalClientBON below.
-            if (ComboPlata.SelectedIndex != -1 && TiparesteAutomat == true)
-                button6_Click(null, null);
-
             CodTCombo.Items.Clear();
             CodTCombo.BeginUpdate();
             string[] auxTableFields = new string[GlobalClass.GlobalClientiDate.Count];
@@ -278,6 +273,10 @@ namespace MimeDor
             }
             else
                 CodT.Text = CodFiscalClientBON;
+
+            // Printing starts only after CodTCombo is filled and CodT holds the client code.
+            if (ComboPlata.SelectedIndex != -1 && TiparesteAutomat == true)
+                button6_Click(null, null);
         }
 
         private void CalculRest()
@@ -672,7 +671,7 @@ namespace MimeDor
                         catch
                         {
                         }
-                        string pRedStr = pRed.ToString("00.00").Replace(",", "").Replace(".", "");
+                        string pRedStr = Math.Abs(pRed).ToString("00.00").Replace(",", "").Replace(".", "");
                         if (pRedStr.Length != 4)
                         {
                             AfiseazaLog("Printare bon fiscal oprita (procent reducere mai mare de 100%) !!!");
@@ -917,7 +916,7 @@ namespace MimeDor
                                                                         "ATENTIE !!!", MessageBoxButtons.YesNo);
                     if (dr == DialogResult.Yes)
                     {
-                        text = text + "\n-,-,V," + pa.ToString().Replace(".", "").Replace(",", "");
+                        text = text + "\n-,-,V," + pa.ToString("0.00").Replace(".", "").Replace(",", "");
                         if (DF.BFProd == "DA")
                             text = text + "\n-,\"" + Lista.Items[i].SubItems[1].Text.Replace("\"", "").Replace("\n", "\"\n\"") + "\"";
                         pt -= pa;
