@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data.OleDb;
+using System.Globalization;
 
 
 namespace XML2DBF
@@ -233,12 +234,12 @@ namespace XML2DBF
                     int zs = 0;
                     int.TryParse(row[5].ToString(), out zs);
 
-                    // DISCOUNT is Numeric(5,2); with the current culture's separator, "12.5" or
-                    // "12,5" stores 12.50, and unparsable text stores 0.
+                    // DISCOUNT is Numeric(5,2); a dot-decimal value such as "12.5" stores 12.50,
+                    // and unparsable text stores 0.
                     decimal discount = 0;
-                    // decimal.TryParse uses the current culture, so the same text can parse
-                    // differently on machines with a different decimal separator.
-                    decimal.TryParse(row[6].ToString(), out discount);
+                    // decimal.TryParse uses the invariant culture, so the same text parses the
+                    // same way on every machine.
+                    decimal.TryParse(row[6].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out discount);
 
                     int is_tva = 0;
                     // The last cell, row[24], is IS_TVA; shifting the row layout moves this index
@@ -333,19 +334,19 @@ namespace XML2DBF
                     decimal tva = 0;
                     // TVA is Numeric(5,2), so the rate must stay under 1000 with two decimals; for
                     // example "19" stores 19.00.
-                    decimal.TryParse(row[3].ToString(), out tva);
+                    decimal.TryParse(row[3].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out tva);
 
                     decimal pret_vanz = 0;
                     // PRET_VANZ is Numeric(15,4); a price like "12.34567" keeps at most four
                     // decimals in the table.
-                    decimal.TryParse(row[6].ToString(), out pret_vanz);
+                    decimal.TryParse(row[6].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out pret_vanz);
 
                     decimal pret_vanz_tva = 0;
-                    decimal.TryParse(row[7].ToString(), out pret_vanz_tva);
+                    decimal.TryParse(row[7].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out pret_vanz_tva);
 
                     decimal cant_min = 0;
                     // CANT_MIN is Numeric(14,3), so quantities keep three decimals.
-                    decimal.TryParse(row[9].ToString(), out cant_min);
+                    decimal.TryParse(row[9].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out cant_min);
 
                     command.Parameters[0].Value = row[0].ToString();
                     command.Parameters[1].Value = row[1].ToString();
@@ -415,15 +416,15 @@ namespace XML2DBF
                     decimal suma = 0;
                     // SUMA is Numeric(15,2); a failed parse stores 0 instead of rejecting the
                     // entry.
-                    decimal.TryParse(row[3].ToString(), out suma);
+                    decimal.TryParse(row[3].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out suma);
 
                     decimal curs = 0;
                     // CURS keeps four decimals, for example "4.87654" stores 4.8765 or is rounded
                     // by the provider.
-                    decimal.TryParse(row[4].ToString(), out curs);
+                    decimal.TryParse(row[4].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out curs);
 
                     decimal suma_val = 0;
-                    decimal.TryParse(row[5].ToString(), out suma_val);
+                    decimal.TryParse(row[5].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out suma_val);
 
                     // If parsing fails, TryParse sets data to DateTime.MinValue, so the initial
                     // value never reaches the table.
@@ -537,7 +538,7 @@ namespace XML2DBF
                     int.TryParse(row[8].ToString(), out tvai);
                     
                     decimal cantitate = 0;
-                    decimal.TryParse(row[12].ToString(), out cantitate);
+                    decimal.TryParse(row[12].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out cantitate);
                     
                     int tva_art = 0;
                     // TVA_ART is Numeric(2,0), so rates from 0 to 99 fit and "19.5" fails int
@@ -546,13 +547,13 @@ namespace XML2DBF
 
                     decimal valoare = 0;
                     // VALOARE and TVA are Numeric(15,2): amounts keep two decimals.
-                    decimal.TryParse(row[15].ToString(), out valoare);
+                    decimal.TryParse(row[15].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out valoare);
 
                     decimal tva = 0;
-                    decimal.TryParse(row[16].ToString(), out tva);
+                    decimal.TryParse(row[16].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out tva);
 
                     decimal pret_vanz = 0;
-                    decimal.TryParse(row[18].ToString(), out pret_vanz);
+                    decimal.TryParse(row[18].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out pret_vanz);
 
                     command.Parameters[0].OleDbType = OleDbType.Numeric;
                     command.Parameters[0].Value = nr_nir;
@@ -668,20 +669,20 @@ namespace XML2DBF
                     int.TryParse(row[5].ToString(), out tvai);
 
                     decimal cantitate = 0;
-                    decimal.TryParse(row[11].ToString(), out cantitate);
+                    decimal.TryParse(row[11].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out cantitate);
 
                     int tva_art = 0;
                     // TVA_ART is Numeric(2,0); parsed as int, so a decimal rate stores 0.
                     int.TryParse(row[13].ToString(), out tva_art);
 
                     decimal valoare = 0;
-                    decimal.TryParse(row[14].ToString(), out valoare);
+                    decimal.TryParse(row[14].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out valoare);
 
                     decimal tva = 0;
-                    decimal.TryParse(row[15].ToString(), out tva);
+                    decimal.TryParse(row[15].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out tva);
 
                     decimal pret_vanz = 0;
-                    decimal.TryParse(row[17].ToString(), out pret_vanz);
+                    decimal.TryParse(row[17].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out pret_vanz);
                     
                     command.Parameters[0].Value = row[0].ToString();
                     command.Parameters[1].Value = row[1].ToString();
@@ -769,10 +770,10 @@ namespace XML2DBF
                     decimal cantitate = 0;
                     // CANTITATE is Numeric(14,3) and VALOARE is Numeric(15,2); unparsable text
                     // stores 0.
-                    decimal.TryParse(row[7].ToString(), out cantitate);
+                    decimal.TryParse(row[7].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out cantitate);
 
                     decimal valoare = 0;
-                    decimal.TryParse(row[9].ToString(), out valoare);
+                    decimal.TryParse(row[9].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out valoare);
 
                     command.Parameters[0].Value = row[0].ToString();
                     command.Parameters[1].OleDbType = OleDbType.DBDate;
@@ -847,10 +848,10 @@ namespace XML2DBF
                     DateTime.TryParse(row[1].ToString(), out data);
 
                     decimal cantitate = 0;
-                    decimal.TryParse(row[7].ToString(), out cantitate);
+                    decimal.TryParse(row[7].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out cantitate);
 
                     decimal valoare = 0;
-                    decimal.TryParse(row[9].ToString(), out valoare);
+                    decimal.TryParse(row[9].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out valoare);
 
                     command.Parameters[0].Value = row[0].ToString();
                     command.Parameters[1].OleDbType = OleDbType.DBDate;
@@ -998,27 +999,27 @@ namespace XML2DBF
                     tip = row[7].ToString();
                     // TVAI is Numeric(19,4) here, so fractional values such as "0.5" are kept,
                     // unlike the Numeric(1,0) field in the plain tables.
-                    decimal.TryParse(row[8].ToString(), out tvai);
+                    decimal.TryParse(row[8].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out tvai);
                     cod_valuta = row[9].ToString();
-                    decimal.TryParse(row[10].ToString(), out curs);
+                    decimal.TryParse(row[10].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out curs);
                     cod_art = row[11].ToString();
                     den_tip = row[12].ToString();
                     den_art = row[13].ToString();
                     // TVA_ART is Numeric(4,2), so a rate like "19.50" fits while 100 or more does
                     // not.
-                    decimal.TryParse(row[14].ToString(), out tva_art);
+                    decimal.TryParse(row[14].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out tva_art);
                     um = row[15].ToString();
-                    decimal.TryParse(row[16].ToString(), out cantitate);
-                    decimal.TryParse(row[17].ToString(), out valoare);
-                    decimal.TryParse(row[18].ToString(), out taxa);
-                    decimal.TryParse(row[19].ToString(), out comision);
-                    decimal.TryParse(row[20].ToString(), out accize);
-                    decimal.TryParse(row[21].ToString(), out tva);
+                    decimal.TryParse(row[16].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out cantitate);
+                    decimal.TryParse(row[17].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out valoare);
+                    decimal.TryParse(row[18].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out taxa);
+                    decimal.TryParse(row[19].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out comision);
+                    decimal.TryParse(row[20].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out accize);
+                    decimal.TryParse(row[21].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out tva);
                     cont = row[22].ToString();
-                    decimal.TryParse(row[23].ToString(), out pret_vanz);
+                    decimal.TryParse(row[23].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out pret_vanz);
                     grupa = row[24].ToString();
                     // N_NULLFLAG is Numeric(4,2), so values up to 99.99 fit.
-                    decimal.TryParse(row[25].ToString(), out n_nullflag);
+                    decimal.TryParse(row[25].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out n_nullflag);
 
                     command.Parameters[0].Value = nr_nir;
                     command.Parameters[1].Value = nr_intrare;
@@ -1168,24 +1169,24 @@ namespace XML2DBF
 
 
                     tip = row[4].ToString();
-                    decimal.TryParse(row[5].ToString(), out tvai);
+                    decimal.TryParse(row[5].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out tvai);
                     cod_valuta = row[6].ToString();
                     // CURS is Numeric(15,4), so exchange rates keep four decimals, for example
                     // "4.9750" stores 4.9750.
-                    decimal.TryParse(row[7].ToString(), out curs);
+                    decimal.TryParse(row[7].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out curs);
                     den_tip = row[8].ToString();
                     gestiune = row[9].ToString();
                     den_gest = row[10].ToString();
                     cod_art = row[11].ToString();
                     den_art = row[12].ToString();
                     // TVA_ART is Numeric(4,2); parsed as decimal here, so "19.5" stores 19.50.
-                    decimal.TryParse(row[13].ToString(), out tva_art);
+                    decimal.TryParse(row[13].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out tva_art);
                     um = row[14].ToString();
                     // CANTITATE keeps three decimals and VALOARE and TVA keep two; unparsable text
                     // stores 0.
-                    decimal.TryParse(row[15].ToString(), out cantitate);
-                    decimal.TryParse(row[16].ToString(), out valoare);
-                    decimal.TryParse(row[17].ToString(), out tva);
+                    decimal.TryParse(row[15].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out cantitate);
+                    decimal.TryParse(row[16].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out valoare);
+                    decimal.TryParse(row[17].ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out tva);
                     cont = row[18].ToString();
                     grupa = row[19].ToString();
 
