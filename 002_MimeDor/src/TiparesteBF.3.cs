@@ -112,10 +112,10 @@ namespace MimeDor
                     label20.Text = "PRINTARE NEREUSITA !!!";
                     return;
                 }
-                // A zero quantity ends the item list, so later rows are not printed.
+                // A zero quantity skips only this row. The rows after it are still read.
                 if (qq == 0)
                 {
-                    break;
+                    continue;
                 }
                 try
                 {
@@ -463,7 +463,7 @@ namespace MimeDor
                         Directory.SetCurrentDirectory(Path.GetDirectoryName(fisierBon));
                     }
                     else
-                        vv.StartInfo.Arguments = fisierBon;
+                        vv.StartInfo.Arguments = "\"" + fisierBon + "\"";
                     // The process is not waited on; the loops below poll for the answer.
                     vv.Start();
                 }

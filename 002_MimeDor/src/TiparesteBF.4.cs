@@ -90,8 +90,7 @@ namespace MimeDor
                 }
                 if(CantD==0)
                 {
-                  //Ultima linie de factura
-                  break;
+                  continue;
                 }
 
                 //Citeste valoarea produsului
@@ -600,8 +599,7 @@ Verificati conexiunea casei de marcat !");
                 }
                 if(Cant==0)
                 {
-                  //Ultima linie de factura
-                  break;
+                  continue;
                 }
                 decimal PretFTVA=0;
                 //Citeste valoarea produsului

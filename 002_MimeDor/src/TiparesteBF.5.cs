@@ -55,10 +55,9 @@ namespace MimeDor
                         return;
                     }
 
-                    // A zero quantity ends the whole list, so any lines after it are left off the
-                    // receipt.
+                    // A zero quantity skips only this line. The lines after it are still read.
                     if (vvCant == 0)
-                        break;
+                        continue;
 
                     // After confirmation the quantity is made positive, but the line value keeps
                     // its sign, so a negative value still takes the discount branch below.
@@ -398,7 +397,7 @@ namespace MimeDor
                         Directory.SetCurrentDirectory(Path.GetDirectoryName(WNume));
                     }
                     else
-                        PP.StartInfo.Arguments = WNume;
+                        PP.StartInfo.Arguments = "\"" + WNume + "\"";
                     PP.Start();
                 }
                 // The current directory is process-wide, so it is restored right after starting
@@ -526,7 +525,7 @@ namespace MimeDor
                         }
 
                         if (vvCant == 0)
-                            break;
+                            continue;
 
                         if (vvCant < 0)
                         {

@@ -66,10 +66,10 @@ namespace MimeDor
                     label20.Text = "PRINTARE NEREUSITA !!!";
                     return;
                 }
-                // A zero quantity ends the loop, so rows after it are left out of the receipt.
+                // A zero quantity skips only this row. The rows after it are still read.
                 if (cant == 0)
                 {
-                    break;
+                    continue;
                 }
                 // After confirmation the quantity is made positive. A negative value then sends
                 // the line as a discount.
@@ -301,7 +301,7 @@ namespace MimeDor
                 }
                 if (cant == 0)
                 {
-                    break;
+                    continue;
                 }
                 if (cant < 0)
                 {
@@ -532,7 +532,7 @@ namespace MimeDor
                 }
                 if (cant == 0)
                 {
-                    break;
+                    continue;
                 }
                 if (cant < 0)
                 {

@@ -43,8 +43,8 @@ namespace MimeDor
             AfiseazaLog("Se creeaza fisierul");
             string S = "7000\r\n";
             decimal Total = 0;
-            // The last two list rows are never sent. The first row with zero quantity ends the
-            // scan, and every row after it is ignored.
+            // The last two list rows are never sent. A row with zero quantity is skipped, and
+            // the rows after it are still read.
             for (int i = 0; i < Lista.Items.Count - 2; i++)
             {
                 decimal cc = 0;
@@ -61,7 +61,7 @@ namespace MimeDor
                 }
                 if (cc == 0)
                 {
-                    break;
+                    continue;
                 }
                 if (cc < 0)
                 {
@@ -376,9 +376,9 @@ namespace MimeDor
                 decimal cc = 0;
                 try
                 {
-                    // Quantity is kept to 2 decimals here, so the later 3-decimal rounding changes
-                    // nothing.
-                    cc = Math.Round(Convert.ToDecimal(Lista.Items[i].SubItems[3].Text), 2, MidpointRounding.AwayFromZero);
+                    // Quantity is kept to 3 decimals here, matching the thousandths sent to the
+                    // register.
+                    cc = Math.Round(Convert.ToDecimal(Lista.Items[i].SubItems[3].Text), 3, MidpointRounding.AwayFromZero);
 
                 }
                 catch
@@ -389,7 +389,7 @@ namespace MimeDor
                 }
                 if (cc == 0)
                 {
-                    break;
+                    continue;
                 }
                 if (cc < 0)
                 {
@@ -595,12 +595,12 @@ namespace MimeDor
             {
                 System.Diagnostics.Process d = new System.Diagnostics.Process();
                 d.StartInfo.FileName = DF.BFDir + "\\vsu.exe";
-                // PARTNER 500 takes the path after /file in quotes. Other clients get the bare
-                // path, which splits at a space.
+                // PARTNER 500 takes the path after /file in quotes. Other clients get the path
+                // alone, in quotes.
                 if (casam == "PARTNER 500 (vsu)")
                     d.StartInfo.Arguments = "/file \"" + file + "\"";
                 else
-                    d.StartInfo.Arguments = file;
+                    d.StartInfo.Arguments = "\"" + file + "\"";
                 d.Start();
             }
             System.IO.Directory.SetCurrentDirectory(RetDir);

@@ -54,7 +54,7 @@ namespace MimeDor
                     }
                     if (Mc == 0)
                     {
-                        break;
+                        continue;
                     }
                     if (Mc < 0)
                     {
@@ -343,7 +343,7 @@ namespace MimeDor
                     }
                     if (Mc == 0)
                     {
-                        break;
+                        continue;
                     }
                     if (Mc < 0)
                     {
@@ -451,7 +451,7 @@ namespace MimeDor
 
                         // Thousandths times cents over 100000 gives the value the register
                         // computes. Example: 1500 × 320 / 100000 = 4.80.
-                        decimal value = Math.Round(Convert.ToDecimal(Mc1 * tmp1) / 100000, 2, MidpointRounding.AwayFromZero);
+                        decimal value = Math.Round(Convert.ToDecimal(Mc1) * tmp1 / 100000, 2, MidpointRounding.AwayFromZero);
                         TotalBon = TotalBon + value;
                         if (Mv != value)
                         {

@@ -486,7 +486,7 @@ namespace MimeDor
                     decimal pa2 = 0;
                     try
                     {
-                        cantit = Math.Round(Convert.ToDecimal(Lista.Items[i].SubItems[3].Text), 2, MidpointRounding.AwayFromZero);
+                        cantit = Math.Round(Convert.ToDecimal(Lista.Items[i].SubItems[3].Text), 3, MidpointRounding.AwayFromZero);
                     }
                     catch
                     {
@@ -495,10 +495,10 @@ namespace MimeDor
                         return;
                     }
 
-                    // A zero quantity ends the item list, so rows after it are not printed.
+                    // A zero quantity skips only this row. The rows after it are still read.
                     if (cantit == 0)
                     {
-                        break;
+                        continue;
                     }
 
                     if (cantit < 0)
@@ -643,7 +643,7 @@ namespace MimeDor
 
                         if (DF.BFProd == "DA")
                             text = text + "\n:" + Lista.Items[i].SubItems[1].Text.Replace("^", "");
-                        decimal newBA = Math.Round(Convert.ToDecimal(cantFin * p00) / 1000 / 100, 2, MidpointRounding.AwayFromZero);
+                        decimal newBA = Math.Round(Convert.ToDecimal(cantFin) * p00 / 1000 / 100, 2, MidpointRounding.AwayFromZero);
                         b2 = b2 + newBA;
                         if (pa != newBA)
                         {
@@ -880,7 +880,7 @@ namespace MimeDor
 
                 if (cantit == 0)
                 {
-                    break;
+                    continue;
                 }
 
                 if (cantit < 0)
