@@ -538,13 +538,13 @@ namespace MimeDor
 													sub1.Add(Convert.ToDecimal(((ArrayList)produse[l])[6].ToString()));
 												}
 												catch
-												{ }
+												{ sub1.Add(0M); }
 												try
 												{
 													sub.Add(Convert.ToDecimal(((ArrayList)produse[l])[5].ToString()));
 												}
 												catch
-												{ }
+												{ sub.Add(0M); }
 											}
 										}
 									}
