@@ -343,8 +343,8 @@ namespace MimeDor
 
 		private void apartament_Click0(object sender, EventArgs e)
 		{
-			// Excel export runs with no AccesFer check, unlike the other export items.
 			ExportFP Exp=new ExportFP();
+			Exp.NuAcces=Us.AccesFer("00");
 			string Mesaj=Exp.ExportExcel(Lista);
 			if (Mesaj!="")
 				new MessageBoxF( 2,Mesaj , "Mesaj !!!").ShowDialog();

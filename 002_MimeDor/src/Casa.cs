@@ -1332,6 +1332,7 @@ namespace MimeDor
         private void apartament_Click0(object sender, System.EventArgs e)
         {
             ExportFP EFP = new ExportFP();
+            EFP.NuAcces = uu.AccesFer("00");
             string er = EFP.ExportExcel(Lista);
             // The Excel export reports only a non-empty message, while the file exports always
             // show theirs.

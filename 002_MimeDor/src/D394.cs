@@ -468,6 +468,7 @@ namespace MimeDor
 		private void apartament_Click0(Object sender, System.EventArgs e)
 		{
 			ExportFP se=new ExportFP();
+			se.NuAcces=uu.AccesFer("00");
 			string mes=se.ExportExcel(this.Lista);
 			if(mes!="") new MessageBoxF(2,mes,"Mesaj !!!").ShowDialog();
 		}

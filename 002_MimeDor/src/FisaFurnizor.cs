@@ -169,6 +169,7 @@ namespace MimeDor
         private void apartament_Click0(object sender, System.EventArgs e)
         {
             ExportFP exp = new ExportFP();
+            exp.NuAcces = uu.AccesFer("00");
             string err = exp.ExportExcel(Lista);
             if (err != "") new MessageBoxF(2, err, "Mesaj !!!").ShowDialog();
            

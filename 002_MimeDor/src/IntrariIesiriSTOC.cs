@@ -310,6 +310,7 @@ namespace MimeDor
         private void apartament_Click0(System.Object sender, System.EventArgs e)
         {
             ExportFP exp = new ExportFP();
+            exp.NuAcces = Us.AccesFer("00");
             string a = exp.ExportExcel(Lista);
             if (a != "") new MessageBoxF(2, a, "Mesaj !!!").ShowDialog();
         }

@@ -124,6 +124,7 @@ namespace MimeDor
 		private void apartament_Click0(object sender, EventArgs e)
 		{
 			ExportFP SP = new ExportFP();
+			SP.NuAcces = Us.AccesFer("00");
 			string Mesaj = SP.ExportExcel(Lista);
 			if (Mesaj != "")
 			{

@@ -131,6 +131,7 @@ namespace MimeDor
       private void apartament_Click0(object Sender, EventArgs e)
       {
          ExportFP exp = new ExportFP();
+         exp.NuAcces=uu.AccesFer("00");
 
          string s = exp.ExportExcel(Lista);
 
