@@ -369,7 +369,7 @@ namespace MimeDor
             // The delete runs on its own, outside the transaction below. If it succeeds and a
             // later step fails or returns early, the company is left without these rows until the
             // next successful save.
-            cmdText = "delete from date_firma where IdVal in (12,13,14,15,16,17,18,19,20,22,23,24,25,26,27,29,31,32,36,40,51,50,83,84,85,86,87,88,89,93,94,95,96,97) and IdFirma=" + this.IdFirma;
+            cmdText = "delete from date_firma where IdVal in (12,13,14,15,16,17,18,19,20,22,23,24,25,26,27,29,31,32,36,40,46,51,50,83,84,85,86,87,88,89,93,94,95,96,97) and IdFirma=" + this.IdFirma;
             if (!base2.ExecSqlFara(cmdText))
             {
                 flag = false;
@@ -663,8 +663,6 @@ namespace MimeDor
                     str3 = "2";
                 }
                 list2 = new ArrayList();
-                // The value for IdVal 46 is inserted here, but 46 is not among the IdVal values
-                // deleted at the top of this method. Each save adds another row for it.
                 list2.AddRange(new string[] { str3.ToString(), "46", this.IdFirma });
                 arrayList.Add(list2);
                 // The default is "1". Only Unchecked stores "0", so an Indeterminate state also
