@@ -705,6 +705,8 @@ namespace MimeDor
                 {
                     string data = System.DateTime.Now.ToString("yyyy_MM_dd__HH_mm_ss");
                     string dr = DIR + "/Backup";
+                    if (!Directory.Exists(dr))
+                        Directory.CreateDirectory(dr);
                     File.Copy(pa, dr + "/" + data + "del");
                     string cpy = pa.Replace("date.mid", "") + "/Backup";
 
