@@ -347,7 +347,7 @@ namespace MimeDor
                 // One message goes to each To address, each carrying the full CC list. CC
                 // recipients therefore get one copy per To address, and each success is logged
                 // separately.
-                string[] emailuri = EmailT.Text.Replace(" ", "").Split(new char[3] { ',', ':', ';' });
+                string[] emailuri = EmailT.Text.Replace(" ", "").Split(new char[3] { ',', ':', ';' }, StringSplitOptions.RemoveEmptyEntries);
                 for (int x = 0; x < emailuri.Length; x++)
                 {
                     int vr = TrimiteM_new(emailuri[x], SubMT.Text, MailT.Text, Fis, CCT.Text);
