@@ -412,15 +412,27 @@ namespace MimeDor
 
             if (DFe.TVA == "Neplatitor de TVA")
             {
-                g.DrawString("4", font7, b, new Rectangle(453, 344 + ptx, 100, 12), AjVCenter);
-                g.DrawString(FacturaExterna("Pret unitar"), font8b, b, new Rectangle(453, 279 + ptx, 100, 25), AjVCenter);
-                g.DrawString("-" + DFe.Mon + "-", font8b, b, new Rectangle(453, 324 + ptx, 100, 20), AjVCenter);
-                g.DrawString("5", font7, b, new Rectangle(553, 344 + ptx, 100, 12), AjVCenter);
-                g.DrawString(FacturaExterna("Valoarea"), font8b, b, new Rectangle(553, 279 + ptx, 100, 45), AjVCenter);
-                g.DrawString("-" + DFe.Mon + "-", font8b, b, new Rectangle(553, 324 + ptx, 100, 20), AjVCenter);
-                g.DrawString("6", font7, b2, new Rectangle(653, 344 + ptx, 97, 12), AjVCenter);
-                g.DrawString(FacturaExterna("Discount"), font8b, b2, new Rectangle(653, 279 + ptx, 97, 45), AjVCenter);
-                g.DrawString("-" + DFe.Mon + "-", font8b, b2, new Rectangle(653, 324 + ptx, 97, 20), AjVCenter);
+                if (LAccize != 0)
+                {
+                    g.DrawString("4", font7, b, new Rectangle(453, 344 + ptx, 100, 12), AjVCenter);
+                    g.DrawString(FacturaExterna("Pret unitar"), font8b, b, new Rectangle(453, 279 + ptx, 100, 25), AjVCenter);
+                    g.DrawString("-" + DFe.Mon + "-", font8b, b, new Rectangle(453, 324 + ptx, 100, 20), AjVCenter);
+                    g.DrawString("5", font7, b, new Rectangle(553, 344 + ptx, 100, 12), AjVCenter);
+                    g.DrawString(FacturaExterna("Valoarea"), font8b, b, new Rectangle(553, 279 + ptx, 100, 45), AjVCenter);
+                    g.DrawString("-" + DFe.Mon + "-", font8b, b, new Rectangle(553, 324 + ptx, 100, 20), AjVCenter);
+                    g.DrawString("6", font7, b2, new Rectangle(653, 344 + ptx, 97, 12), AjVCenter);
+                    g.DrawString(FacturaExterna("Discount"), font8b, b2, new Rectangle(653, 279 + ptx, 97, 45), AjVCenter);
+                    g.DrawString("-" + DFe.Mon + "-", font8b, b2, new Rectangle(653, 324 + ptx, 97, 20), AjVCenter);
+                }
+                else
+                {
+                    g.DrawString("4", font7, b, new Rectangle(453, 344 + ptx, 148, 12), AjVCenter);
+                    g.DrawString(FacturaExterna("Pret unitar"), font8b, b, new Rectangle(453, 279 + ptx, 148, 25), AjVCenter);
+                    g.DrawString("-" + DFe.Mon + "-", font8b, b, new Rectangle(453, 324 + ptx, 148, 20), AjVCenter);
+                    g.DrawString("5", font7, b, new Rectangle(601, 344 + ptx, 149, 12), AjVCenter);
+                    g.DrawString(FacturaExterna("Valoarea"), font8b, b, new Rectangle(601, 279 + ptx, 149, 45), AjVCenter);
+                    g.DrawString("-" + DFe.Mon + "-", font8b, b, new Rectangle(601, 324 + ptx, 149, 20), AjVCenter);
+                }
             }
             else
             {

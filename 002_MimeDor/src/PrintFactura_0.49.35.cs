@@ -481,15 +481,27 @@ namespace MimeDor
         // cells instead.
         if (this.DFe.TVA == "Neplatitor de TVA")
         {
-          graphics.DrawString("5", font2, (Brush) solidBrush1, (RectangleF) new Rectangle(453, 344 + num5, 100, 12), stringFormat4);
-          graphics.DrawString(this.FacturaExterna("Pret unitar"), font4, (Brush) solidBrush1, (RectangleF) new Rectangle(453, 279 + num5, 100, 25), stringFormat4);
-          graphics.DrawString("-" + this.DFe.Mon + "-", font4, (Brush) solidBrush1, (RectangleF) new Rectangle(453, 324 + num5, 100, 20), stringFormat4);
-          graphics.DrawString("6", font2, (Brush) solidBrush1, (RectangleF) new Rectangle(553, 344 + num5, 100, 12), stringFormat4);
-          graphics.DrawString(this.FacturaExterna("Valoarea"), font4, (Brush) solidBrush1, (RectangleF) new Rectangle(553, 279 + num5, 100, 45), stringFormat4);
-          graphics.DrawString("-" + this.DFe.Mon + "-", font4, (Brush) solidBrush1, (RectangleF) new Rectangle(553, 324 + num5, 100, 20), stringFormat4);
-          graphics.DrawString("7", font2, (Brush) solidBrush2, (RectangleF) new Rectangle(653, 344 + num5, 97, 12), stringFormat4);
-          graphics.DrawString(this.FacturaExterna("Discount"), font4, (Brush) solidBrush2, (RectangleF) new Rectangle(653, 279 + num5, 97, 45), stringFormat4);
-          graphics.DrawString("-" + this.DFe.Mon + "-", font4, (Brush) solidBrush2, (RectangleF) new Rectangle(653, 324 + num5, 97, 20), stringFormat4);
+          if (num6 != new Decimal())
+          {
+            graphics.DrawString("5", font2, (Brush) solidBrush1, (RectangleF) new Rectangle(453, 344 + num5, 100, 12), stringFormat4);
+            graphics.DrawString(this.FacturaExterna("Pret unitar"), font4, (Brush) solidBrush1, (RectangleF) new Rectangle(453, 279 + num5, 100, 25), stringFormat4);
+            graphics.DrawString("-" + this.DFe.Mon + "-", font4, (Brush) solidBrush1, (RectangleF) new Rectangle(453, 324 + num5, 100, 20), stringFormat4);
+            graphics.DrawString("6", font2, (Brush) solidBrush1, (RectangleF) new Rectangle(553, 344 + num5, 100, 12), stringFormat4);
+            graphics.DrawString(this.FacturaExterna("Valoarea"), font4, (Brush) solidBrush1, (RectangleF) new Rectangle(553, 279 + num5, 100, 45), stringFormat4);
+            graphics.DrawString("-" + this.DFe.Mon + "-", font4, (Brush) solidBrush1, (RectangleF) new Rectangle(553, 324 + num5, 100, 20), stringFormat4);
+            graphics.DrawString("7", font2, (Brush) solidBrush2, (RectangleF) new Rectangle(653, 344 + num5, 97, 12), stringFormat4);
+            graphics.DrawString(this.FacturaExterna("Discount"), font4, (Brush) solidBrush2, (RectangleF) new Rectangle(653, 279 + num5, 97, 45), stringFormat4);
+            graphics.DrawString("-" + this.DFe.Mon + "-", font4, (Brush) solidBrush2, (RectangleF) new Rectangle(653, 324 + num5, 97, 20), stringFormat4);
+          }
+          else
+          {
+            graphics.DrawString("5", font2, (Brush) solidBrush1, (RectangleF) new Rectangle(453, 344 + num5, 148, 12), stringFormat4);
+            graphics.DrawString(this.FacturaExterna("Pret unitar"), font4, (Brush) solidBrush1, (RectangleF) new Rectangle(453, 279 + num5, 148, 25), stringFormat4);
+            graphics.DrawString("-" + this.DFe.Mon + "-", font4, (Brush) solidBrush1, (RectangleF) new Rectangle(453, 324 + num5, 148, 20), stringFormat4);
+            graphics.DrawString("6", font2, (Brush) solidBrush1, (RectangleF) new Rectangle(601, 344 + num5, 149, 12), stringFormat4);
+            graphics.DrawString(this.FacturaExterna("Valoarea"), font4, (Brush) solidBrush1, (RectangleF) new Rectangle(601, 279 + num5, 149, 45), stringFormat4);
+            graphics.DrawString("-" + this.DFe.Mon + "-", font4, (Brush) solidBrush1, (RectangleF) new Rectangle(601, 324 + num5, 149, 20), stringFormat4);
+          }
         }
         else if (num6 != new Decimal())
         {
