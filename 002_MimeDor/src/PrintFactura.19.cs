@@ -1136,7 +1136,7 @@ namespace MimeDor
             // The barcode is printed only when CB.PC is 1 after Load(1), and it carries the
             // grand-total text. The receipt branch does the same before returning.
             CB.Load(1);
-            if (CB.PC == 1)
+            if (CB.PC == 1 && Lista.Count != 0)
             {
                 PrinteazaCodDeBareFactura(g, ((ArrayList)Lista[Lista.Count - 1])[2].ToString(), 0);
             }

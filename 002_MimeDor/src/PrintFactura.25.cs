@@ -980,7 +980,7 @@ namespace MimeDor
             //Cod De Bare
             CB.Load(5);
             // When enabled, the barcode is built from the grand total text of the last entry.
-            if (CB.PC == 1)
+            if (CB.PC == 1 && Lista.Count != 0)
             {
                 PrinteazaCodDeBareFactura(g, ((ArrayList)Lista[Lista.Count - 1])[2].ToString(), (int)0);
             }

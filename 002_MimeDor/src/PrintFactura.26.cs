@@ -963,7 +963,7 @@ namespace MimeDor
             // relies on Lista having a last row.
             CB.Load(5);
 
-            if (CB.PC == 1)
+            if (CB.PC == 1 && Lista.Count != 0)
             {
                 PrinteazaCodDeBareFactura(formGraphics, ((ArrayList)Lista[Lista.Count - 1])[3 - 1].ToString(), 0);
             }

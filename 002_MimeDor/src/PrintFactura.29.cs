@@ -230,7 +230,7 @@ namespace MimeDor
             {
                 dd = Convert.ToDecimal(((ArrayList)Lista[Lista.Count - 1])[2].ToString());
             }
-            catch { if (((ArrayList)Lista[Lista.Count - 1])[2].ToString().IndexOf(' ') > 0) { try { dd = Convert.ToDecimal(((ArrayList)Lista[Lista.Count - 1])[2].ToString().Substring(0, ((ArrayList)Lista[Lista.Count - 1])[2].ToString().IndexOf(' '))); } catch { } } }
+            catch { if (Lista.Count != 0 && ((ArrayList)Lista[Lista.Count - 1])[2].ToString().IndexOf(' ') > 0) { try { dd = Convert.ToDecimal(((ArrayList)Lista[Lista.Count - 1])[2].ToString().Substring(0, ((ArrayList)Lista[Lista.Count - 1])[2].ToString().IndexOf(' '))); } catch { } } }
             graphicsObj.DrawRectangle(blackp, new Rectangle(40, 279 + i, 30, 65));
             graphicsObj.DrawRectangle(blackp, new Rectangle(40, 344 + i, 30, 12));
             graphicsObj.DrawString("0", fnts, blackb, new Rectangle(40, 344 + i, 30, 12), stringFormat4);
@@ -720,7 +720,7 @@ namespace MimeDor
             // CB.Load(0) must run before reading CB.PC. A barcode is printed only when PC is 1,
             // and it encodes the grand total text from the totals row.
             CB.Load(0);
-            if (CB.PC == 1)
+            if (CB.PC == 1 && Lista.Count != 0)
             {
                 PrinteazaCodDeBareFactura(graphicsObj, ((ArrayList)Lista[Lista.Count - 1])[2].ToString(), 0);
             }

@@ -880,7 +880,7 @@ namespace MimeDor
             // index and pagina are reset so the next print job starts at the first row and page 1.
             index = pagina = 0;
             CB.Load(5);
-            if (CB.PC == 1)
+            if (CB.PC == 1 && Lista.Count != 0)
             {
                 // The barcode encodes the grand total text from the last row.
                 PrinteazaCodDeBareFactura(g, ((System.Collections.ArrayList)Lista[Lista.Count - 1])[2].ToString(), 0);
