@@ -399,10 +399,11 @@ namespace MimeDor
                     }
                 }
 
-                // Only the payments turnover is written here, not receipts, when the opening or
+                // The receipts and payments turnovers are written here when the opening or
                 // closing rows filled the grid.
                 if (i >= 671)
                 {
+                    g.DrawString(rulaj_i.ToString("0.00"), fontb, drawBrush, new System.Drawing.Rectangle(760, 671, 130, 29), str2);
                     g.DrawString(rulaj_p.ToString("0.00"), fontb, drawBrush, new System.Drawing.Rectangle(890, 671, 130, 29), str2);
                     index = j + 1;
                     e.HasMorePages = true;

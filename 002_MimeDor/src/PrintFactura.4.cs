@@ -172,7 +172,7 @@ namespace MimeDor
 					{
 						if (DFe.MP.Length==2)
 						{
-							rectBackground1[0]=new Rectangle(40,140,710,30);
+							rectBackground1[0]=new Rectangle(40,1040,710,30);
 							docGraphics.FillRectangle(brush,rectBackground1[0]);
 						}
 
