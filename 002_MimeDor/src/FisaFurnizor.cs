@@ -1040,7 +1040,7 @@ namespace MimeDor
                     {
                         if (k == 0) temp = temp1;
                         sir.Add(temp);
-                        temp = cuv[k];
+                        temp = cuv[k] + " ";
                         if (k == 0) temp = "";
                     }
                     else

@@ -97,7 +97,7 @@ namespace MimeDor
                     {
                         if (i == 0) temp2 = temp3;
                         spl2.Add(temp2);
-                        temp2 = spl3[i];
+                        temp2 = spl3[i] + " ";
                         if (i == 0) temp2 = "";
                     }
                     else
