@@ -94,6 +94,15 @@ namespace Teste
 			finally { Environment.CurrentDirectory = cwd; }
 		}
 
+		// fara protocol (implicit) "In cont client" e a sasea modalitate, nu a saptea
+		[Fact]
+		public void BonInContClientFaraProtocolAlegePlataInContClient()
+		{
+			TiparesteBF t = Deschide("PARTNER 200-600", f => f.FFF = new Facturi { BonFiscalText = "BF IN CONT CLIENT" });
+			Assert.Equal("In cont client", t.ComboPlata.Text);
+			t.Dispose();
+		}
+
 		// ca la apelantul programului: tiparirea porneste singura la Load, pe firul ei, cu fereastra deschisa modal,
 		// si o inchide la raspunsul casei; casa primeste vanzarile, reducerea si plata, de zece ori la rand
 		[Fact]
@@ -122,6 +131,19 @@ namespace Teste
 			Assert.True(Tipareste(t.CashT));
 			Assert.Equal("Tiparit", BBB.ObsBon);
 			Assert.Equal("S;Ciment;2000;1190;1;\r\nS;Var;1000;595;1;\r\nST;\r\nDV;95;\r\nP;1;2880;", File.ReadAllText(Directory.GetFiles(BFDir, "BF*.inp").Single()));
+		}
+
+		// ACLAS ECONMEDIA: cashfile.inp din BFDir, fara separatori, reducerea terminata in ";"; randul cu cantitatea 0 se
+		// sare, cele de dupa el intra pe bon. Fara aclas.exe, raspunsul se socoteste primit dupa 2 s.
+		[Fact]
+		public void AclasEconmediaSareNumaiRandulCuCantitate0()
+		{
+			BonFiscalR BBB = new BonFiscalR();
+			TiparesteBF t = Deschide("ACLAS ECONMEDIA", f => { f.BBB = BBB;
+				f.Lista.Items.Insert(0, new ListViewItem(new[] { "0", "Nisip", "kg", "0", N(1.00m), N(0m), N(0m), "N1", "", N(1.0000m), "", "", "", "", "19%" })); });
+			Assert.True(Tipareste(t.CashT));
+			Assert.Equal("Tiparit", BBB.ObsBon);
+			Assert.Equal("S;Ciment;2000;1190;1;\nS;Var;1000;595;1;\nD;095;\nP;0;2880;", File.ReadAllText(Path.Combine(BFDir, "cashfile.inp")));
 		}
 
 		// DF.NCTipAut "1": inaintea bonului, nota de comanda (button4) iese la imprimanta implicita (PDF, CUPS, in ~/PDF)

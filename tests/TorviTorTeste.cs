@@ -36,6 +36,17 @@ namespace Teste
 			Assert.True(Casa.connected_ToDevice);
 		}
 
+		// Ca TiparesteBF: InitSybedorFiscal("LAN") cu adresa si portul puse deschide legatura, nu doar o presupune.
+		[Fact]
+		public void InitLANCuAdresaSiPortulPuseConecteazaCasa()
+		{
+			DUDEService.StopCOMServer();
+			DUDEService.SetLANAddress("127.0.0.1");
+			DUDEService.SetLANPort(3999);
+			Assert.True(DUDEService.InitSybedorFiscal("LAN"));
+			Assert.True(Casa.connected_ToDevice);
+		}
+
 		[Theory]
 		[InlineData("48,1[\t]0001[\t]1[\t][\t][\t]\n56\n", true)]
 		[InlineData("", false)]
@@ -64,6 +75,16 @@ namespace Teste
 			DUDEService.DownloadANAFFilesByZ(12, 15, anaf, false);
 			Asteapta();
 			Assert.Equal(new[] { "Z 12 - 15" + NL }, Descarcate(anaf));
+		}
+
+		// Dosarul lipsa: eroarea driverului ramane pe firul din pool (codul de eroare), nu opreste programul.
+		[Fact]
+		public void DescarcareaANAFInDosarLipsaSemnaleazaEroarea()
+		{
+			DUDEService.DownloadANAFFilesByZ(12, 15, Path.Combine(dosar, "lipsa"), false);
+			Asteapta();
+			Assert.False(Directory.Exists(Path.Combine(dosar, "lipsa")));
+			Assert.Equal(-1, typeof(DUDEService).GetField("error_Code", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
 		}
 
 		[Theory]
