@@ -67,6 +67,21 @@ namespace Teste
 			Assert.Equal("EUR=4.97 HUF=0.0126 USD=4.55", Curs(new DateTime(2024, 3, 15)));
 		}
 
+		// fara curs pe 19.03 (KRW lipseste si din al doilea serviciu): cu DA se ia cursul din 15.03 impartit la multiplicator;
+		// cursul GBP deja scris al zilei ramane cand nu se gaseste altul
+		[Fact]
+		public void CursulAnteriorPreluatSeImparteLaMultiplicatorSiCelScrisRamane()
+		{
+			Baza();
+			File.AppendAllText(FisierCurs, "2024-03-15 KRW 0.3400 100\n");
+			mb.ExecSqlFara("delete from valute");
+			mb.ExecSqlFara("insert into valute (Valuta) values ('KRW'),('GBP')");
+			mb.ExecSqlFara("insert into curs (An,Luna,Zi,Valuta,Valoare) values (2024,3,20,'GBP',5.8)");
+			using (new Dialoguri("buttonDA"))
+				new CursAct(Conect, 0).ActualizeazaCurs(new DateTime(2024, 3, 20));
+			Assert.Equal("GBP=5.8 KRW=0.0034", Curs(new DateTime(2024, 3, 20)));
+		}
+
 		[Theory]
 		[InlineData(17, "4.9691")]	// duminica: tot vineri
 		[InlineData(18, "4.9691")]	// luni: vineri
@@ -151,6 +166,8 @@ namespace Teste
 			foreach (string sql in new[] {
 				"insert into chitante (Serie,Numar,An,Luna,Zi,Nume,Valoare,Tip,IdFirma,Mon) values ('CH',1,2024,3,11,'Client A',150,'Incasare',1,'RON')",
 				"insert into facturi (Cumparator,SerieFac,NrFac,An,Luna,Zi,ValTotala,ValTVA,ValCash,Mon,IdFirma) values ('Client B','F',7,2024,3,12,100,19,119,'RON',1)",
+				"insert into facturi (Cumparator,SerieFac,NrFac,An,Luna,Zi,ValTotala,ValTVA,ValCash,Mon,IdFirma) values ('Client F','F',8,2024,3,10,100,19,119,'EUR',1)",
+				"insert into curs (An,Luna,Zi,Valuta,Valoare) values (2024,3,10,'EUR',4.97)",
 				"insert into client_oper (Nume,Suma,TipDoc,NrDoc,An,Luna,Zi,Moneda,IdFirma) values ('Client C',300,'Banca','OP 5',2024,3,13,'RON',1)",
 				"insert into alte_op (Nume,Val,Tip,NrDoc,An,Luna,Zi,Moneda,IdFirma) values ('Chirie',50,'Cash','D 2',2024,3,14,'RON',1)",
 				"insert into chitante (Serie,Numar,An,Luna,Zi,Nume,Valoare,Tip,IdFirma,Mon) values ('CH',2,2024,3,15,'Client D',100,'Incasare',1,'EUR')",
@@ -164,13 +181,19 @@ namespace Teste
 			C<DateTimePicker>(f, "DP2").Value = new DateTime(2024, 3, 15);
 			C<Button>(f, "button1").PerformClick();
 			Assert.Equal("08 - 03 - 2024|Banca : OP 9|Banca|-|-|-|20\n" +
+				"10 - 03 - 2024|BF : 8|Client F|591.43|-|-|-\n" +
 				"11 - 03 - 2024|Chitanta : CH 1|Incasare - Client A|150|-|-|-\n" +
 				"12 - 03 - 2024|BF : 7|Client B|119|-|-|-\n" +
 				"13 - 03 - 2024|Banca : OP 5|Client C|-|300|-|-\n" +
 				"14 - 03 - 2024|Cash : D 2|Chirie|-|-|50|-\n" +
 				"15 - 03 - 2024|Chitanta : CH 2|Incasare - Client D|497.00|-|-|-\n" +
 				"||||||\n" +
-				"||TOTAL|766.00|300.00|50.00|20.00", Randuri(C<ListView>(f, "Lista"), 1));
+				"||TOTAL|1357.43|300.00|50.00|20.00", Randuri(C<ListView>(f, "Lista"), 1));
+			// fara TVA, plata facturii e ValTotala (fara TVA) trecuta in lei, ca in coloana cu TVA
+			C<RadioButton>(f, "FaraTVA").Checked = true;
+			C<Button>(f, "button1").PerformClick();
+			Assert.Contains("10 - 03 - 2024|BF : 8|Client F|497.00|-|-|-\n", Randuri(C<ListView>(f, "Lista"), 1));
+			Assert.Contains("12 - 03 - 2024|BF : 7|Client B|100.00|-|-|-\n", Randuri(C<ListView>(f, "Lista"), 1));
 		}
 
 		[Fact]

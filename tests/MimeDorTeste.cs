@@ -60,5 +60,16 @@ namespace Teste
 			Assert.False(mb.ExecSqlFara("insert into tabela_inexistenta values (1)"));
 			Assert.Contains("tabela_inexistenta", GlobalClass.GlobalErr);
 		}
+
+		// un rand care nu se scrie (Id dublat) anuleaza tot lotul; tranzactia nu ramane deschisa pentru lotul urmator
+		[Fact]
+		public void LotulCuUnRandGresitNuScrieNimic()
+		{
+			MidBase mb = new MidBase(Program.GetConect(Comun.BazaNoua()));
+			string sql = "insert into date_firma (Id,Valoare,IdVal,IdFirma) values (@p0,@p1,@p2,@p3)";
+			Assert.False(mb.ExecSqlTransaction(new ArrayList { new ArrayList { "900", "a", "1", "1" }, new ArrayList { "900", "b", "2", "1" } }, sql));
+			Assert.Equal("0", ((ArrayList)mb.ExecSql("select count(*) from date_firma where Id=900")[0])[0].ToString());
+			Assert.True(mb.ExecSqlTransaction(new ArrayList { new ArrayList { "901", "c", "3", "1" } }, sql));
+		}
 	}
 }

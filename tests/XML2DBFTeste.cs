@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using XML2DBF;
 using Xunit;
 
@@ -18,12 +20,19 @@ namespace Teste
 		[Theory]
 		[InlineData("CreateAndInsertBonuriConsum")]
 		[InlineData("CreateAndInsertProceseVerbale")]
-		public void ExportulSeCitesteInapoiDinDbf(string metoda)
+		[InlineData("CreateAndInsertBonuriConsum", "ro-RO")]	// virgula zecimala, punctul separa miile: "12.5" ramane 12.5
+		public void ExportulSeCitesteInapoiDinDbf(string metoda, string cultura = null)
 		{
 			DBFConverter.SetPath(Dosar());
-			Exporta(metoda, new ArrayList {
-				new ArrayList { "BC1", "2024-03-15", "G1", "Depozit", "P001", "Faina alba", "kg", "12.5", "Materii", "43.75", "Brutarie" },
-				new ArrayList { "BC2", "2024-03-18", "", "", "P002", "Drojdie", "buc", "3", "", "4.2", "" } }, "BONURI");
+			CultureInfo c = Thread.CurrentThread.CurrentCulture;
+			if (cultura != null) Thread.CurrentThread.CurrentCulture = new CultureInfo(cultura);
+			try
+			{
+				Exporta(metoda, new ArrayList {
+					new ArrayList { "BC1", "2024-03-15", "G1", "Depozit", "P001", "Faina alba", "kg", "12.5", "Materii", "43.75", "Brutarie" },
+					new ArrayList { "BC2", "2024-03-18", "", "", "P002", "Drojdie", "buc", "3", "", "4.2", "" } }, "BONURI");
+			}
+			finally { Thread.CurrentThread.CurrentCulture = c; }
 			var (campuri, randuri) = Comun.CitesteDbf(Path.Combine(DBFConverter.GetPath(), "BONURI.dbf"));
 			Assert.Equal("NR C10.0,DATA D8.0,GESTIUNE C4.0,DEN_GEST C36.0,COD C16.0,DENUMIRE C60.0,UM C5.0,CANTITATE N14.3,DEN_TIP C36.0,VALOARE N15.2,GRUPA C16.0", string.Join(",", campuri));
 			Assert.Equal("12.500".PadLeft(14), randuri[0][7]);
