@@ -62,6 +62,9 @@ namespace Teste
 				Assert.Equal("12", Comun.Camp<TextBox>(f, camp).Text);
 				Assert.Equal("12", typeof(MimeDor.DateFirma).GetField(membru).GetValue(m.d).ToString());
 				if (camp == "NumeFT") Assert.Equal("12", m.Bar1.Panels[1].Text);
+				// a doua salvare a paginii nu adauga randuri: fiecare cheie o singura data pe firma
+				Comun.Apasa(f, buton);
+				Assert.Null(Valoare(m, "select IdVal from date_firma where IdFirma=1 group by IdVal having count(*)>1"));
 			}
 		}
 

@@ -233,6 +233,20 @@ namespace Teste
 			Assert.Equal(new[] { stare1, stare2 }, s.Cast<ArrayList>().Select(r => r[0].ToString()));
 		}
 
+		// storno-ul (-300) pus in fata se imparte o singura data pe facturi, fara randuri de 0, si nici la a doua imperechere
+		[Fact]
+		public void StornoulSeImparteOSinguraDataFaraImperecheriDeZero()
+		{
+			string DIR = Baza(
+				"insert into facturi (Id,Cumparator,IdCl,ValTotala,ValTVA,SerieFac,NrFac,An,Luna,Zi,Status,Mon,IdFirma) values (11,'Client',7,500,100,'A',1,2025,3,1,0,'RON',1),(12,'Client',7,400,0,'A',2,2025,3,2,0,'RON',1),(13,'Client',7,-300,0,'A',3,2025,3,2,0,'RON',1)",
+				"insert into chitante (Id,Serie,Numar,An,Luna,Zi,Nume,Valoare,Tip,Mon,IdFirma,IdCl) values (21,'CH',5,2025,3,3,'Client',100,'Chitanta','RON',1,7)");
+			string Conect = Program.GetConect(DIR);
+			FisaClientImperechieri fc = new FisaClientImperechieri(Conect, new DateFirma(), "ion");
+			for (int i = 0; i < 2; i++) fc.VerificaListaFacturiCuChitanta(new ArrayList { "A", "A", "A" }, new ArrayList { "3", "1", "2" }, "21", "CH");
+			ArrayList r = new MidBase(Conect).ExecSql("select IdFact,IdIncasare,TipIncasare,Suma from facturi_inc_imp order by Id");
+			Assert.Equal(new[] { "11 13 FF 300", "11 21 CH 100" }, r.Cast<ArrayList>().Select(a => string.Join(" ", a.Cast<object>())));
+		}
+
 		[Fact]
 		public void ChitantaDeAltaValoareNuSeImpereche()
 		{

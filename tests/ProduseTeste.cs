@@ -124,7 +124,10 @@ namespace Teste
 			// rapoartele adauga randurile de total doar dupa cel putin un rand de date
 			Porneste();
 			Assert.Empty(IntrariIesiri(new DateTime(2024, 6, 1), new DateTime(2024, 6, 30)).Lista.Items);
-			Assert.Empty(JurnalV(new DateTime(2024, 6, 1), new DateTime(2024, 6, 30), "").Items);
+			ListView l = JurnalV(new DateTime(2024, 6, 1), new DateTime(2024, 6, 30), "");
+			Assert.Empty(l.Items);
+			// meniul capului de coloana (sortari, subtotaluri) pe lista goala nu cauta ultimul rand
+			foreach (MenuItem mi in Comun.Camp<ContextMenu>(l.FindForm(), "MeniuCol").MenuItems) mi.PerformClick();
 		}
 
 		[Fact]
