@@ -165,6 +165,36 @@ namespace Teste
 			if (r != null) Assert.Equal("AB 12", r.Text);
 		}
 
+		[Theory]
+		[InlineData("1", 1, false)]
+		[InlineData("12", 6, false)]
+		[InlineData("1", 3, true)]
+		public void FormularulGolCuCodulDeBareSeTiparesteFaraRanduri(string mp, int model, bool doua)
+		{
+			// DateFF tipareste factura necompletata cu lista goala; codul de bare pornit nu citeste un rand care lipseste
+			DF.MP = mp;
+			Assert.True(new MidBase(Conect).ExecSqlTransaction(new ArrayList { Rand("PC", "1", model.ToString()), Rand("Cod", "QRCode", model.ToString()) }, "insert into codbare (IdFirma,IdMod,Nume,Valoare) values ('1',@p2,@p0,@p1)"));
+			PrintFactura pf = Factura(new ArrayList(), "", "");
+			Assert.Equal(1, Pagini(LaImprimanta(doua ? (Action)pf.PrintA4_2_0Fara : pf.PrintA4_1_0Fara)));
+		}
+
+		[Fact]
+		public void RegistrulPeZileTrecePePaginaUrmatoareToateOperatiile()
+		{
+			// o zi cu 40 de incasari, prima pe un rand, celelalte pe doua: cea care nu mai incape trece intreaga pe pagina urmatoare
+			ArrayList zi = new ArrayList { Rand("", "", "", "Sold Initial 04 - 03 - 2024", "", "", "0.00", "") };
+			for (int k = 1; k <= 40; k++)
+				zi.Add(Rand(k + ".", "CH", "A - " + k, (k > 1 ? "Incasare contravaloare factura pentru materiale de constructii, " : "") + "client " + k, "1.00", "", k + ".00", ""));
+			zi.Add(Rand("", "", "", "Sold Final 04 - 03 - 2024", "40.00", "0.00", "40.00", ""));
+			zi.Add(Rand("", "", "", "", "", "", "", ""));
+			PrintFactura PF = new PrintFactura();
+			PF.PrintP = DF.PrintPreview;
+			PF.DFe = DF;
+			string t = Text(LaImprimanta(() => PF.PrintReg(new ArrayList { zi }, 1, 2)));
+			for (int k = 1; k <= 40; k++)
+				Assert.Contains("client " + k + " ", t);
+		}
+
 		// doua zile ale registrului, ca in Casa.SoldZi: soldul initial, operatiile, soldul final si randul gol
 		static ArrayList DouaZile() => new ArrayList {
 			new ArrayList { Rand("", "", "", "Sold Initial 04 - 03 - 2024", "", "", "10.00", ""), Rand("1.", "CH", "A - 1", "Incasare - X", "100.00", "", "110.00", ""),
