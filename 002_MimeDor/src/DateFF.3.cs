@@ -360,32 +360,32 @@ namespace MimeDor
         /// </summary>
         private void button6_Click_1(object sender, EventArgs e)
         {
-            MidBase base2 = new MidBase(this.Conect) {
+            MidBase mb = new MidBase(this.Conect) {
                 BDCurenta = "BD"
             };
-            string cmdText = "";
+            string comanda = "";
             Criptare criptare = new Criptare();
-            bool flag = true;
+            bool Ok = true;
             // The delete runs on its own, outside the transaction below. If it succeeds and a
             // later step fails or returns early, the company is left without these rows until the
             // next successful save.
-            cmdText = "delete from date_firma where IdVal in (12,13,14,15,16,17,18,19,20,22,23,24,25,26,27,29,31,32,36,40,46,51,50,83,84,85,86,87,88,89,93,94,95,96,97) and IdFirma=" + this.IdFirma;
-            if (!base2.ExecSqlFara(cmdText))
+            comanda = "delete from date_firma where IdVal in (12,13,14,15,16,17,18,19,20,22,23,24,25,26,27,29,31,32,36,40,46,51,50,83,84,85,86,87,88,89,93,94,95,96,97) and IdFirma=" + this.IdFirma;
+            if (!mb.ExecSqlFara(comanda))
             {
-                flag = false;
+                Ok = false;
             }
             // actualizarea automata a cursului BNR si procentul ei (98, 99)
-            base2.ExecSqlTransaction(new ArrayList { new ArrayList { this.IdFirma } }, "delete from date_firma where IdVal in (98,99) and IdFirma=@p0");
-            ArrayList arrayList = new ArrayList();
-            ArrayList list2 = new ArrayList();
+            mb.ExecSqlTransaction(new ArrayList { new ArrayList { this.IdFirma } }, "delete from date_firma where IdVal in (98,99) and IdFirma=@p0");
+            ArrayList Randuri = new ArrayList();
+            ArrayList Rand = new ArrayList();
             // Every queued row is an ArrayList of three strings bound in order to @p0 (Valoare),
             // @p1 (IdVal) and @p2 (IdFirma). All rows use this one statement.
-            cmdText = "insert into date_firma (Valoare,IdVal,IdFirma) values (@p0,@p1,@p2)";
-            list2 = new ArrayList();
+            comanda = "insert into date_firma (Valoare,IdVal,IdFirma) values (@p0,@p1,@p2)";
+            Rand = new ArrayList();
             // Quotes are doubled even though the values are sent as parameters, so a single quote
             // is stored as two.
-            list2.AddRange(new string[] { this.TitluT.Text.Replace("'", "''"), "12", this.IdFirma });
-            arrayList.Add(list2);
+            Rand.AddRange(new string[] { this.TitluT.Text.Replace("'", "''"), "12", this.IdFirma });
+            Randuri.Add(Rand);
             // 0x3e8 is 1000 characters and 0x5dc is 1500. The text boxes are shortened in place,
             // so the user sees the cut text after saving.
             if (this.Obs1T.Text.Length > 0x3e8)
@@ -402,10 +402,10 @@ namespace MimeDor
             }
             // A non-numeric digit count returns at this point, after the delete above has already
             // run and before anything is inserted.
-            int num = 0;
+            int nrCifre = 0;
             try
             {
-                num = Convert.ToInt32(this.NrT.Text);
+                nrCifre = Convert.ToInt32(this.NrT.Text);
             }
             catch
             {
@@ -414,46 +414,46 @@ namespace MimeDor
             }
             // The valid range is 0 to 10 inclusive. Values outside it also skip the insert, after
             // the delete has run.
-            if ((num < 0) || (num > 10))
+            if ((nrCifre < 0) || (nrCifre > 10))
             {
                 new MessageBoxF(1, "Nu ati introdus un numar valid la Numarul de cifre !!! Numarul de cifre poate sa fie intre 0 si 10 !!!", "ATENTIE !!!").ShowDialog();
             }
             else
             {
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { num.ToString(), "13", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { this.MonNT.Text.Replace("'", "''"), "94", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { this.DPText.Text.Replace("'", "''"), "51", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { this.Obs1T.Text.Replace("'", "''"), "14", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { this.Obs2T.Text.Replace("'", "''"), "89", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { this.Obs3T.Text.Replace("'", "''"), "16", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { this.ComboCursFactura.Text.Replace("'", "''"), "83", this.IdFirma });
-                arrayList.Add(list2);
-                arrayList.Add(new ArrayList { this.CursBNRC.Checked ? "1" : "0", "98", this.IdFirma });
-                arrayList.Add(new ArrayList { this.CursBNRProcT.Text, "99", this.IdFirma });
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { this.ComboSalvProd.Text.Replace("'", "''"), "84", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { nrCifre.ToString(), "13", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { this.MonNT.Text.Replace("'", "''"), "94", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { this.DPText.Text.Replace("'", "''"), "51", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { this.Obs1T.Text.Replace("'", "''"), "14", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { this.Obs2T.Text.Replace("'", "''"), "89", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { this.Obs3T.Text.Replace("'", "''"), "16", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { this.ComboCursFactura.Text.Replace("'", "''"), "83", this.IdFirma });
+                Randuri.Add(Rand);
+                Randuri.Add(new ArrayList { this.CursBNRC.Checked ? "1" : "0", "98", this.IdFirma });
+                Randuri.Add(new ArrayList { this.CursBNRProcT.Text, "99", this.IdFirma });
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { this.ComboSalvProd.Text.Replace("'", "''"), "84", this.IdFirma });
+                Randuri.Add(Rand);
                 // -1 is stored when DS is not checked or NrZileS does not parse as an integer.
-                int result = -1;
-                int num3 = 0;
+                int zileScadenta = -1;
+                int modPlata = 0;
                 if (this.DS.CheckState == CheckState.Checked)
                 {
                     try
                     {
-                        result = Convert.ToInt32(this.NrZileS.Text);
+                        zileScadenta = Convert.ToInt32(this.NrZileS.Text);
                     }
                     catch
                     {
@@ -461,226 +461,226 @@ namespace MimeDor
                 }
                 if (this.MP.CheckState == CheckState.Checked)
                 {
-                    num3 = 1;
+                    modPlata = 1;
                 }
-                string str = "0";
+                string expeditie = "0";
                 if (this.DP.CheckState == CheckState.Checked)
                 {
-                    str = "1";
+                    expeditie = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { result.ToString(), "17", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { num3.ToString(), "18", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str.ToString(), "19", this.IdFirma });
-                arrayList.Add(list2);
-                string str2 = "NU";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { zileScadenta.ToString(), "17", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { modPlata.ToString(), "18", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { expeditie.ToString(), "19", this.IdFirma });
+                Randuri.Add(Rand);
+                string optiuneCod = "NU";
                 if (this.CodP.CheckState == CheckState.Checked)
                 {
-                    str2 = "DA";
+                    optiuneCod = "DA";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2.ToString(), "24", this.IdFirma });
-                arrayList.Add(list2);
-                str2 = "NU";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { optiuneCod.ToString(), "24", this.IdFirma });
+                Randuri.Add(Rand);
+                optiuneCod = "NU";
                 if (this.CodPD.CheckState == CheckState.Checked)
                 {
-                    str2 = "DA";
+                    optiuneCod = "DA";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2.ToString(), "40", this.IdFirma });
-                arrayList.Add(list2);
-                str2 = "NU";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { optiuneCod.ToString(), "40", this.IdFirma });
+                Randuri.Add(Rand);
+                optiuneCod = "NU";
                 if (this.AltCodP.CheckState == CheckState.Checked)
                 {
-                    str2 = "DA";
+                    optiuneCod = "DA";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2.ToString(), "87", this.IdFirma });
-                arrayList.Add(list2);
-                str2 = "NU";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { optiuneCod.ToString(), "87", this.IdFirma });
+                Randuri.Add(Rand);
+                optiuneCod = "NU";
                 if (this.AltCodPD.CheckState == CheckState.Checked)
                 {
-                    str2 = "DA";
+                    optiuneCod = "DA";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2.ToString(), "88", this.IdFirma });
-                arrayList.Add(list2);
-                string str3 = "NU";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { optiuneCod.ToString(), "88", this.IdFirma });
+                Randuri.Add(Rand);
+                string valoare = "NU";
                 if (this.SdP.CheckState == CheckState.Checked)
                 {
-                    str3 = "DA";
+                    valoare = "DA";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "25", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "NU";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "25", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "NU";
                 if (this.SSCh.CheckState == CheckState.Checked)
                 {
-                    str3 = "DA";
+                    valoare = "DA";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "26", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "NU";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "26", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "NU";
                 if (this.OraC.CheckState == CheckState.Checked)
                 {
-                    str3 = "DA";
+                    valoare = "DA";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "27", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "27", this.IdFirma });
+                Randuri.Add(Rand);
                 // When PersLC is unchecked, "0" is stored instead of the PersL text.
-                str3 = "0";
+                valoare = "0";
                 if (this.PersLC.CheckState == CheckState.Checked)
                 {
-                    str3 = this.PersL.Text;
+                    valoare = this.PersL.Text;
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "29", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "29", this.IdFirma });
+                Randuri.Add(Rand);
                 // This flag is inverted: an unchecked ChQuadatix stores "1" and a checked one
                 // stores "0".
-                str3 = "0";
+                valoare = "0";
                 if (this.ChQuadatix.CheckState == CheckState.Unchecked)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "50", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "50", this.IdFirma });
+                Randuri.Add(Rand);
                 // "7" is the fallback when FontObsT is not a decimal in the current culture. A
                 // valid value is stored in the current culture's decimal format.
-                str3 = "7";
+                valoare = "7";
                 try
                 {
-                    str3 = Convert.ToDecimal(this.FontObsT.Text).ToString();
+                    valoare = Convert.ToDecimal(this.FontObsT.Text).ToString();
                 }
                 catch
                 {
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "85", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "0";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "85", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "0";
                 if (this.ComboAccize.CheckState == CheckState.Checked)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "86", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "0";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "86", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "0";
                 // Only index 1 stores "1". Any other index, including -1 for no selection, stores
                 // "0".
                 if (this.ComboAccizaTva.SelectedIndex == 1)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "93", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "0";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "93", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "0";
                 if (this.CursC.CheckState == CheckState.Checked)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "31", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "0";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "31", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "0";
                 if (this.ComboPTVA.CheckState == CheckState.Checked)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "36", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "0";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "36", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "0";
                 if (this.ObsF.CheckState == CheckState.Checked)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "32", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "0";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "32", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "0";
                 if (this.ColC.CheckState == CheckState.Checked)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3, "22", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "0";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "22", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "0";
                 if (this.SF.CheckState == CheckState.Checked)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3, "23", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "0";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "23", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "0";
                 if (this.GreutateC.CheckState == CheckState.Checked)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3, "95", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "0";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "95", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "0";
                 if (this.CantitateC.CheckState == CheckState.Checked)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3, "96", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "96", this.IdFirma });
+                Randuri.Add(Rand);
                 // Index 1 maps to "1" and index 2 maps to "2". No selection and every other index
                 // store "0".
-                str3 = "0";
+                valoare = "0";
                 if (this.ComboFF.SelectedIndex == 1)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
                 else if (this.ComboFF.SelectedIndex == 2)
                 {
-                    str3 = "2";
+                    valoare = "2";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "20", this.IdFirma });
-                arrayList.Add(list2);
-                str3 = "0";
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "20", this.IdFirma });
+                Randuri.Add(Rand);
+                valoare = "0";
                 if (this.ComboCC.SelectedIndex == 1)
                 {
-                    str3 = "1";
+                    valoare = "1";
                 }
                 else if (this.ComboCC.SelectedIndex == 2)
                 {
-                    str3 = "2";
+                    valoare = "2";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "46", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "46", this.IdFirma });
+                Randuri.Add(Rand);
                 // The default is "1". Only Unchecked stores "0", so an Indeterminate state also
                 // stores "1".
-                str3 = "1";
+                valoare = "1";
                 if (this.IndexIncarcareC.CheckState == CheckState.Unchecked)
                 {
-                    str3 = "0";
+                    valoare = "0";
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str3.ToString(), "97", this.IdFirma });
-                arrayList.Add(list2);
-                // flag is replaced here, so the outcome of the earlier delete does not affect the
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare.ToString(), "97", this.IdFirma });
+                Randuri.Add(Rand);
+                // Ok is replaced here, so the outcome of the earlier delete does not affect the
                 // message shown.
-                flag = base2.ExecSqlTransaction(arrayList, cmdText);
+                Ok = mb.ExecSqlTransaction(Randuri, comanda);
                 try
                 {
-                    if (!flag)
+                    if (!Ok)
                     {
                         new MessageBoxF(3, "Nu s-au introdus datele corect !!!", "EROARE !!!").ShowDialog();
                     }
@@ -711,208 +711,208 @@ namespace MimeDor
         /// </summary>
         private void button5_Click_1(object sender, EventArgs e)
         {
-            MidBase base2 = new MidBase(this.Conect) {
+            MidBase mb = new MidBase(this.Conect) {
                 BDCurenta = "BD"
             };
-            string cmdText = "";
+            string comanda = "";
             Criptare criptare = new Criptare();
-            bool flag = true;
-            cmdText = "delete from date_firma where IdVal in (21,100,101,102,103,104,105,106,107,108,110,111,112,113,114,115,116,117,118,119) and IdFirma=" + this.IdFirma;
+            bool Ok = true;
+            comanda = "delete from date_firma where IdVal in (21,100,101,102,103,104,105,106,107,108,110,111,112,113,114,115,116,117,118,119) and IdFirma=" + this.IdFirma;
             // UpdateDate is set before the delete, so it stays true even when the delete fails.
             this.UpdateDate = true;
             // Unlike the invoice handler, a failed delete stops the save here, before any insert
             // is queued.
-            if (!base2.ExecSqlFara(cmdText))
+            if (!mb.ExecSqlFara(comanda))
             {
-                flag = false;
+                Ok = false;
                 new MessageBoxF(3, "Nu s-au introdus datele corect !!!", "EROARE !!!").ShowDialog();
             }
             else
             {
-                cmdText = "insert into date_firma (Valoare,IdVal,IdFirma) values (@p0,@p1,@p2)";
-                string str = "NU";
+                comanda = "insert into date_firma (Valoare,IdVal,IdFirma) values (@p0,@p1,@p2)";
+                string scadeStoc = "NU";
                 if (this.FS.CheckState == CheckState.Checked)
                 {
-                    str = "DA";
+                    scadeStoc = "DA";
                 }
-                ArrayList arrayList = new ArrayList();
-                ArrayList list2 = new ArrayList();
-                list2.AddRange(new string[] { str.ToString(), "21", this.IdFirma });
-                arrayList.Add(list2);
+                ArrayList Randuri = new ArrayList();
+                ArrayList Rand = new ArrayList();
+                Rand.AddRange(new string[] { scadeStoc.ToString(), "21", this.IdFirma });
+                Randuri.Add(Rand);
                 // For the combos below, the selected index is stored as text. No selection (-1) is
                 // stored as "0", the same as the first item.
                 int selectedIndex = this.ComboST0.SelectedIndex;
-                string str2 = "0";
+                string valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "100", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "100", this.IdFirma });
+                Randuri.Add(Rand);
                 // Indexes 1 and 2 are swapped when stored: index 1 saves "2" and index 2 saves
                 // "1". Index 0 and higher indexes are saved unchanged. Code that loads this value
                 // has to apply the same mapping.
                 selectedIndex = this.ComboPret.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                     if (selectedIndex == 1)
                     {
-                        str2 = "2";
+                        valoare = "2";
                     }
                     if (selectedIndex == 2)
                     {
-                        str2 = "1";
+                        valoare = "1";
                     }
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "101", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "101", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboNIR.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "102", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "102", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboNIRV.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "103", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "103", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboSer.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "104", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "104", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboPrintS.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "105", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "105", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboNirNr.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "106", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "106", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboFacturare.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "107", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "107", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboBonFiscal.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "110", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "110", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboAviz.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "108", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "108", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboGes.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "111", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "111", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboNeg.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "112", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "112", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboNirPrint.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "113", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "113", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboEx.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "114", this.IdFirma });
-                arrayList.Add(list2);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "114", this.IdFirma });
+                Randuri.Add(Rand);
                 selectedIndex = this.ComboLot.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "115", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "115", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
                 // Here quotes are removed rather than doubled, unlike the invoice tab. A name
                 // containing a quote is stored without it.
-                list2.AddRange(new string[] { this.ComboAct.Text.Replace("'", ""), "116", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { this.ComboNirSub.Text.Replace("'", ""), "117", this.IdFirma });
-                arrayList.Add(list2);
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { this.ComboPret23.Text.Replace("'", ""), "119", this.IdFirma });
-                arrayList.Add(list2);
+                Rand.AddRange(new string[] { this.ComboAct.Text.Replace("'", ""), "116", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { this.ComboNirSub.Text.Replace("'", ""), "117", this.IdFirma });
+                Randuri.Add(Rand);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { this.ComboPret23.Text.Replace("'", ""), "119", this.IdFirma });
+                Randuri.Add(Rand);
                 // IdVal 118 is queued after 119. The order of rows inside the transaction does not
                 // matter to the values saved.
                 selectedIndex = this.ComboRetetar.SelectedIndex;
-                str2 = "0";
+                valoare = "0";
                 if (selectedIndex != -1)
                 {
-                    str2 = selectedIndex.ToString();
+                    valoare = selectedIndex.ToString();
                 }
-                list2 = new ArrayList();
-                list2.AddRange(new string[] { str2, "118", this.IdFirma });
-                arrayList.Add(list2);
-                flag = base2.ExecSqlTransaction(arrayList, cmdText);
+                Rand = new ArrayList();
+                Rand.AddRange(new string[] { valoare, "118", this.IdFirma });
+                Randuri.Add(Rand);
+                Ok = mb.ExecSqlTransaction(Randuri, comanda);
                 try
                 {
-                    if (!flag)
+                    if (!Ok)
                     {
                         new MessageBoxF(3, "Nu s-au introdus datele corect !!!", "EROARE !!!").ShowDialog();
                     }
