@@ -475,7 +475,7 @@ namespace MimeDor
                 Rand.AddRange(new string[] { modPlata.ToString(), "18", this.IdFirma });
                 Randuri.Add(Rand);
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { expeditie.ToString(), "19", this.IdFirma });
+                Rand.AddRange(new string[] { expeditie, "19", this.IdFirma });
                 Randuri.Add(Rand);
                 string optiuneCod = "NU";
                 if (this.CodP.CheckState == CheckState.Checked)
@@ -483,7 +483,7 @@ namespace MimeDor
                     optiuneCod = "DA";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { optiuneCod.ToString(), "24", this.IdFirma });
+                Rand.AddRange(new string[] { optiuneCod, "24", this.IdFirma });
                 Randuri.Add(Rand);
                 optiuneCod = "NU";
                 if (this.CodPD.CheckState == CheckState.Checked)
@@ -491,7 +491,7 @@ namespace MimeDor
                     optiuneCod = "DA";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { optiuneCod.ToString(), "40", this.IdFirma });
+                Rand.AddRange(new string[] { optiuneCod, "40", this.IdFirma });
                 Randuri.Add(Rand);
                 optiuneCod = "NU";
                 if (this.AltCodP.CheckState == CheckState.Checked)
@@ -499,7 +499,7 @@ namespace MimeDor
                     optiuneCod = "DA";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { optiuneCod.ToString(), "87", this.IdFirma });
+                Rand.AddRange(new string[] { optiuneCod, "87", this.IdFirma });
                 Randuri.Add(Rand);
                 optiuneCod = "NU";
                 if (this.AltCodPD.CheckState == CheckState.Checked)
@@ -507,7 +507,7 @@ namespace MimeDor
                     optiuneCod = "DA";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { optiuneCod.ToString(), "88", this.IdFirma });
+                Rand.AddRange(new string[] { optiuneCod, "88", this.IdFirma });
                 Randuri.Add(Rand);
                 string valoare = "NU";
                 if (this.SdP.CheckState == CheckState.Checked)
@@ -515,7 +515,7 @@ namespace MimeDor
                     valoare = "DA";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "25", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "25", this.IdFirma });
                 Randuri.Add(Rand);
                 valoare = "NU";
                 if (this.SSCh.CheckState == CheckState.Checked)
@@ -523,7 +523,7 @@ namespace MimeDor
                     valoare = "DA";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "26", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "26", this.IdFirma });
                 Randuri.Add(Rand);
                 valoare = "NU";
                 if (this.OraC.CheckState == CheckState.Checked)
@@ -531,7 +531,7 @@ namespace MimeDor
                     valoare = "DA";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "27", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "27", this.IdFirma });
                 Randuri.Add(Rand);
                 // When PersLC is unchecked, "0" is stored instead of the PersL text.
                 valoare = "0";
@@ -540,7 +540,7 @@ namespace MimeDor
                     valoare = this.PersL.Text;
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "29", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "29", this.IdFirma });
                 Randuri.Add(Rand);
                 // This flag is inverted: an unchecked ChQuadatix stores "1" and a checked one
                 // stores "0".
@@ -550,7 +550,7 @@ namespace MimeDor
                     valoare = "1";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "50", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "50", this.IdFirma });
                 Randuri.Add(Rand);
                 // "7" is the fallback when FontObsT is not a decimal in the current culture. A
                 // valid value is stored in the current culture's decimal format.
@@ -563,7 +563,7 @@ namespace MimeDor
                 {
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "85", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "85", this.IdFirma });
                 Randuri.Add(Rand);
                 valoare = "0";
                 if (this.ComboAccize.CheckState == CheckState.Checked)
@@ -571,7 +571,7 @@ namespace MimeDor
                     valoare = "1";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "86", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "86", this.IdFirma });
                 Randuri.Add(Rand);
                 valoare = "0";
                 // Only index 1 stores "1". Any other index, including -1 for no selection, stores
@@ -581,7 +581,7 @@ namespace MimeDor
                     valoare = "1";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "93", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "93", this.IdFirma });
                 Randuri.Add(Rand);
                 valoare = "0";
                 if (this.CursC.CheckState == CheckState.Checked)
@@ -589,7 +589,7 @@ namespace MimeDor
                     valoare = "1";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "31", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "31", this.IdFirma });
                 Randuri.Add(Rand);
                 valoare = "0";
                 if (this.ComboPTVA.CheckState == CheckState.Checked)
@@ -597,7 +597,7 @@ namespace MimeDor
                     valoare = "1";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "36", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "36", this.IdFirma });
                 Randuri.Add(Rand);
                 valoare = "0";
                 if (this.ObsF.CheckState == CheckState.Checked)
@@ -605,7 +605,7 @@ namespace MimeDor
                     valoare = "1";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "32", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "32", this.IdFirma });
                 Randuri.Add(Rand);
                 valoare = "0";
                 if (this.ColC.CheckState == CheckState.Checked)
@@ -651,7 +651,7 @@ namespace MimeDor
                     valoare = "2";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "20", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "20", this.IdFirma });
                 Randuri.Add(Rand);
                 valoare = "0";
                 if (this.ComboCC.SelectedIndex == 1)
@@ -663,7 +663,7 @@ namespace MimeDor
                     valoare = "2";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "46", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "46", this.IdFirma });
                 Randuri.Add(Rand);
                 // The default is "1". Only Unchecked stores "0", so an Indeterminate state also
                 // stores "1".
@@ -673,7 +673,7 @@ namespace MimeDor
                     valoare = "0";
                 }
                 Rand = new ArrayList();
-                Rand.AddRange(new string[] { valoare.ToString(), "97", this.IdFirma });
+                Rand.AddRange(new string[] { valoare, "97", this.IdFirma });
                 Randuri.Add(Rand);
                 // Ok is replaced here, so the outcome of the earlier delete does not affect the
                 // message shown.
@@ -737,7 +737,7 @@ namespace MimeDor
                 }
                 ArrayList Randuri = new ArrayList();
                 ArrayList Rand = new ArrayList();
-                Rand.AddRange(new string[] { scadeStoc.ToString(), "21", this.IdFirma });
+                Rand.AddRange(new string[] { scadeStoc, "21", this.IdFirma });
                 Randuri.Add(Rand);
                 // For the combos below, the selected index is stored as text. No selection (-1) is
                 // stored as "0", the same as the first item.
