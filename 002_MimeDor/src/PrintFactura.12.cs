@@ -156,13 +156,13 @@ namespace MimeDor
                     string dir = System.IO.Directory.GetCurrentDirectory() + "/";
                     if (System.IO.File.Exists(dir + "\\conect.txt"))
                     {
-                        System.IO.StreamReader str2222222 = new System.IO.StreamReader(dir + "\\conect.txt");
-                        string input2222222 = str2222222.ReadLine();
-                        if (input2222222 != null)
+                        System.IO.StreamReader sr = new System.IO.StreamReader(dir + "\\conect.txt");
+                        string Linie = sr.ReadLine();
+                        if (Linie != null)
                         {
-                            dir = input2222222.Replace("date.mid", "");
+                            dir = Linie.Replace("date.mid", "");
                         }
-                        str2222222.Close();
+                        sr.Close();
                     }
 
 
@@ -268,35 +268,35 @@ namespace MimeDor
                         new System.Drawing.Rectangle(60, 400 + d, 750, 80), strformat4);
                 }
 
-                string str11111111 = AfiseazaCont();
+                string cont = AfiseazaCont();
                 // The supplier block joins fixed labels with company fields. AfiseazaCont supplies
                 // the account lines between the county and the share capital.
-                string str1111 = FacturaExterna("Furnizor : ") + DFe.NumeFirma + FacturaExterna("\nC.I.F. : ") + DFe.Cod
+                string text = FacturaExterna("Furnizor : ") + DFe.NumeFirma + FacturaExterna("\nC.I.F. : ") + DFe.Cod
                     + FacturaExterna("\nNr ord reg com : ") + DFe.Reg + FacturaExterna("\nSediul : ") + DFe.Sediul + FacturaExterna("\nJudet : ") + DFe.Judet
-                    + str11111111
+                    + cont
                     + FacturaExterna("\nCapital Social : ") + DFe.Capital + "\n" + DFe.Obs1 + "\n" + DFe.Obs2;
 
 
                 if (btgd)
-                    g.DrawString(str1111, font1, brush, new System.Drawing.Rectangle(40, 36 + d, 263, 262), strformat1);
+                    g.DrawString(text, font1, brush, new System.Drawing.Rectangle(40, 36 + d, 263, 262), strformat1);
                 else
-                    g.DrawString(str1111, font1, brush, new System.Drawing.Rectangle(40, 36 + d, 400, 243), strformat1);
+                    g.DrawString(text, font1, brush, new System.Drawing.Rectangle(40, 36 + d, 400, 243), strformat1);
 
-                str1111 = FacturaExterna("Cumparator : ") + DFc.NumeFirma;
+                text = FacturaExterna("Cumparator : ") + DFc.NumeFirma;
                 // Legal entities ("PJ") show fiscal code and registry number. Everyone else shows
                 // a personal ID number and ID card in the same two fields.
                 if (DFe.P == "PJ")
                 {
-                    str1111 = str1111 + FacturaExterna("\nC.I.F. : ") + DFc.Cod + FacturaExterna("\nNr ord reg com : ") + DFc.Reg;
+                    text = text + FacturaExterna("\nC.I.F. : ") + DFc.Cod + FacturaExterna("\nNr ord reg com : ") + DFc.Reg;
                 }
                 else
                 {
-                    str1111 = str1111 + FacturaExterna("\nCNP : ") + DFc.Cod + FacturaExterna("\nC.I. : ") + DFc.Reg;
+                    text = text + FacturaExterna("\nCNP : ") + DFc.Cod + FacturaExterna("\nC.I. : ") + DFc.Reg;
                 }
-                str1111 = str1111 + FacturaExterna("\nSediul : ") + DFc.Sediul + FacturaExterna("\nJudet : ") + DFc.Judet
+                text = text + FacturaExterna("\nSediul : ") + DFc.Sediul + FacturaExterna("\nJudet : ") + DFc.Judet
                         + FacturaExterna("\nCont : ") + DFc.Cont + FacturaExterna("\nBanca : ") + FacturaExterna(DFc.Banca)
                         + FacturaExterna("\n" + DFc.Obs3);
-                g.DrawString(str1111, font1, brush, new System.Drawing.Rectangle(493, 36 + d, 263, 230), strformat1);
+                g.DrawString(text, font1, brush, new System.Drawing.Rectangle(493, 36 + d, 263, 230), strformat1);
 
                 g.DrawString(FacturaExterna(DFe.Titlu), font10, brush, new System.Drawing.Rectangle(40, 179 + d, 697, 30), strformat4);
 
