@@ -190,19 +190,19 @@ namespace MimeDor
         {
             // Enter (key 13) moves focus from name to BI/CI to function and then to the add
             // button, so an employee can be entered from the keyboard.
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
                 BiT.Focus();
         }
 
         private void BiT_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
                 FunctieT.Focus();
         }
 
         private void FunctieT_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
                 button1.Focus();
         }
 

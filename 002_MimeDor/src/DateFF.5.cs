@@ -467,7 +467,7 @@ namespace MimeDor
         /// </summary>
         private void SMST_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13) button21_Click(null, null);
+            if (e.KeyValue == (int)Keys.Enter) button21_Click(null, null);
         }
 
         /// <summary>

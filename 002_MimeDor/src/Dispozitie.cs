@@ -709,7 +709,7 @@ namespace MimeDor
 		/// </summary>
 		private void ComboAngC_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyValue==13)
+			if(e.KeyValue==(int)Keys.Enter)
 				Afiseaza(true);
 			else
 			{
@@ -720,7 +720,7 @@ namespace MimeDor
 
 		private void ComboActC_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyValue==13)
+			if(e.KeyValue==(int)Keys.Enter)
 				Afiseaza(true);
 			else
 			{
@@ -733,7 +733,7 @@ namespace MimeDor
 		{
 			new Criptare().Virgula((TextBox)sender, e);
 
-			if(e.KeyValue==13)
+			if(e.KeyValue==(int)Keys.Enter)
 				Afiseaza(true);
 		}
 
@@ -741,13 +741,13 @@ namespace MimeDor
 		{
 			new Criptare().Virgula((TextBox)sender, e);
 
-			if(e.KeyValue==13)
+			if(e.KeyValue==(int)Keys.Enter)
 				Afiseaza(true);
 		}
 
 		private void ComboMonC_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyValue==13)
+			if(e.KeyValue==(int)Keys.Enter)
 				Afiseaza(true);
 			else
 			{
@@ -758,7 +758,7 @@ namespace MimeDor
 
 		private void ExpTC_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyValue==13)
+			if(e.KeyValue==(int)Keys.Enter)
 				Afiseaza(true);
 			else
 			{

@@ -724,7 +724,7 @@ namespace MimeDor
         /// </summary>
         private void ComboProd_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
             {
                 if (ComboProd.SelectedIndex != -1) Afiseaza(true);
                 else if (ComboProd.Text.Length > 0)
@@ -766,7 +766,7 @@ namespace MimeDor
 
         private void ComboG_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
                 Afiseaza(true);
             else
             {

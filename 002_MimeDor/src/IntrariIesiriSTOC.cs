@@ -641,19 +641,19 @@ namespace MimeDor
         {
             // Enter runs the report directly on the calling thread, not through the background
             // thread used by button6.
-            if (e.KeyValue == 13) Afiseaza();
+            if (e.KeyValue == (int)Keys.Enter) Afiseaza();
             ss.ListaSS(ComboCat, ListaSugestii, "", DF.SugCom);
             ss.Show(e.KeyValue);
         }
         private void ComboG_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13) Afiseaza();
+            if (e.KeyValue == (int)Keys.Enter) Afiseaza();
             ss.ListaSS(ComboG, ListaSugestii, "", DF.SugCom);
             ss.Show(e.KeyValue);
         }
         private void ComboProd_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13) Afiseaza();
+            if (e.KeyValue == (int)Keys.Enter) Afiseaza();
             ss.ListaSS(ComboProd, ListaSugestii, "", DF.SugCom);
             ss.Show(e.KeyValue);
         }

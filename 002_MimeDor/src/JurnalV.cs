@@ -1462,7 +1462,7 @@ namespace MimeDor
 
 		private void ComboProd_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyValue==13)//enter=13
+			if(e.KeyValue==(int)Keys.Enter)//enter=13
 			{
 				string cod="";
 				if(ComboProd.Text.Length>0)cod=ComboProd.Text;
@@ -1531,7 +1531,7 @@ namespace MimeDor
 
 		private void ComboCump_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyValue==13)//enter=13
+			if(e.KeyValue==(int)Keys.Enter)//enter=13
 			{
 				if(ComboCump.Text.Length>0)
 				{
@@ -1654,7 +1654,7 @@ namespace MimeDor
 		private void ComboCat_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// Enter in the category box runs the report straight away.
-			if(e.KeyValue==13) Afiseaza();
+			if(e.KeyValue==(int)Keys.Enter) Afiseaza();
 			ss.ListaSS(ComboCat,ListaSugestii,"",DF.SugCom);
 			ss.Show(e.KeyValue);
 			

@@ -71,7 +71,7 @@ namespace MimeDor
 
 		private void ComboChit_KeyUp(object sender, KeyEventArgs e)
 		{
-			if (e.KeyValue == 13)
+			if (e.KeyValue == (int)Keys.Enter)
 				this.AfiseazaF(true);
 			else
 			{
@@ -84,14 +84,14 @@ namespace MimeDor
 		private void Nr1T_KeyUp(object sender, KeyEventArgs e)
 		{
 			new Criptare().Virgula((TextBox)sender, e);
-			if (e.KeyValue == 13)
+			if (e.KeyValue == (int)Keys.Enter)
 				this.AfiseazaF(true);
 		}
 
 		private void Nr2T_KeyUp(object sender, KeyEventArgs e)
 		{
 			new Criptare().Virgula((TextBox)sender, e);
-			if (e.KeyValue == 13)
+			if (e.KeyValue == (int)Keys.Enter)
 				this.AfiseazaF(true);
 		}
 
@@ -99,20 +99,20 @@ namespace MimeDor
 		private void Val1T_KeyUp(object sender, KeyEventArgs e)
 		{
 			new Criptare().Virgula((TextBox)sender, e);
-			if (e.KeyValue == 13)
+			if (e.KeyValue == (int)Keys.Enter)
 				this.AfiseazaF(true);
 		}
 
 		private void Val2T_KeyUp(object sender, KeyEventArgs e)
 		{
 			new Criptare().Virgula((TextBox)sender, e);
-			if (e.KeyValue == 13)
+			if (e.KeyValue == (int)Keys.Enter)
 				this.AfiseazaF(true);
 		}
 
 		private void ComboC_KeyUp(object sender, KeyEventArgs e)
 		{
-			if (e.KeyValue == 13)
+			if (e.KeyValue == (int)Keys.Enter)
 			{
 				if (ComboC.Text.Length > 0)
 				{
@@ -150,14 +150,14 @@ namespace MimeDor
 
 		private void ComboLiv_KeyUp(object sender, KeyEventArgs e)
 		{
-			if (e.KeyValue == 13)
+			if (e.KeyValue == (int)Keys.Enter)
 				this.AfiseazaF(true);
 		}
 
 		private void ComboPers_KeyUp(object sender, KeyEventArgs e)
 		{
 			
-			if (e.KeyValue == 13)
+			if (e.KeyValue == (int)Keys.Enter)
 				this.AfiseazaF(true);
 			else
 			{
@@ -170,7 +170,7 @@ namespace MimeDor
 		private void ComboVal_KeyUp(object sender, KeyEventArgs e)
 		{
 			
-			if (e.KeyValue == 13)
+			if (e.KeyValue == (int)Keys.Enter)
 				this.AfiseazaF(true);
 			else
 			{

@@ -260,7 +260,7 @@ namespace MimeDor
         { 
             // Key code 13 (Enter) applies the filters. Any other key updates the suggestion list
             // instead.
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
                 AfiseazaF(true);
             else
             {

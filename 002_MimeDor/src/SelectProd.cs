@@ -833,7 +833,7 @@ namespace MimeDor
       {
          // Enter always searches. Other keys search only once the name has at least two
          // characters, and each such key restarts the search.
-         if (e.KeyValue == 13) Afiseaza();
+         if (e.KeyValue == (int)Keys.Enter) Afiseaza();
          else if (ProdT.Text.Length > 1)Afiseaza();
          ProdT.Focus();
       }
@@ -841,7 +841,7 @@ namespace MimeDor
       private void ComboCod_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
       {
          // Enter runs the search. Other keys refresh the suggestion list from the typed text.
-         if (e.KeyValue == 13) Afiseaza();
+         if (e.KeyValue == (int)Keys.Enter) Afiseaza();
          else
          {
             ss.ListaSS(ComboCod, ListaSugestii, "", DF.SugCom);
@@ -850,7 +850,7 @@ namespace MimeDor
       }
       private void ComboObs1_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
       {
-         if (e.KeyValue == 13) Afiseaza();
+         if (e.KeyValue == (int)Keys.Enter) Afiseaza();
          else 
          {
             ss.ListaSS(ComboObs1, ListaSugestii, "", DF.SugCom);
@@ -860,7 +860,7 @@ namespace MimeDor
 
       private void ComboObs2_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
       {
-         if (e.KeyValue == 13) Afiseaza();
+         if (e.KeyValue == (int)Keys.Enter) Afiseaza();
          else
          {
             ss.ListaSS(ComboObs2, ListaSugestii,"" ,DF.SugCom);
@@ -870,12 +870,12 @@ namespace MimeDor
 
       private void ComboTip_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
       {
-         if (e.KeyValue == 13) Afiseaza();
+         if (e.KeyValue == (int)Keys.Enter) Afiseaza();
       }
 
       private void ComboMon_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
       {
-         if (e.KeyValue == 13) Afiseaza();
+         if (e.KeyValue == (int)Keys.Enter) Afiseaza();
       }
       private void ComboCod_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
       {
@@ -1036,7 +1036,7 @@ namespace MimeDor
 
       private void Lista_KeyUp(object sender, KeyEventArgs e)
       {
-         if (e.KeyValue == 13)
+         if (e.KeyValue == (int)Keys.Enter)
          {
             for (int i = 0; i < Lista.Items.Count; i++)
             {
@@ -1131,7 +1131,7 @@ namespace MimeDor
 
       private void ComboCodP_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
       {
-         if (e.KeyValue == 13)
+         if (e.KeyValue == (int)Keys.Enter)
          {
             Afiseaza();
          }

@@ -326,9 +326,9 @@ namespace MimeDor
 
         private void button1_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// 116 is F5 and 27 is Escape. Here both close the form, while in the field handlers F5
+			// Here both F5 and Escape close the form, while in the field handlers F5
 			// prints.
-			if( e.KeyValue == 116 || e.KeyValue == 27 )		// F5
+			if( e.KeyValue == (int)Keys.F5 || e.KeyValue == (int)Keys.Escape )		// F5
 				Dispose();
 		}
 
@@ -515,10 +515,10 @@ namespace MimeDor
 			new Criptare().Virgula((TextBox)sender,e);
             CalculModPlata(4);
 
-            if (e.KeyValue == 116)		
+            if (e.KeyValue == (int)Keys.F5)		
 				button6_Click(null,null);
 
-			else if( e.KeyValue == 27 )		
+			else if( e.KeyValue == (int)Keys.Escape )		
 				Dispose();
 		}
 
@@ -527,10 +527,10 @@ namespace MimeDor
 			new Criptare().Virgula((TextBox)sender,e);
             CalculModPlata(3);
 
-            if (e.KeyValue == 116)		
+            if (e.KeyValue == (int)Keys.F5)		
 				button6_Click(null,null);
 
-			else if( e.KeyValue == 27 )		
+			else if( e.KeyValue == (int)Keys.Escape )		
 				Dispose();
 		}
 
@@ -539,10 +539,10 @@ namespace MimeDor
 			new Criptare().Virgula((TextBox)sender,e);
             CalculModPlata(2);
 
-            if (e.KeyValue == 116)		
+            if (e.KeyValue == (int)Keys.F5)		
 				button6_Click(null,null);
 
-			else if( e.KeyValue == 27 )		
+			else if( e.KeyValue == (int)Keys.Escape )		
 				Dispose();
 		}
 
@@ -551,10 +551,10 @@ namespace MimeDor
 			new Criptare().Virgula((TextBox)sender,e);
             CalculModPlata(1);
 
-            if (e.KeyValue == 116)		
+            if (e.KeyValue == (int)Keys.F5)		
 				button6_Click(null,null);
 
-			else if( e.KeyValue == 27 )	
+			else if( e.KeyValue == (int)Keys.Escape )	
 				Dispose();
 		}
 
@@ -562,10 +562,10 @@ namespace MimeDor
 		{
             new Criptare().Virgula((TextBox)sender, e);
             CalculRest();
-            if (e.KeyValue == 116)
+            if (e.KeyValue == (int)Keys.F5)
                 button6_Click(null, null);
 
-            else if (e.KeyValue == 27)
+            else if (e.KeyValue == (int)Keys.Escape)
                 Dispose();
 		}
 
@@ -622,25 +622,25 @@ namespace MimeDor
 
 		private void ComboPlata_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if( e.KeyValue == 116 )		
+			if( e.KeyValue == (int)Keys.F5 )		
 				button6_Click(null,null);
 
-			else if( e.KeyValue == 27 )		
+			else if( e.KeyValue == (int)Keys.Escape )		
 				Dispose();
 		}
 
 		private void LogT_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if( e.KeyValue == 116 )		
+			if( e.KeyValue == (int)Keys.F5 )		
 				button6_Click(null,null);
 
-			else if( e.KeyValue == 27 )		
+			else if( e.KeyValue == (int)Keys.Escape )		
 				Dispose();
 		}
 
 		private void button1_KeyUp_1(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if( e.KeyValue == 27 )		
+			if( e.KeyValue == (int)Keys.Escape )		
 				Dispose();
 		}
 
