@@ -199,7 +199,7 @@ namespace MimeDor
                     
                     // The width of the receipt title is measured first so that the company name
                     // and address to its left are narrowed by that width and do not run under it.
-                    Int32 dimStr = System.Convert.ToInt32(g.MeasureString("Chitanta Nr : " + SerieChit + " " + NumarChit.PadLeft((Int32)(DFe.NrC), '0'), FontTextFactura).Width);
+                    Int32 dimStr = System.Convert.ToInt32(g.MeasureString("Chitanta Nr : " + SerieChit + " " + NumarChit.PadLeft(DFe.NrC, '0'), FontTextFactura).Width);
 
                     g.DrawString(DFe.NumeFirma, FontTextRom, br1, new Rectangle(40, 30, 700 - dimStr, 20), strFormat);
                     
@@ -208,11 +208,11 @@ namespace MimeDor
 
                     // The title box is right-aligned to end at x = 740, and 20 px wider than the
                     // measured text.
-                    g.DrawString("Chitanta Nr : " + SerieChit + " " + NumarChit.PadLeft((Int32)(DFe.NrC), '0'), FontTextFactura, br1, new Rectangle(740 - dimStr - 20, 40, dimStr + 20, 20), strFormatRight);
+                    g.DrawString("Chitanta Nr : " + SerieChit + " " + NumarChit.PadLeft(DFe.NrC, '0'), FontTextFactura, br1, new Rectangle(740 - dimStr - 20, 40, dimStr + 20, 20), strFormatRight);
                     
                     g.DrawString("Data : " + DataC.ToString("dd - MM - yyyy"), FontTextCif1, br1, new Rectangle(500, 70, 240, 20), strFormatRight);
                     
-                    String text3 = "Am incasat de la : " + DFc.NumeFirma + " " + DFc.Cod + " " + DFc.Reg + " cu adresa : " + DFc.Sediul + " " + DFc.Judet + " suma de : " + cript.transf(sumaChit) + " " + DFe.Mon + " " + TransfSuma(sumaChit, DFe.Mon) + " reprezentand contravaloare factura " + SerieFac + " " + NumarFac.PadLeft((Int32)(DFe.NrC), '0');
+                    String text3 = "Am incasat de la : " + DFc.NumeFirma + " " + DFc.Cod + " " + DFc.Reg + " cu adresa : " + DFc.Sediul + " " + DFc.Judet + " suma de : " + cript.transf(sumaChit) + " " + DFe.Mon + " " + TransfSuma(sumaChit, DFe.Mon) + " reprezentand contravaloare factura " + SerieFac + " " + NumarFac.PadLeft(DFe.NrC, '0');
                     g.DrawString(text3, FontText, br1, new Rectangle(40, 120, 700, 80), strFormat);
 
                     if ((UserL.Replace(" ", "") != "") && (DFe.PersL != "0"))
@@ -378,11 +378,11 @@ namespace MimeDor
                 {
                     g.DrawString(FacturaExterna("SERIA :") + SerieFac, FontTextRom, br1, new Rectangle(40, inter, 360, 17), strFormatRight);
                     if (DFe.Titlu == "AVIZ DE INSOTIRE A MARFII")
-                        g.DrawString(FacturaExterna("NR. AVIZ : ") + NumarFac.PadLeft((Int32)(DFe.NrC), '0'), FontTextRom, br1, new Rectangle(40, inter + 17, 360, 17), strFormatRight);
+                        g.DrawString(FacturaExterna("NR. AVIZ : ") + NumarFac.PadLeft(DFe.NrC, '0'), FontTextRom, br1, new Rectangle(40, inter + 17, 360, 17), strFormatRight);
                     else if (DFe.Titlu.ToUpper().IndexOf("FACTURA", 0) >= 0)
-                        g.DrawString(FacturaExterna("NR. FACTURII : ") + NumarFac.PadLeft((Int32)(DFe.NrC), '0'), FontTextRom, br1, new Rectangle(40, inter + 17, 360, 17), strFormatRight);
+                        g.DrawString(FacturaExterna("NR. FACTURII : ") + NumarFac.PadLeft(DFe.NrC, '0'), FontTextRom, br1, new Rectangle(40, inter + 17, 360, 17), strFormatRight);
                     else
-                        g.DrawString(FacturaExterna("NR. : ") + NumarFac.PadLeft((Int32)(DFe.NrC), '0'), FontTextRom, br1, new Rectangle(40, inter + 17, 360, 17), strFormatRight);
+                        g.DrawString(FacturaExterna("NR. : ") + NumarFac.PadLeft(DFe.NrC, '0'), FontTextRom, br1, new Rectangle(40, inter + 17, 360, 17), strFormatRight);
                     if (DFe.OraFacturii == "DA")
                         g.DrawString(FacturaExterna("DATA (zi/luna/an) : ") + DataF.ToString("dd - MM - yyyy   HH:mm:ss"), FontTextRom, br1, new Rectangle(40, inter + 34, 360, 17), strFormatRight);
                     else
@@ -438,11 +438,11 @@ namespace MimeDor
                 {
                     g.DrawString(FacturaExterna("SERIA :") + SerieFac, FontTextRom, br1, new Rectangle(490, 180, 260, 17), strFormatRight);
                     if (DFe.Titlu == "AVIZ DE INSOTIRE A MARFII")
-                        g.DrawString(FacturaExterna("NR. AVIZ : ") + NumarFac.PadLeft((Int32)(DFe.NrC), '0'), FontTextRom, br1, new Rectangle(490, 197, 260, 17), strFormatRight);
+                        g.DrawString(FacturaExterna("NR. AVIZ : ") + NumarFac.PadLeft(DFe.NrC, '0'), FontTextRom, br1, new Rectangle(490, 197, 260, 17), strFormatRight);
                     else if (DFe.Titlu.ToUpper().IndexOf("FACTURA", 0) >= 0)
-                        g.DrawString(FacturaExterna("NR. FACTURII : ") + NumarFac.PadLeft((Int32)(DFe.NrC), '0'), FontTextRom, br1, new Rectangle(490, 197, 260, 17), strFormatRight);
+                        g.DrawString(FacturaExterna("NR. FACTURII : ") + NumarFac.PadLeft(DFe.NrC, '0'), FontTextRom, br1, new Rectangle(490, 197, 260, 17), strFormatRight);
                     else
-                        g.DrawString(FacturaExterna("NR. : ") + NumarFac.PadLeft((Int32)(DFe.NrC), '0'), FontTextRom, br1, new Rectangle(490, 197, 260, 17), strFormatRight);
+                        g.DrawString(FacturaExterna("NR. : ") + NumarFac.PadLeft(DFe.NrC, '0'), FontTextRom, br1, new Rectangle(490, 197, 260, 17), strFormatRight);
                     if (DFe.OraFacturii == "DA")
                         g.DrawString(FacturaExterna("DATA (zi/luna/an) : ") + DataF.ToString("dd - MM - yyyy   HH:mm:ss"), FontTextRom, br1, new Rectangle(440, 214, 310, 17), strFormatRight);
                     else
