@@ -3,7 +3,6 @@ using System.Collections;
 
 namespace MimeDor
 {
-	// Intra in constructie impreuna cu Gestiune (motorul de stoc).
 	public partial class CitesteDate
 	{
 		/// <summary>

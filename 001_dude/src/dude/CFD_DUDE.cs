@@ -6,7 +6,7 @@ namespace dude
 {
     /// <summary>
     /// Tip de interop incorporat: interfata driverului, doar cu membrii folositi de DUDEService,
-    /// legati prin IDispatch dupa nume. IID-ul nu e in sursa; cel de aici e pus de noi.
+    /// legati prin IDispatch dupa nume. IID-ul driverului nu e cunoscut; cel de aici e un inlocuitor.
     /// </summary>
     [ComImport, Guid("16A08000-133F-433E-AC94-3A4955FBD85B"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeIdentifier("dd2d4a60-d3fe-491b-b297-d8dc2429730e", "dude.CFD_DUDE")]
     public interface CFD_DUDE
