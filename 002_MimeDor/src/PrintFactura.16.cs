@@ -646,7 +646,7 @@ namespace MimeDor
 						jculoare.Add(CuloareScrisFactura);
 
 						// The discount column is added only when there is a non-zero total
-						// discount. Line 602 checks the same condition so header and data columns
+						// discount. The data rows check the same condition so header and data columns
 						// stay aligned.
 						if (reducere_t != 0)
 						{

@@ -162,7 +162,7 @@ namespace MimeDor
             graphicsObj.DrawRectangle(blackp2, new Rectangle(20, 30 + i, 750, 870));
             // Culoare is stepped back to the value used for the pen at the top, so the "Ex n"
             // label matches the frame colour. For example, Culoare 2 gives a red frame and "Ex 2".
-            // It is then incremented again so the count ends where line 31 left it.
+            // It is then incremented again so the count ends where the pen choice at the top left it.
             if (DFe.PrintCol == "1") { Culoare--; int cc = 1; if (Culoare == 0 || Culoare == 1 || ((Culoare - 1) % 3 == 0)) cc = 1; else if ((Culoare - 1) % 3 == 1) cc = 2; else if ((Culoare - 1) % 3 == 2) cc = 3; graphicsObj.DrawString("Ex " + cc.ToString(), fnts, blackb, new Rectangle(20, 15 + i, 70, 15), stringFormat3); Culoare++; }
             if (DFe.FaraQuadatix != "1") graphicsObj.DrawString("www.invoicing-vendor.example", fnts, blackb, new Rectangle(20, 38 + i + 870 - 20, 735, 20), stringFormat2);
 

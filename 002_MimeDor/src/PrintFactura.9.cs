@@ -23,8 +23,9 @@ namespace MimeDor
         {
             int i;
             PrintDocument pd = new PrintDocument();
-            // This only changes the printer settings' own default page. Line 39 sets orientation
-            // on the document's page settings, which Print uses.
+            // This only changes the printer settings' own default page. The later
+            // pd.DefaultPageSettings.Landscape assignment sets orientation on the document's page
+            // settings, which Print uses.
             pd.DefaultPageSettings.PrinterSettings.DefaultPageSettings.Landscape = false;
             // This keeps the first paper entry whose Kind is A4. If the printer lists none, the
             // printer's default size stays in effect. The enum name is compared as text.
