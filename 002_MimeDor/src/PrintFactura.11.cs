@@ -25,7 +25,7 @@ namespace MimeDor
     public partial class PrintFactura
     {
         /// <summary>
-        /// Prints one page of a credit note on roll paper. The field index carries the position in
+        /// Prints one page of an order note on roll paper. The field index carries the position in
         /// Lista between calls, so each page resumes at the first item that did not fit. Page 1
         /// alone (index 0) gets the header.
         /// </summary>
