@@ -73,7 +73,7 @@ create table raspunsuri_eFactura (fisier blob);
 -- codurile UN/ECE ale unitatilor de masura (fereastra eFactura_um, folosite de eFactura.GetXmlFactura)
 create table eFactura_um (IdFirma integer, UM text, Cod text);
 
--- Firma 1, asa cum DateFF.3 creeaza o firma noua, si firma curenta
+-- Firma 1, asa cum DateFF.FirmeFacturaStoc creeaza o firma noua, si firma curenta
 insert into admin (Nume,Valoare) values ('IdFirma','1');
 insert into date_firma (IdVal,Valoare,IdFirma) values (1,'Firma mea',1);
 insert into date_firma (IdVal,Valoare,IdFirma) values (12,'FACTURA',1);

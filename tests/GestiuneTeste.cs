@@ -22,7 +22,7 @@ namespace Teste
 			Nir("2", "2024", "2", "10", "Furnizor B", "1", "10", "8", "9.52");
 		}
 
-		// ca in DateFF.4: antetul nir, apoi linia nir_prod
+		// ca in DateFF.ProgramBlanco: antetul nir, apoi linia nir_prod
 		void Nir(string nr, string an, string luna, string zi, string furnizor, string idprod, string cant, string pf, string pc)
 		{
 			string id = mb.ExecSqlFaraID("insert into nir (Nr,An,Luna,Zi,Furnizor,Auto,TipDoc,NrDoc,Valoare,IdFirma,IdG,ValoareTva) values ('" + nr + "','" + an + "','" + luna + "','" + zi + "','" + furnizor + "','-','Factura Fiscala','F" + nr + "','0','1','1','0')", "nir");
@@ -37,7 +37,7 @@ namespace Teste
 			Assert.True(mb.ExecSqlFara("insert into facturi_prod (IdFac,IdProd,IdG,Cantitate,Pret,ValTotal,ValTVA) values ('" + id + "','1','1','" + cant + "','12','" + (c * 12) + "','" + (c * 2.28m) + "')"));
 		}
 
-		// loturile ramase (ca SelectProd si DateFF.4): cantitatea si valoarea fara TVA
+		// loturile ramase (ca SelectProd si DateFF.ProgramBlanco): cantitatea si valoarea fara TVA
 		decimal[] Ramas(DateTime pana, string STOCtip)
 		{
 			ArrayList st = g.GetStoc("-1", "-1", Nelimitat, pana, pana == Nelimitat);

@@ -46,7 +46,7 @@ namespace Teste
 			Assert.True(mb.ExecSqlFara(s), s);
 		}
 
-		// NIR din ianuarie 2024 ca in DateFF.4 (antet nir, linie nir_prod), TVA 19%
+		// NIR din ianuarie 2024 ca in DateFF.ProgramBlanco (antet nir, linie nir_prod), TVA 19%
 		void Nir(string nr, string zi, string furnizor, string idfr, string idprod, decimal cant, decimal pf, decimal pv)
 		{
 			string id = mb.ExecSqlFaraID("insert into nir (Nr,An,Luna,Zi,Furnizor,Auto,TipDoc,NrDoc,Valoare,IdFirma,IdG,ValoareTva,IdFr,Status) values ('" + nr + "','2024','1','" + zi + "','" + furnizor + "','-','Factura Fiscala','F" + nr + "','" + cant * pf + "','1','1','" + cant * pf * 1.19m + "','" + idfr + "','0')", "nir");

@@ -18,7 +18,7 @@ namespace Teste
 		string Jurnal => File.Exists(Path.Combine(dosar, "jurnal.txt")) ? File.ReadAllText(Path.Combine(dosar, "jurnal.txt")) : "";
 		static string[] Descarcate(string d) => Directory.GetFiles(d, "ANAF *").Select(File.ReadAllText).ToArray();
 
-		// Ca TiparesteBF.4: adresa, portul, apoi legatura LAN.
+		// Ca TiparesteBF.DaisyExpertDude: adresa, portul, apoi legatura LAN.
 		static bool Conecteaza() { DUDEService.SetLANAddress("127.0.0.1"); DUDEService.SetLANPort(3999); return DUDEService.OpenLANConnection(); }
 
 		// Asteapta firul din pool, intreband starea (cel mult 5 s).

@@ -49,7 +49,7 @@ namespace MimeDor
 		}
 
 		/// <summary>
-		/// Hash nou pentru linkul de autorizare e-Factura al firmei cu codul cui (DateFF.6): SHA-256 in hex
+		/// Hash nou pentru linkul de autorizare e-Factura al firmei cu codul cui (DateFF.CertificatEFactura): SHA-256 in hex
 		/// peste cod si un Guid nou, altul la fiecare autorizare.
 		/// </summary>
 		public string eFacturaGetNewHash(string cui)

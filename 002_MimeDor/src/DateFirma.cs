@@ -80,17 +80,17 @@ namespace MimeDor
             "1 NumeFirma", "2 Reg", "3 Cod", "399 CIF", "4 Sediul", "50001 Oras", "5 Judet", "6 Cont", "7 Banca", "8 Capital", "9 TVA", "10 Sigla",
             "400 TvaIncasare", "401 Cont1", "402 Banca1", "403 Cont2", "404 Banca2", "405 Cont3", "406 Banca3", "407 AparToateConturi", "408 TvaSplit",
             "409 ContactNume", "410 ContactTelefon", "411 ContactEmail", "412 ContactIdFurnizor", "413 ContactSchemeId",
-            // DateFF.3 button6_Click_1: factura
+            // DateFF.FirmeFacturaStoc button6_Click_1: factura
             "12 Titlu", "13 NrC", "14 Obs1", "16 ObsSub", "17 NrZileSc", "18 ModPl", "19 DP", "20 PrintF", "22 PrintCol", "23 DigiSign",
             "24 CodProdus", "25 SdP", "26 StampSemn", "27 OraFacturii", "29 PersL", "31 CursProdus", "32 ObservatiiFactura", "36 PretCuTva",
             "40 CodProdusDupa", "46 PrintC", "50 QuadatixRO", "50 FaraQuadatix", "51 DPText", "83 CursPeFactura", "84 SalveazaProdusFactura",
             "85 ObservatiiFont", "86 Accize", "87 AltCodProdus", "88 AltCodProdusDupa", "89 Obs3", "93 AccizeTVA", "94 MonedaNationala",
             "95 AfiseazaGreutate", "96 AfiseazaCantitate", "97 PrinteazaIndexIncarcare", "98 AAC", "99 AAC_Proc",
-            // DateFF.3 button5_Click_1: stoc
+            // DateFF.FirmeFacturaStoc button5_Click_1: stoc
             "21 Stoc", "100 STOC0", "101 STOCpret", "102 STOCnir", "103 STOCnirV", "104 STOCserii", "105 STOCseriiPrint", "106 STOCnirNr",
             "107 STOCfacturare", "108 STOCaviz", "110 STOCbonfiscal", "111 STOCtip", "112 STOCnegativ", "113 NirPrintCod", "114 DataExpirarii",
             "115 LotProduse", "116 NirActualizeazaPret", "117 STOCPrintareNirSfarsit", "118 STOCretetar_mesaj", "119 STOCpret23",
-            // DateFF.4 button11_Click_1: functionalitate program
+            // DateFF.ProgramBlanco button11_Click_1: functionalitate program
             "28 nr_zec", "30 nr_zec_cant", "33 BifaPF", "34 BifaChitanta", "35 AutoCom", "37 BifaFactura", "38 SelectTva", "39 PrintPreview",
             "41 GrupeazaProdusele", "42 AfisEcran", "43 AfisExplicatii", "45 ProcentFidelizare", "47 SugCom", "48 BackMb", "49 SugComStoc",
             "70 OptimizareStoc", "71 VanzareNomenclator", "72 nr_zec_pft_rotunjire", "73 ConexiunePermanenta", "74 BackDirAlt",
@@ -104,12 +104,12 @@ namespace MimeDor
             "700 SMScod", "701 SMStext1", "702 SMStext2", "703 SMStext3",
             "44 AvizTVA", "801 Obs3A", "802 Obs3P", "908 AfiseazaCantitateAviz", "909 AfiseazaGreutateAviz", "910 AfiseazaCantitatePrf", "911 AfiseazaGreutatePrf",
             "900 OfertaTitlu", "901 OfertaC1", "902 OfertaC2", "903 OfertaC3", "904 OfertaC4", "905 OfertaC5", "906 OfertaC6", "907 OfertaObs",
-            // DateFF.6: certificat (button29) si eFactura (button31); 867-869 sunt sterse de button37 (autorizarea)
+            // DateFF.CertificatEFactura: certificat (button29) si eFactura (button31); 867-869 sunt sterse de button37 (autorizarea)
             "898 CertificatDetalii", "866 eFacturaBifaAPi", "897 eFacturaTest", "893 CampObs1Nume", "894 CampObs2Nume", "895 CampObs3Nume", "896 CampObs4Nume",
             "881 eFacturaObs1", "882 eFacturaObs2", "883 eFacturaObs3", "884 eFacturaObs4", "885 eFacturaCodEAN", "886 eFacturaCodProdus",
             "871 eFacturaObs1Lista", "872 eFacturaObs2Lista", "873 eFacturaObs3Lista", "874 eFacturaObs4Lista", "875 eFacturaCodEANLista",
             "876 eFacturaCodProdusLista", "912 eFacturaNrMinVerificare", "867 eFacturaHash", "868 eFacturaToken", "869 eFacturaValabilitate",
-            // ConfCASA.2 pictureBox3_Click: casa de marcat 1 (si copia ei ...1), 2, 3; cantar, afisaj, note de comanda
+            // ConfCASA.Salvare pictureBox3_Click: casa de marcat 1 (si copia ei ...1), 2, 3; cantar, afisaj, note de comanda
             "200 BFCasa", "201 BFDir", "202 BFProd", "203 BFText", "204 BFRegCasa", "206 BFPlataCash", "207 BFPlataCec", "208 BFPlataCard",
             "209 BFPlataTichet", "234 BFPlataAltaPlata", "214 BFFprWinSerie", "215 BFFprWinCom", "216 BFRegCasaZ", "218 BFStornareDatecsCaDiscount",
             "221 BFCoteTva1", "222 BFCoteTva2", "223 BFCoteTva3", "224 BFCoteTva4", "225 BFCoteTva5", "226 BFCoteTva6", "241 BFCoteTva7",
@@ -130,7 +130,7 @@ namespace MimeDor
             // ConfPlicuri button1_Click: plicuri
             "300 PlicDim", "301 PlicDimLandscape", "302 PlicExApare", "303 PlicExX", "304 PlicExY", "305 PlicDestApare", "306 PlicDestX",
             "307 PlicDestY", "308 PlicSiglaApare", "309 PlicSiglaX", "310 PlicSiglaY"
-            // fara scriitor (raman la valoarea de la declarare): Obs2 (15 doar sters de DateFF.3), BFCoteTva (205 doar sters de ConfCASA.2), CulFactura, MP, P, Mon, Tipizat, TipizatFix
+            // fara scriitor (raman la valoarea de la declarare): Obs2 (15 doar sters de DateFF.FirmeFacturaStoc), BFCoteTva (205 doar sters de ConfCASA.Salvare), CulFactura, MP, P, Mon, Tipizat, TipizatFix
         };
 
         /// <summary>
