@@ -166,7 +166,7 @@ namespace MimeDor
                 }
                 catch (Exception ex)
                 {
-                    throw new FormatException("Exchange rate text cannot be read: " + curss, ex);
+                    throw new FormatException("Cursul nu se poate citi: " + curss, ex);
                 }
             }
             Valuta = valutaa;
