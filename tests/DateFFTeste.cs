@@ -87,6 +87,26 @@ namespace Teste
 			}
 		}
 
+		// numarul de cifre ca text sau peste 10 opreste salvarea paginii factura inainte sa stearga ceva: setarile raman
+		[Theory]
+		[InlineData("abc")]
+		[InlineData("11")]
+		public void NumarulDeCifreGresitPastreazaSetarileFacturii(string nr)
+		{
+			using (Meniu m = Comun.Porneste())
+			{
+				DateFF f = Deschide(m);
+				Comun.Camp<TextBox>(f, "TitluT").Text = "FACTURA";
+				Comun.Apasa(f, "button6");
+				Comun.Camp<TextBox>(f, "NrT").Text = nr;
+				string[] mesaje = Comun.Apasa(f, "button6");
+				string titlu = Valoare(m, "select Valoare from date_firma where IdVal=12 and IdFirma=1");
+				Inchide(f, "buttonNU");
+				Assert.Contains(mesaje, s => s.StartsWith("Nu ati introdus un numar valid la Numarul de cifre"));
+				Assert.Equal("FACTURA", titlu);
+			}
+		}
+
 		[Fact]
 		public void CasaDeMarcatSalvataSeCitesteInDateFirma()
 		{

@@ -36,8 +36,9 @@ namespace Teste
 			string DIR = Baza(out rez,
 				"insert into furnizori (Id,Nume,Cod,IdFirma) values (1,'Alfa SRL','" + CodA + "',1),(2,'Beta SRL','" + CodB + "',1)",
 				"insert into facturi_furnizori (IdFr,Val,TVA,Suma,Serie,Status,An,Luna,Zi,Moneda,IdFirma) values (1,100,19,119,'FA 10',0,2025,3,5,'RON',1),(1,50,9.5,59.5,'FA 11',3,2025,3,6,'RON',1),(1,70,13.3,83.3,'FA 12',0,2025,4,1,'RON',1)",
-				"insert into nir (Id,Nr,An,Luna,Zi,Furnizor,IdFr,TipDoc,NrDoc,Valoare,ValoareTva,IdFirma) values (1,'1',2025,3,10,'Beta SRL',2,'Factura Fiscala','B 7',300,347,1),(2,'2',2025,3,11,'Beta SRL',2,'Aviz','B 8',10,11.9,1)",
-				"insert into nir_prod (IdNir,CantD,PretUF,ValoareUF,ValoareUC,CotaTVAI) values (1,2,100,200,238,'19'),(1,1,100,100,109,'9'),(2,1,10,10,11.9,'19')");
+				"insert into nir (Id,Nr,An,Luna,Zi,Furnizor,IdFr,TipDoc,NrDoc,Valoare,ValoareTva,IdFirma) values (1,'1',2025,3,10,'Beta SRL',2,'Factura Fiscala','B 7',300,347,1),(2,'2',2025,3,11,'Beta SRL',2,'Aviz','B 8',10,11.9,1),(3,'3',2025,3,12,'Beta SRL',2,'Factura Fiscala','B 9',100,119,1)",
+				"insert into nir_prod (IdNir,CantD,PretUF,ValoareUF,ValoareUC,CotaTVAI) values (1,2,100,200,238,'19%'),(1,1,100,100,109,'9'),(2,1,10,10,11.9,'19'),(3,1,100,100,119,'19%')",
+				"insert into nir_op (IdNir,CantD,PretUF,ValoareUF,ValoareUC) values (1,1,50,50,59.5)");
 			using (Meniu m = Program.FereastraPrincipala(DIR, rez))
 			{
 				m.Show();
@@ -49,13 +50,14 @@ namespace Teste
 				ListView l = Comun.Camp<ListView>(f, "Lista");
 				// nr, doc, data, nume, cod, total, baza, tva, cota; factura, nir-ul pe cote, gol, total, gol, totaluri pe cote
 				Assert.Equal(new[] { "1.", "FA 10", "05-03-2025", "Alfa SRL", CodA, "119.00", "100", "19", "19%" }, Rand(l, 0));
-				// nir-ul, cate un rand pe cota (ordinea liniilor lui nu e data)
-				Assert.Equal(new[] { "B 7 10-03-2025 Beta SRL 109.00 100 9 9", "B 7 10-03-2025 Beta SRL 238.00 200 38 19" },
+				// nir-ul, cate un rand pe cota (ordinea liniilor lui nu e data); operatiunea lui la 19% intra in randul produselor de 19%
+				Assert.Equal(new[] { "B 7 10-03-2025 Beta SRL 109.00 100 9 9", "B 7 10-03-2025 Beta SRL 297.50 250 47.5 19%" },
 					new[] { 1, 2 }.Select(i => string.Join(" ", Rand(l, i).Skip(1).Where((s, j) => j != 3))).OrderBy(s => s));
-				Assert.Equal(8, l.Items.Count);
-				Assert.Equal(new[] { "TOTAL", "466.00", "400.00", "66.00" }, Rand(l, 4).Skip(3).Where((s, i) => i != 1).Take(4));
-				Assert.Equal(new[] { "TOTAL : 19%", "357.00", "300.00", "57.00" }, Rand(l, 6).Skip(3).Where((s, i) => i != 1).Take(4));
-				Assert.Equal(new[] { "TOTAL : 9", "109.00", "100.00", "9.00" }, Rand(l, 7).Skip(3).Where((s, i) => i != 1).Take(4));
+				Assert.Equal(new[] { "4.", "B 9", "12-03-2025", "Beta SRL", CodB, "119.00", "100", "19", "19%" }, Rand(l, 3));
+				Assert.Equal(9, l.Items.Count);
+				Assert.Equal(new[] { "TOTAL", "644.50", "550.00", "94.50" }, Rand(l, 5).Skip(3).Where((s, i) => i != 1).Take(4));
+				Assert.Equal(new[] { "TOTAL : 19%", "535.50", "450.00", "85.50" }, Rand(l, 7).Skip(3).Where((s, i) => i != 1).Take(4));
+				Assert.Equal(new[] { "TOTAL : 9", "109.00", "100.00", "9.00" }, Rand(l, 8).Skip(3).Where((s, i) => i != 1).Take(4));
 			}
 		}
 
@@ -138,8 +140,10 @@ namespace Teste
 			string DIR = Baza(out rez,
 				"insert into furnizori (Id,Nume,Cod,IdFirma) values (1,'Alfa SRL','" + CodA + "',1),(2,'Beta SRL','" + CodB + "',1)",
 				"insert into facturi_furnizori (IdFr,Suma,Serie,Status,An,Luna,Zi,Moneda,IdFirma) values (1,500,'FA 1',0,2025,2,10,'RON',1),(1,300,'FA 2',1,2025,3,5,'RON',1),(2,900,'FB 1',0,2025,3,5,'RON',1)",
+				"insert into facturi_furnizori (IdFr,Suma,Serie,Status,An,Luna,Zi,Moneda,IdFirma) values " + string.Join(",", Enumerable.Range(1, 12).Select(z => "(2,10,'FB " + (z + 1) + "',0,2025,3," + (2 * z) + ",'RON',1)")),
 				"insert into nir (Nr,An,Luna,Zi,AnF,LunaF,ZiF,Furnizor,IdFr,TipDoc,NrDoc,Valoare,ValoareTva,IdFirma) values ('4',2025,3,13,2025,3,12,'Alfa SRL',1,'Factura Fiscala','FA 3',200,238,1)",
-				"insert into alte_op (Nume,Val,Tip,NrDoc,An,Luna,Zi,Moneda,Exp,IdFirma,IdFr) values ('Alfa SRL',150,'OP','7',2025,2,20,'RON','plata FA 1',1,1),('Alfa SRL',200,'OP','9',2025,3,20,'RON','plata FA 2',1,1)");
+				"insert into alte_op (Nume,Val,Tip,NrDoc,An,Luna,Zi,Moneda,Exp,IdFirma,IdFr) values ('Alfa SRL',150,'OP','7',2025,2,20,'RON','plata FA 1',1,1),('Alfa SRL',200,'OP','9',2025,3,20,'RON','plata FA 2',1,1)",
+				"insert into alte_op (Nume,Val,Tip,NrDoc,An,Luna,Zi,Moneda,Exp,IdFirma,IdFr) values " + string.Join(",", Enumerable.Range(1, 10).Select(z => "('Beta SRL',5,'OP','" + z + "',2025,3," + (2 * z + 1) + ",'RON','',1,2)")));
 			using (Meniu m = Program.FereastraPrincipala(DIR, rez))
 			{
 				m.Show();
@@ -155,6 +159,14 @@ namespace Teste
 				Assert.Equal(new[] { "2.", "12-03-2025", "Factura (Nir)", "FA 3", "238.00", "RON", "888.00" }, Rand(l, 2).Take(7));
 				Assert.Equal(new[] { "3.", "20-03-2025", "Plata Furnizor", "OP 9", "-200.00", "RON", "688.00" }, Rand(l, 3).Take(7));
 				Assert.Equal(5, l.Items.Count);
+				// toate fisele: fiecare furnizor cu randurile lui in ordinea datelor, fara sa le mute pe ale celui de dinainte
+				Comun.Camp<ComboBox>(f, "ComboC").SelectedIndex = 0;
+				Comun.Camp<Button>(f, "button5").PerformClick();
+				Assert.Equal(new[] { "3.", "20-03-2025", "Plata Furnizor", "OP 9", "-200.00", "RON", "688.00" }, Rand(l, 3).Take(7));
+				Assert.Equal("Beta SRL", l.Items[5].SubItems[1].Text);
+				string[] zile = Enumerable.Range(6, 23).Select(i => l.Items[i].SubItems[1].Text).ToArray();
+				Assert.Equal(zile.OrderBy(z => z.Substring(3, 2) + z.Substring(0, 2)).ToArray(), zile);
+				Assert.Equal(new[] { "23.", "24-03-2025", "970.00" }, Rand(l, 28).Where((t, i) => i < 2 || i == 6));
 			}
 		}
 
@@ -283,6 +295,27 @@ namespace Teste
 			Assert.True(negre(p1, 950, 1050) > 1000);
 			Assert.True(negre(p2, 40, 140) > 1000);
 			Assert.Equal(0, negre(p3, 600, 1050));
+		}
+
+		// 55 de linii scurte, apoi linii cu denumirea pe cinci randuri: prima linie inalta ajunge la subsol; pagina se rupe dupa
+		// inaltimea ei, nu a celei scurte de dinainte, deci tabelul se opreste cu 60 px deasupra textului de subsol (1098)
+		[Fact]
+		public void LiniaInaltaDeLaSubsolulOferteiTreceIntreagaPePaginaUrmatoare()
+		{
+			string lung = string.Join(" ", Enumerable.Repeat("material de constructii", 12));
+			string DIR = Baza(
+				"insert into oferte (Id,NumeCump,CodF,NrReg,An,Luna,Zi,Numar,Val,ValTva,Mon,Obs) values (1,'Client SRL','" + CodB + "','J12/1/2020',2025,3,5,'17',400,76,'RON','')",
+				"insert into oferte_prod (IdOferta,NumeProd,Um,Cant,Pft,Val,ValTva,Tva_text) values " + string.Join(",", Enumerable.Range(1, 70).Select(i => "(1,'Produs " + i + (i > 55 ? " " + lung : "") + "','buc',1,10,10,1.9,'19%')")));
+			string Conect = Program.GetConect(DIR);
+			DateFirma df = new DateFirma();
+			df.GetDate(Conect, "1", DIR);
+			ArrayList pagini = new IncarcaDocumente().Oferte(new ArrayList { "1" }, Conect, df);
+			Assert.True(pagini.Count > 1);
+			for (int p = 0; p < pagini.Count - 1; p++)
+			{
+				Bitmap b = (Bitmap)pagini[p];
+				Assert.Equal(0, Enumerable.Range(1040, 56).Sum(y => Enumerable.Range(40, 747).Count(x => b.GetPixel(x, y).GetBrightness() < 0.5)));
+			}
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using MimeDor;
 using Xunit;
 
@@ -59,6 +60,23 @@ namespace Teste
 			GlobalClass.GlobalErr = "";
 			Assert.False(mb.ExecSqlFara("insert into tabela_inexistenta values (1)"));
 			Assert.Contains("tabela_inexistenta", GlobalClass.GlobalErr);
+		}
+
+		// sub ro-RO punctul e separator de mii numai inaintea a trei cifre: suma scrisa cu punct zecimal ('12.50') ramane asa,
+		// '1.234,56' devine 1234.56; in textul comenzii si in parametrii lotului
+		[Fact]
+		public void SumaCuPunctZecimalRamaneSubCulturaRomana()
+		{
+			System.Globalization.CultureInfo c = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("ro-RO");
+			try
+			{
+				MidBase mb = new MidBase(Program.GetConect(Comun.BazaNoua()));
+				Assert.True(mb.ExecSqlFara("insert into admin (Nume,Valoare) values ('A','12.50'),('B','1.234,56')"));
+				Assert.True(mb.ExecSqlTransaction(new ArrayList { new ArrayList { "C", "12.50" }, new ArrayList { "D", "1.234,56" } }, "insert into admin (Nume,Valoare) values (@p0,@p1)"));
+				Assert.Equal("12.50 1234.56 12.50 1234.56", string.Join(" ", mb.ExecSql("select Valoare from admin where Nume in ('A','B','C','D') order by Nume").Cast<ArrayList>().Select(r => r[0].ToString())));
+			}
+			finally { System.Globalization.CultureInfo.CurrentCulture = c; }
 		}
 
 		// un rand care nu se scrie (Id dublat) anuleaza tot lotul; tranzactia nu ramane deschisa pentru lotul urmator

@@ -141,6 +141,22 @@ namespace Teste
 			Assert.Equal(pagini, Pagini(LaImprimanta(pf.PrintA4_1_0Fara)));
 		}
 
+		// factura cu chitanta (modelele 2-5): pe ultima pagina incap 20 de randuri deasupra barei totalurilor; 25 de randuri
+		// trec totalurile si chitanta pe pagina a doua, numarata
+		[Theory]
+		[InlineData("11")]
+		[InlineData("111")]
+		[InlineData("1111")]
+		[InlineData("11111")]
+		public void RandurileFaraLocDeasupraTotalurilorTrecTotalurilePePaginaUrmatoare(string mp)
+		{
+			DF.MP = mp;
+			string[][] l = Enumerable.Range(1, 25).Select(i => new[] { "Produs " + i, "1", "10.00", "10.00", "1.90" }).ToArray();
+			string fis = LaImprimanta(Factura(Linii(l)).PrintA4_1_1Fara);
+			Assert.Equal(2, Pagini(fis));
+			Assert.Contains("Pagina 2/2", Text(fis));
+		}
+
 		[Theory]
 		[InlineData("1", "QRCode", "QR_CODE")]
 		[InlineData("1", "Code 128", "CODE_128")]
@@ -193,6 +209,25 @@ namespace Teste
 			string t = Text(LaImprimanta(() => PF.PrintReg(new ArrayList { zi }, 1, 2)));
 			for (int k = 1; k <= 40; k++)
 				Assert.Contains("client " + k + " ", t);
+		}
+
+		// registrul in valuta (EUR) cu 21 de operatii si inca una: pagina se rupe inaintea ultimei, iar a doua pagina reporteaza
+		// rulajul primei (20 EUR)
+		[Fact]
+		public void RegistrulInValutaReporteazaRulajulPaginiiPeUrmatoarea()
+		{
+			ArrayList zi = new ArrayList { Rand("", "", "", "Sold Initial 04 - 03 - 2024", "0.00", "", "4.97", "0.00", "") };
+			for (int k = 1; k <= 21; k++)
+				zi.Add(Rand(k + ".", "CH", "A - " + k, "client " + k, "1.00", "", "4.97", "4.97", ""));
+			zi.Add(Rand("", "", "", "Sold Final 04 - 03 - 2024", "21.00", "0.00", "", "104.37", "104.37"));
+			zi.Add(Rand("", "", "", "", "", "", "", "", ""));
+			PrintFactura PF = new PrintFactura();
+			PF.PrintP = DF.PrintPreview;
+			PF.DFe = DF;
+			PF.ListaMon.Add("EUR");
+			string fis = LaImprimanta(() => PF.PrintRegValuta(new ArrayList { zi }, 0, 1));
+			string pagina2 = Regex.Replace(Comun.Ruleaza("pdftotext", "-f 2 -l 2 -layout \"" + fis + "\" -"), @"\s+", " ");
+			Assert.Contains("Report Rulaj 20.00 ", pagina2);
 		}
 
 		// doua zile ale registrului, ca in Casa.SoldZi: soldul initial, operatiile, soldul final si randul gol

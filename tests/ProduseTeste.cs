@@ -95,6 +95,22 @@ namespace Teste
 			Assert.Equal("15.00", f.Lista.Items[f.Lista.Items.Count - 1].SubItems[4].Text);
 		}
 
+		// produs nou, apoi SelectProd deschis din fisa reincarca nomenclatorul (Reafiseaza): fisa isi reface toate listele pe acelasi
+		// index, deci fiecare produs are pretul lui cu TVA
+		[Fact]
+		public void ProdusulNouDinSelectProdLasaFiecaruiProdusPretulCuTva()
+		{
+			Porneste();
+			FisaProdus f = Comun.Deschide<FisaProdus>(m, "Fisa produs");
+			Comun.Camp<Button>(f, "button2").PerformClick();
+			SelectProd sp = Application.OpenForms.OfType<SelectProd>().Last();
+			Sql("insert into produse (IdFirma,Nume,Cod,UM,Tip,Val,ValTVA,CotaTVA) values (1,'Beton','B1','mc',1,'10','11.9','19')");
+			sp.Reafiseaza(false);
+			ListView l = Comun.Camp<ListView>(sp, "Lista");
+			for (DateTime t = DateTime.Now.AddSeconds(10); l.Items.Count < 3 && DateTime.Now < t; ) Application.DoEvents();
+			Assert.Equal(new[] { "Beton 11.9", "Ciment 23.8", "Var 10.9" }, l.Items.Cast<ListViewItem>().Select(r => r.SubItems[2].Text + " " + r.SubItems[10].Text).OrderBy(r => r).ToArray());
+		}
+
 		// ruleaza raportul (pe firul lui) pe perioada data
 		IntrariIesiriSTOC IntrariIesiri(DateTime de, DateTime pana)
 		{
@@ -201,6 +217,10 @@ namespace Teste
 			Assert.Equal(4, l.Items.Count);
 			Assert.Equal(new[] { "100.00", "19.00", "119.00", "11.90", "107.10" }, Rand(l, 2, 5, 23, 6, 7, 9));
 			Assert.Equal(new[] { "90.00", "17.10", "107.10" }, Rand(l, 3, 5, 23, 6));
+			// total.txt (pe grupe, fara Obs1 totul in grupa 0): randul facturii o data, nu si randul TOTAL de dinaintea celui albastru
+			JurnalV f = (JurnalV)l.FindForm();
+			typeof(JurnalV).GetMethod("CreeazaHTML", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, null);
+			Assert.Equal("2024\t4\t1\t0\t0\t0\t0\t107.10\t107.10", System.IO.File.ReadAllText(f.DIR + "/total.txt").Trim());
 		}
 
 		[Theory]

@@ -146,6 +146,30 @@ namespace Teste
 			Assert.Equal("S;Ciment;2000;1190;1;\nS;Var;1000;595;1;\nD;095;\nP;0;2880;", File.ReadAllText(Path.Combine(BFDir, "cashfile.inp")));
 		}
 
+		// ACLAS ECONMEDIA: casa scrie erori.txt pentru bon; raspunsul nu se socoteste primit, bonul nu e tiparit (firul asteapta
+		// mai departe, pana la 60 s: testul il opreste)
+		[Fact]
+		public void AclasEconmediaCuFisierDeEroriNuMarcheazaBonulTiparit()
+		{
+			BonFiscalR BBB = new BonFiscalR();
+			TiparesteBF t = Deschide("ACLAS ECONMEDIA", f => f.BBB = BBB);
+			Tasta(t.CashT, Keys.F5);
+			Comun.Asteapta(() => File.Exists(Path.Combine(BFDir, "cashfile.inp")));
+			// fisierul vechi de erori e sters inainte de asteptare: casa il scrie (din nou) pana la verificare
+			for (int i = 0; i < 400; i++)
+			{
+				if (!File.Exists(Path.Combine(BFDir, "erori.txt"))) File.WriteAllText(Path.Combine(BFDir, "erori.txt"), "eroare");
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			Thread fir = Comun.Camp<Thread>(t, "thread");
+			bool asteapta = fir.IsAlive;
+			fir.Abort();
+			Assert.True(asteapta);
+			Assert.NotEqual("Tiparit", BBB.ObsBon);
+			t.Dispose();
+		}
+
 		// DF.NCTipAut "1": inaintea bonului, nota de comanda (button4) iese la imprimanta implicita (PDF, CUPS, in ~/PDF)
 		[Fact]
 		public void NotaDeComandaSeTiparesteInainteaBonului()

@@ -45,8 +45,9 @@ namespace MimeDor
 			InitializeComponent();
 			Criptare vv =new Criptare();
 			vv.FindAllControls(this);
-			// AfisDec and CreeazaDec run on background threads and use the controls directly. This
-			// turns off the check that raises InvalidOperationException for such access.
+			// AfisDec and CreeazaDec are started from background threads and run on the window's
+			// thread (Program.PeFereastra). This turns off the check that raises
+			// InvalidOperationException for any other cross-thread access.
 			System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
 			
 		}

@@ -366,16 +366,6 @@ namespace MimeDor
             string comanda = "";
             Criptare criptare = new Criptare();
             bool Ok = true;
-            // The delete runs on its own, outside the transaction below. If it succeeds and a
-            // later step fails or returns early, the company is left without these rows until the
-            // next successful save.
-            comanda = "delete from date_firma where IdVal in (12,13,14,15,16,17,18,19,20,22,23,24,25,26,27,29,31,32,36,40,46,51,50,83,84,85,86,87,88,89,93,94,95,96,97) and IdFirma=" + this.IdFirma;
-            if (!mb.ExecSqlFara(comanda))
-            {
-                Ok = false;
-            }
-            // actualizarea automata a cursului BNR si procentul ei (98, 99)
-            mb.ExecSqlTransaction(new ArrayList { new ArrayList { this.IdFirma } }, "delete from date_firma where IdVal in (98,99) and IdFirma=@p0");
             ArrayList Randuri = new ArrayList();
             ArrayList Rand = new ArrayList();
             // Every queued row is an ArrayList of three strings bound in order to @p0 (Valoare),
@@ -400,8 +390,8 @@ namespace MimeDor
             {
                 this.Obs3T.Text = this.Obs3T.Text.Substring(0, 0x5dc);
             }
-            // A non-numeric digit count returns at this point, after the delete above has already
-            // run and before anything is inserted.
+            // A non-numeric digit count returns at this point, before anything is deleted or
+            // inserted.
             int nrCifre = 0;
             try
             {
@@ -412,8 +402,8 @@ namespace MimeDor
                 new MessageBoxF(1, "Nu ati introdus un numar valid la Numarul de cifre !!!", "ATENTIE !!!").ShowDialog();
                 return;
             }
-            // The valid range is 0 to 10 inclusive. Values outside it also skip the insert, after
-            // the delete has run.
+            // The valid range is 0 to 10 inclusive. Values outside it skip the delete and the
+            // insert, so the stored settings stay.
             if ((nrCifre < 0) || (nrCifre > 10))
             {
                 new MessageBoxF(1, "Nu ati introdus un numar valid la Numarul de cifre !!! Numarul de cifre poate sa fie intre 0 si 10 !!!", "ATENTIE !!!").ShowDialog();
@@ -675,6 +665,16 @@ namespace MimeDor
                 Rand = new ArrayList();
                 Rand.AddRange(new string[] { valoare, "97", this.IdFirma });
                 Randuri.Add(Rand);
+                // The delete runs on its own, outside the transaction below, once every value has
+                // been read. If it succeeds and the transaction fails, the company is left without
+                // these rows until the next successful save.
+                string sterge = "delete from date_firma where IdVal in (12,13,14,15,16,17,18,19,20,22,23,24,25,26,27,29,31,32,36,40,46,51,50,83,84,85,86,87,88,89,93,94,95,96,97) and IdFirma=" + this.IdFirma;
+                if (!mb.ExecSqlFara(sterge))
+                {
+                    Ok = false;
+                }
+                // actualizarea automata a cursului BNR si procentul ei (98, 99)
+                mb.ExecSqlTransaction(new ArrayList { new ArrayList { this.IdFirma } }, "delete from date_firma where IdVal in (98,99) and IdFirma=@p0");
                 // Ok is replaced here, so the outcome of the earlier delete does not affect the
                 // message shown.
                 Ok = mb.ExecSqlTransaction(Randuri, comanda);

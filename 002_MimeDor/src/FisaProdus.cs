@@ -615,8 +615,9 @@ namespace MimeDor
             ComboProd.Items.Clear();
                 ValProd = new ArrayList(); MonProd = new ArrayList(); UMProd = new ArrayList(); IdProd = new ArrayList(); TipProd = new ArrayList();
                 Obs1Prod = new ArrayList(); Obs2Prod = new ArrayList(); CodProd = new ArrayList(); IdCatProd = new ArrayList();
+                ValTT = new ArrayList(); CodProdP = new ArrayList();
 
-                sel = "select Nume,Val,Mon,UM,Id,Tip,Obs1,Obs2,Cod,IdCat from produse where IdFirma=" + DF.IdFirma + " and Tip=1 order by Nume collate nocase";
+                sel = "select Nume,Val,Mon,UM,Id,Tip,Obs1,Obs2,Cod,IdCat,ValTVA,CodP from produse where IdFirma=" + DF.IdFirma + " and Tip=1 order by Nume collate nocase";
 
                 arr = m.ExecSql(sel);
                 
@@ -632,6 +633,8 @@ namespace MimeDor
                     Obs2Prod.Add(((ArrayList)arr[i])[7].ToString());
                     CodProd.Add(((ArrayList)arr[i])[8].ToString());
                     IdCatProd.Add(((ArrayList)arr[i])[9].ToString());
+                    ValTT.Add(((ArrayList)arr[i])[10].ToString());
+                    CodProdP.Add(((ArrayList)arr[i])[11].ToString());
 
                 }
         }

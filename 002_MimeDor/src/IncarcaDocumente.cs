@@ -308,18 +308,6 @@ namespace MimeDor
                 {
                     
 
-                    // Page break test: the next row's height plus 60 px reserve for the total row
-                    // must fit above 1098 (916 + 182), the line where PaginaNouaOferta draws the
-                    // footer text. Rows are measured before drawing, so a row never straddles two
-                    // pages.
-                    if (X + MasoaraLinieTabel(gPage1, Antet2, fm9) + 60 > 916 + 182)
-                    {
-                        Pagini.Add(MyBitmapPage1);
-                        MyBitmapPage1 = new Bitmap(WidthA4, HeightA4); // new page
-                        gPage1 = Graphics.FromImage(MyBitmapPage1);
-                        X = PaginaNouaOferta(gPage1, DF, MyBitmapPage1);
-                    }
-
                     ((ArrayList)Antet2[0])[0] = (inci + 1).ToString() + ".";
                     ((ArrayList)Antet2[1])[0] = ((ArrayList)AL2[inci])[0].ToString();
                     // Product code options can combine: the first code may be added before the
@@ -353,6 +341,17 @@ namespace MimeDor
                     else
 					    ((ArrayList)Antet2[6])[0] = new Criptare().transf(((ArrayList)AL2[inci])[8].ToString(),2);
 
+                    // Page break test: the next row's height plus 60 px reserve for the total row
+                    // must fit above 1098 (916 + 182), the line where PaginaNouaOferta draws the
+                    // footer text. Rows are measured before drawing, so a row never straddles two
+                    // pages.
+                    if (X + MasoaraLinieTabel(gPage1, Antet2, fm9) + 60 > 916 + 182)
+                    {
+                        Pagini.Add(MyBitmapPage1);
+                        MyBitmapPage1 = new Bitmap(WidthA4, HeightA4); // new page
+                        gPage1 = Graphics.FromImage(MyBitmapPage1);
+                        X = PaginaNouaOferta(gPage1, DF, MyBitmapPage1);
+                    }
                     X += ScrieLinieTabel(gPage1, Antet2, 40, X, fm9, scris, Lin1, 0);
                 }
                 // Totaluri oferta

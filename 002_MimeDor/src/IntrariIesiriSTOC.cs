@@ -355,14 +355,14 @@ namespace MimeDor
         #endregion
         private void Afiseaza()
         {
-            button1.Enabled = false;
+            button6.Enabled = false;
             label1.Text = "ASTEPTATI !!! Se calculeaza balanta de stocuri !!!";
             // A start date after the end date is rejected and the list is left as it was.
             if (DP1.Value > DP2.Value)
             {
                 new MessageBoxF(1, "Ati selectat data de inceput mai mare ca data de sfarsit !!!", "ATENTIE !!!").ShowDialog() ;
                 label1.Text = "";
-                button1.Enabled = true;
+                button6.Enabled = true;
             }
             else
             {
@@ -621,7 +621,7 @@ namespace MimeDor
                 }
                 label1.Text = "";
                 label2.Text = "";
-                button1.Enabled = true;
+                button6.Enabled = true;
             }
         }
         private void Lista_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)

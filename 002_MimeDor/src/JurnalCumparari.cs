@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Collections;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using RKLib.ExportData;
@@ -250,13 +251,14 @@ namespace MimeDor
 			Pt = Ba.ExecSql(cmd);
 
 			// The nir_op lines carry no rate, so the next loop computes it. They are appended
-			// after all nir_prod rows, so Pt is not in date order and the lines of one receipt are
-			// not adjacent.
+			// after all nir_prod rows, then each receipt's lines are brought together, in the
+			// order the receipts first appear, so its nir_op lines join its nir_prod lines.
 			cmd = "select A.Id,A.Furnizor,B.Cod,A.Valoare,A.ValoareTVA-A.Valoare,0,C.CantD,C.PretUF,C.ValoareUF,C.ValoareUC-C.ValoareUF,0,'',A.NrDoc,'','',A.An,A.Luna,A.Zi from nir A left join nir_op C on A.Id=C.IdNir left join furnizori B on A.IdFr=B.Id where A.TipDoc='Factura Fiscala'";
 			cmd += " and (An>" + DP1.Value.Year.ToString() + " or (An=" + DP1.Value.Year.ToString() + " and Luna>" + DP1.Value.Month.ToString() + ") or (An=" + DP1.Value.Year.ToString() + " and Luna=" + DP1.Value.Month.ToString() + " and Zi>=" + DP1.Value.Day.ToString() + ")) and (An<" + DP2.Value.Year.ToString() + " or (An=" + DP2.Value.Year.ToString() + " and Luna<" + DP2.Value.Month.ToString() + ") or (An=" + DP2.Value.Year.ToString() + " and Luna=" + DP2.Value.Month.ToString() + " and Zi<=" + DP2.Value.Day.ToString() + "))";
 			cmd += " order by A.An,A.Luna,A.Zi,A.NrDoc";
 
 			Pt.AddRange(Ba.ExecSql(cmd));
+			Pt = new ArrayList(Pt.Cast<ArrayList>().GroupBy(r => r[0].ToString()).SelectMany(g => g).ToArray());
 
 
 			for (int ii = 0; ii < Pt.Count; ii++)
@@ -285,9 +287,8 @@ namespace MimeDor
 			for (int ii = 0; ii < Pt.Count; ii++)
 			{
 				if (((ArrayList)Pt[ii])[8].ToString().Length + ((ArrayList)Pt[ii])[9].ToString().Length == 0) continue;
-				// A new group starts only when the Id differs from the previous row. Lines of one
-				// receipt that arrive later in Pt, such as its nir_op lines, therefore form a
-				// separate group.
+				// A new group starts only when the Id differs from the previous row. The lines of
+				// one receipt are adjacent in Pt, so each receipt forms one group.
 				if (Id1 != ((ArrayList)Pt[ii])[0].ToString())
 				{
 					for (int i1 = 0; i1 < IesireCent.Count; i1++)

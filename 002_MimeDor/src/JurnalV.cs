@@ -494,8 +494,9 @@ namespace MimeDor
 					sw.WriteLine("<td>"+Lista.Items[i].SubItems[j].Text+"</td>");
 				}
 				sw.WriteLine("</tr>");
-				// The last row is left out so the total row is not counted again.
-				if(i<Lista.Items.Count-1)
+				// Only numbered rows are summed, so the rows Total appends (the total row and, with
+				// a discount, the net-values row after it) are not counted again.
+				if(i<Lista.Items.Count-1 && Lista.Items[i].SubItems[0].Text.Length>0)
 				{
 					int cc=0;
 					for(int w=0;w<CodProd.Count;w++)

@@ -13,6 +13,9 @@ namespace MimeDor {
 		private int nr_col;
 		private int start;
 		private bool data = false;
+		// Each row's index before the sort, taken at the first comparison, while no row has moved.
+		// Index itself changes as the sort moves rows.
+		private Hashtable pozitie = null;
 
 		public ListViewItemComparer() {
 			start = 0;
@@ -56,10 +59,11 @@ namespace MimeDor {
 				} else
 					return String.Compare(((ListViewItem)x).SubItems[col].Text, ((ListViewItem)y).SubItems[col].Text);
 			} else {
-				// Rows outside start..nr_col-1 compare as equal so the range stays the only part
-				// reordered.
-				if (((ListViewItem)x).Index >= nr_col || ((ListViewItem)y).Index >= nr_col || ((ListViewItem)x).Index < start || ((ListViewItem)y).Index < start) {
-					return 0;
+				// A pair with a row outside start..nr_col-1 keeps the order the rows had before the
+				// sort, so the range stays the only part reordered.
+				int px = Pozitie((ListViewItem)x), py = Pozitie((ListViewItem)y);
+				if (px >= nr_col || py >= nr_col || px < start || py < start) {
+					return px.CompareTo(py);
 				} else {
 					if (data) {
 						string obj1 = ((ListViewItem)x).SubItems[col].Text;
@@ -90,6 +94,15 @@ namespace MimeDor {
 					}
 				}
 			}
+		}
+
+		private int Pozitie(ListViewItem rand) {
+			if (pozitie == null) {
+				pozitie = new Hashtable();
+				for (int i = 0; i < rand.ListView.Items.Count; i++)
+					pozitie[rand.ListView.Items[i]] = i;
+			}
+			return (int)pozitie[rand];
 		}
 	}
 }

@@ -608,12 +608,12 @@ namespace MimeDor
                             decimal mm = 0;
                             try
                             {
-                                // If the stored stock or cant fails to convert, the stock is set
-                                // to 0 and not left as it was.
+                                // If the stored stock or cant fails to convert, the stock is left
+                                // as it was.
                                 mm = System.Convert.ToDecimal(GlobalClass.GlobalStocProd[i].ToString()) - cant;
+                                GlobalClass.GlobalStocProd[i] = mm;
                             }
                             catch { }
-                            GlobalClass.GlobalStocProd[i] = mm;
                             return;
                         }
                     }
@@ -626,7 +626,7 @@ namespace MimeDor
 
         /// <summary>
         /// Adds cant, given as text, to the stock of the first matching product; a conversion
-        /// failure also writes 0.
+        /// failure leaves the stock as it was.
         /// </summary>
         public void AdunaStocGlobal(string idp, string cant)
         {
@@ -642,9 +642,9 @@ namespace MimeDor
                             try
                             {
                                 mm = System.Convert.ToDecimal(GlobalClass.GlobalStocProd[i].ToString()) + System.Convert.ToDecimal(cant);
+                                GlobalClass.GlobalStocProd[i] = mm;
                             }
                             catch { }
-                            GlobalClass.GlobalStocProd[i] = mm;
                             return;
                         }
                     }
@@ -656,8 +656,8 @@ namespace MimeDor
         }
 
         /// <summary>
-        /// Same as the decimal version, but cant is text converted first; bad text sets the stock
-        /// to 0.
+        /// Same as the decimal version, but cant is text converted first; bad text leaves the stock
+        /// as it was.
         /// </summary>
         public void ScadeStocGlobal(string idp, string cant)
         {
@@ -673,9 +673,9 @@ namespace MimeDor
                             try
                             {
                                 mm = System.Convert.ToDecimal(GlobalClass.GlobalStocProd[i].ToString()) - System.Convert.ToDecimal(cant);
+                                GlobalClass.GlobalStocProd[i] = mm;
                             }
                             catch { }
-                            GlobalClass.GlobalStocProd[i] = mm;
                             return;
                         }
                     }

@@ -752,12 +752,14 @@ namespace MimeDor
         private string scoateSeparatorDinStr(string suma)
         {
             // Rewrites quoted numbers in the SQL text: group separators removed, decimal separator
-            // made a dot, e.g. '1.234,56' becomes '1234.56' under a comma-decimal culture.
+            // made a dot, e.g. '1.234,56' becomes '1234.56' under a comma-decimal culture. A group
+            // separator counts only before three digits and digits follow only the decimal
+            // separator, so '12.50' written with a dot there stays as it is.
             if (NuSchimbaValori) return suma;
             CultureInfo ci = CultureInfo.CurrentCulture;
-            string methost = @"'(-?)([0-9]+)\" + ci.NumberFormat.NumberGroupSeparator.ToString() +"?([0-9]{3})?" +
-                "\\" + ci.NumberFormat.NumberGroupSeparator.ToString() + "?([0-9]{3})?\\" + ci.NumberFormat.NumberGroupSeparator.ToString() + "?([0-9]{3})?" +
-                "(\\" + ci.NumberFormat.NumberDecimalSeparator.ToString() + ")?([0-9]+)?'";
+            string methost = @"'(-?)([0-9]+)(\" + ci.NumberFormat.NumberGroupSeparator.ToString() +"[0-9]{3})?" +
+                "(\\" + ci.NumberFormat.NumberGroupSeparator.ToString() + "[0-9]{3})?(\\" + ci.NumberFormat.NumberGroupSeparator.ToString() + "[0-9]{3})?" +
+                "(\\" + ci.NumberFormat.NumberDecimalSeparator.ToString() + "[0-9]*)?'";
 
             MatchCollection mc = Regex.Matches(suma, methost);
             foreach (Match mm in mc)
@@ -825,12 +827,13 @@ namespace MimeDor
             }
 
             // The regex allows up to three groups of three digits, so larger grouped numbers stay
-            // unchanged.
+            // unchanged. As in scoateSeparatorDinStr, a group separator counts only before three
+            // digits, so "12.50" written with a dot under a comma-decimal culture stays as it is.
             if (gasit)
             {
-                string methost = @"^(-?)([0-9]+)\" + ci.NumberFormat.NumberGroupSeparator.ToString() + "?([0-9]{3})?" +
-                    "\\" + ci.NumberFormat.NumberGroupSeparator.ToString() + "?([0-9]{3})?\\" + ci.NumberFormat.NumberGroupSeparator.ToString() + "?([0-9]{3})?" +
-                    "(\\" + ci.NumberFormat.NumberDecimalSeparator.ToString() + ")?([0-9]+)?$";
+                string methost = @"^(-?)([0-9]+)(\" + ci.NumberFormat.NumberGroupSeparator.ToString() + "[0-9]{3})?" +
+                    "(\\" + ci.NumberFormat.NumberGroupSeparator.ToString() + "[0-9]{3})?(\\" + ci.NumberFormat.NumberGroupSeparator.ToString() + "[0-9]{3})?" +
+                    "(\\" + ci.NumberFormat.NumberDecimalSeparator.ToString() + "[0-9]*)?$";
 
                 Regex regex = new Regex(methost);
 

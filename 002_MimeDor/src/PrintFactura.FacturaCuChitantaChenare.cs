@@ -500,14 +500,18 @@ namespace MimeDor
             #region afisare elemente factura
             int add2 = 0;
             bool tvaincl = true;
-            int NrP = NumarPagini(g, fTitM, fFT, 30);
+            // A page holds 30 lines, but the last one only 20 above the totals bar at 786, so 10
+            // lines are added to the count before it is divided.
+            int NrP = (NumarPagini(g, fTitM, fFT, 1) + 39) / 30;
             decimal tot = Convert.ToDecimal("0");
             decimal totl = Convert.ToDecimal("0");
             decimal totacc = Convert.ToDecimal("0");
-            // The last two entries of Lista are not item rows, so the loop stops before them. The
-            // final entry holds the totals: column 2 is the grand total, 5 the value, 6 the VAT
-            // and 11 the excise or discount. Each page resumes at the row stored in index.
-            for (int i = index; i < Lista.Count - 2; i++)
+            // The last two entries of Lista are not item rows. The loop reaches the first of them,
+            // the blank row, only to check that the rows end above the totals bar at 786; when
+            // they don't, the page breaks there and the totals go on the next page. The final
+            // entry holds the totals: column 2 is the grand total, 5 the value, 6 the VAT and 11
+            // the excise or discount. Each page resumes at the row stored in index.
+            for (int i = index; i <= Lista.Count - 2; i++)
             {
                 // The row height in lines is the larger of the wrapped product name (194 wide) and
                 // the VAT text (97 wide).
@@ -517,7 +521,7 @@ namespace MimeDor
                 // 20 units tall. A row that would end below 986 goes on the next page. For
                 // example, with add2 = 28 and prodlin = 2 the row ends at 386 + 560 + 40 = 986 and
                 // still fits, but with prodlin = 3 it ends at 1006 and breaks the page.
-                if (356 + 20 * add2 + add + 20 * prodlin > 986)
+                if (356 + 20 * add2 + add + 20 * prodlin > 986 || (i == Lista.Count - 2 && 356 + 20 * add2 + add > 786))
                 {
                     // The row that did not fit is stored so that the next call to this handler
                     // prints it first.
@@ -538,6 +542,7 @@ namespace MimeDor
                     Culoare--;
                     return;
                 }
+                if (i == Lista.Count - 2) break;
                 // Odd rows get a shaded background.
                 if (i % 2 == 1)
                 {

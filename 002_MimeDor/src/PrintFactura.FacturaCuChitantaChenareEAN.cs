@@ -492,17 +492,20 @@ namespace MimeDor
             }
             int sum = 0;
             Boolean inclus = true;
-            // NumarPagini is measured with the same fonts and the 30 offset that the loop uses, so
-            // the "Pagina x/y" count agrees with where the loop breaks pages.
-            int nrpagini = NumarPagini(formGraphics, fmii, fv, 30);
+            // NumarPagini is measured with the same fonts that the loop uses. A page holds 30 lines,
+            // but the last one only 20 above the totals bar at 786, so 10 lines are added before
+            // the count is divided, and "Pagina x/y" agrees with where the loop breaks pages.
+            int nrpagini = (NumarPagini(formGraphics, fmii, fv, 1) + 39) / 30;
             decimal totalpag = 0;
             decimal totalvatpag = 0;
             decimal discountpag = 0;
             // Rows run from index up to Lista.Count - 3. The last entry of Lista is read as the
-            // totals row, and the one before it is never drawn as a product row. With an empty
+            // totals row, and the one before it is never drawn as a product row: it is reached
+            // only to check that the rows end above the totals bar at 786; when they don't, the
+            // page breaks there and the totals go on the next page. With an empty
             // Lista the loop draws nothing, but several reads of Lista[Lista.Count - 1] elsewhere
             // in this method index -1 and throw.
-            for (int i = index; i < Lista.Count - 2; i++)
+            for (int i = index; i <= Lista.Count - 2; i++)
             {
                 int colspan = Math.Max(NumarRanduri(formGraphics,
                                                     fmii, GetProdus(((ArrayList)Lista[i])[1 - 1].ToString(), ((ArrayList)Lista[i])[2 - 1].ToString(), "", "", ((ArrayList)Lista[i])[4 - 1].ToString(), ((ArrayList)Lista[i])[6 - 1].ToString(), ((ArrayList)Lista[i])[7 - 1].ToString()), 148, 20),
@@ -511,7 +514,7 @@ namespace MimeDor
                 // incr, and the table must end by y = 986. For example, with incr = 30 and sum =
                 // 28 lines already drawn, a two-line row gives 356 + 560 + 30 + 40 = 986, which
                 // still fits. One more line would move the row to the next page.
-                if (356 + 20 * sum + incr + 20 * colspan > 986)
+                if (356 + 20 * sum + incr + 20 * colspan > 986 || (i == Lista.Count - 2 && 356 + 20 * sum + incr > 786))
                 {
                     // The row that did not fit becomes the first row of the next page, so no row
                     // is skipped or drawn twice.
@@ -536,6 +539,7 @@ namespace MimeDor
                     // skipped, which is what lets the next page continue.
                     return;
                 }
+                if (i == Lista.Count - 2) break;
                 // Every second row by index gets the shaded band, which stays the same across page
                 // breaks because it depends on the row index, not the position on the page.
                 if (i % 2 == 1)

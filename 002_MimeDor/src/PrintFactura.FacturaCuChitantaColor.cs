@@ -407,15 +407,19 @@ namespace MimeDor
             //Linii
             int m = 0;
             bool calczeroTVA = true;
-            int nrPagini = NumarPagini(g, ft, fa, 30);
+            // A page holds 30 lines, but the last one only 20 above the totals bar at 786, so 10
+            // lines are added to the count before it is divided.
+            int nrPagini = (NumarPagini(g, ft, fa, 1) + 39) / 30;
             decimal total = 0;
             decimal totaltva = 0;
             decimal totalDis = 0;
             // Only entries up to Count-3 are item rows. The last entry is the totals row: [2] is
             // the grand total, [5] the value, [6] the VAT and [11] the discount or excise. The
-            // entry before it is never drawn as an item. The loop starts at index so a continued
-            // page resumes at the row that overflowed.
-            for (int i2 = index; i2 < Lista.Count - 2; i2++)
+            // entry before it is never drawn as an item: it is reached only to check that the rows
+            // end above the totals bar at 786; when they don't, the page breaks there and the
+            // totals go on the next page. The loop starts at index so a continued page resumes at
+            // the row that overflowed.
+            for (int i2 = index; i2 <= Lista.Count - 2; i2++)
             {
                 // A row's height is a whole number of 20-pt lines. It is the larger of the lines
                 // the product text needs in 280 px and the lines the VAT text needs in 97 px, so a
@@ -428,7 +432,7 @@ namespace MimeDor
                 // and the handler returns with HasMorePages set. Culoare is decremented so the
                 // next page reuses the same copy colour; it was incremented near the top of this
                 // handler.
-                if (356 + 20 * m + outx + 20 * nrrand > 986)
+                if (356 + 20 * m + outx + 20 * nrrand > 986 || (i2 == Lista.Count - 2 && 356 + 20 * m + outx > 786))
                 {
                     index = i2;
                     pagina++;
@@ -448,6 +452,7 @@ namespace MimeDor
                     Culoare--;
                     return;
                 }
+                if (i2 == Lista.Count - 2) break;
                 // Odd list indices get the tinted background, which gives alternating row shading.
                 if (i2 % 2 == 1)
                 {

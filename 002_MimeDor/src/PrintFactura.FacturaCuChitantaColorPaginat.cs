@@ -432,13 +432,17 @@ namespace MimeDor
             int j = 0;
             bool primul = true;
             // pag is the total page count, used for the "Pagina x/y" footer and to decide whether
-            // per-page totals are kept.
-            int pag = NumarPagini(g, fmb, fms, 30);
+            // per-page totals are kept. A page holds 30 lines, but the last one only 20 above the
+            // totals bar at 786, so 10 lines are added to the count before it is divided.
+            int pag = (NumarPagini(g, fmb, fms, 1) + 39) / 30;
             decimal vpp = 0;
             decimal vp = 0;
             decimal da = 0;
             //--------------------
-            for (int i = index; i < Lista.Count - 2; i++)
+            // The blank row at Count - 2 is not drawn: it is reached only to check that the rows
+            // end above the totals bar at 786; when they don't, the page breaks there and the
+            // totals go on the next page.
+            for (int i = index; i <= Lista.Count - 2; i++)
             {
                 // A row is as tall as the larger of its product-description line count at 280 wide
                 // and its VAT text line count at 97 wide, in 20-pixel lines.
@@ -446,7 +450,7 @@ namespace MimeDor
                 // The row's top is 386+20*j, and the page breaks when its bottom passes 986. For
                 // example, j=29 and k=2 gives 386+580+40=1006, so the row moves to the next page
                 // and i is saved in index.
-                if (356 + 20 * j + acum + 20 * k > 986)
+                if (356 + 20 * j + acum + 20 * k > 986 || (i == Lista.Count - 2 && 356 + 20 * j + acum > 786))
                 {
                     index = i;
                     pagina++;
@@ -468,6 +472,7 @@ namespace MimeDor
                     Culoare--;
                     return;
                 }
+                if (i == Lista.Count - 2) break;
                 // Odd rows get a filled background to give alternating stripes.
                 if (i % 2 == 1)
                     g.FillRectangles(b1, new Rectangle[] { new Rectangle(40, 356 + 20 * j + acum, 710, 20 * k) });

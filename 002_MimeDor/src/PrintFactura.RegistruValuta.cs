@@ -179,9 +179,9 @@ namespace MimeDor
 
 					}
 					// This branch applies when the last ordinary row falls on a page boundary. It
-					// prints the totals, sets index to that row, and resets Rulaj to zeros before
-					// the next page. It returns before drawing the row, so the row is drawn again
-					// as the first row of the next page.
+					// prints the totals and sets index to that row. Rulaj is kept, as at the
+					// ordinary break below, so the next page carries it. It returns before drawing
+					// the row, so the row is drawn and added only once, on the next page.
 					if ((aux_reg.Count - 3) % 21 == 0 && i == aux_reg.Count - 3 && i != index)
 					{
 						for (int j = 0; j < ListaMon.Count; ++j)
@@ -192,13 +192,6 @@ namespace MimeDor
 						gfx.DrawString(Rulaj[Rulaj.Count-1].ToString(), f11b, brush, new System.Drawing.Rectangle(1050, 671, 70, 29), sf2);
 						index = aux_reg.Count-3;
 						e.HasMorePages = true;
-						Rulaj = new ArrayList();
-						for(int j=0;j<ListaMon.Count;++j)
-						{
-							Rulaj.Add(0m);
-							Rulaj.Add(0m);
-						}
-						Rulaj.Add(0m);
 						return;
 					}
 

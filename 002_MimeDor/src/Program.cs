@@ -83,13 +83,14 @@ namespace MimeDor
 		}
 
 		/// <summary>
-		/// Mono: ce face un fir de lucru intr-o fereastra (liste, texte, mesaje) se face pe firul ferestrei, care asteapta
-		/// pana e gata; regiunile libgdiplus si zonele de redesenat X11 nu rabda doua fire. Fereastra deja inchisa nu mai
-		/// primeste nimic. In .NET, ca inainte, pe firul care cheama.
+		/// Ce face un fir de lucru intr-o fereastra (liste, texte, mesaje) se face pe firul ferestrei, care asteapta pana
+		/// e gata: controalele nu se ating din doua fire (sub Mono nici regiunile libgdiplus si zonele de redesenat X11 nu
+		/// rabda doua fire), iar doua rulari pornite una dupa alta nu se amesteca. Fereastra deja inchisa nu mai primeste
+		/// nimic.
 		/// </summary>
 		public static void PeFereastra(Control f, MethodInvoker a)
 		{
-			if (Type.GetType("Mono.Runtime") == null || !f.InvokeRequired) { a(); return; }
+			if (!f.InvokeRequired) { a(); return; }
 			try { f.Invoke(a); }
 			catch (ObjectDisposedException) { }
 			catch (InvalidOperationException) { }

@@ -120,8 +120,9 @@ namespace MimeDor
          Criptare t = new Criptare();
          t.FindAllControls(this);
 
-         // AfiseazaCat and AfiseazaProces fill combos and Lista from background threads. This
-         // turns off the debug check that would otherwise throw on those cross-thread accesses.
+         // AfiseazaCat and AfiseazaProces run on background threads and fill combos and Lista on
+         // the window's thread (Program.PeFereastra). This turns off the debug check that would
+         // otherwise throw on the reads they still do from their own thread.
          Control.CheckForIllegalCrossThreadCalls = false;
 		}
       private void ButClose_Click(object sender, System.EventArgs e)
@@ -223,9 +224,6 @@ namespace MimeDor
 			
          ComboTip.Items.Add("Altceva");
          ComboTip.Items.Add("Produs");
-         // Without preloaded ids the list stays empty until a filter changes or a search key is
-         // pressed.
-         if (Iduri.Count > 0) Afiseaza();
          
          Meniu = new ContextMenu();
          Meniu.MenuItems.Add("Export in fisier Excel");
@@ -273,6 +271,9 @@ namespace MimeDor
          }
          IdSel.Sort(new SimpleComparer());
          for (int i = 0; i < IdSel.Count; i++) IdSelId.Add((int)((ArrayList)IdSel[i])[0]);
+         // Without preloaded ids the list stays empty until a filter changes or a search key is
+         // pressed. The search runs once the id index above is built, as it looks ids up there.
+         if (Iduri.Count > 0) Afiseaza();
       }
 
       private void AfiseazaCat()

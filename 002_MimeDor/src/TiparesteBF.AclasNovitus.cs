@@ -333,10 +333,9 @@ namespace MimeDor
                     AfiseazaLog("Se asteapta " + timp.ToString() + " secunde raspunsul de la casa de marcat.");
                     if (econmedia) System.Threading.Thread.Sleep(2000);
                     else System.Threading.Thread.Sleep(1000);
-                    // In econmedia mode this test passes whether or not erori.txt exists, so the
-                    // first check after the 2-second sleep always reports success. Otherwise
-                    // success needs the .ok file.
-                    if (File.Exists(resp) || ((econmedia) && (!File.Exists(resp))))
+                    // In econmedia mode success is the absence of erori.txt, which the register
+                    // writes only for a failed receipt. Otherwise success needs the .ok file.
+                    if ((!econmedia && File.Exists(resp)) || ((econmedia) && (!File.Exists(resp))))
                     {
                         AfiseazaLog("S-a tiparit bonul fiscal !!!");
                         label20.Text = "Printare reusita !!!";
@@ -664,8 +663,8 @@ namespace MimeDor
                     else
                     {
                         // nume_fisier2 keeps the leading slash and is given together with dp= and
-                        // the folder.
-                        p.StartInfo.Arguments = "dp=" + DF.BFDir + " " + nume_fisier2;
+                        // the folder, quoted so a folder with spaces arrives whole.
+                        p.StartInfo.Arguments = "dp=\"" + DF.BFDir + "\" " + nume_fisier2;
                     }
                     // The driver is started without waiting for a reply, and success is reported
                     // right away.

@@ -716,10 +716,10 @@ namespace MimeDor
             System.Diagnostics.Process var = new System.Diagnostics.Process();
             var.StartInfo.FileName = DF.BFDir + "\\Comm2A.exe";
             // The first line of file_arg.txt supplies the port and model switches. The receipt and
-            // error file paths are added here, and the error file has the receipt's name with .err
-            // in place of .txt.
-            var.StartInfo.Arguments = fisierconfig + " /data_file:" + DF.BFDir + "/" + fisiersalvat + " /err_file:" + DF.BFDir + "/" + fisiersalvat.Replace(".txt", ".err");
-            AfiseazaLog("S-a rulat linia de comanda : \nComm2A.exe " + fisierconfig + " /data_file:" + DF.BFDir + "/" + fisiersalvat + " /err_file:" + DF.BFDir + "/" + fisiersalvat.Replace(".txt", ".err"));
+            // error file paths are added here, quoted so a folder with spaces arrives whole, and the
+            // error file has the receipt's name with .err in place of .txt.
+            var.StartInfo.Arguments = fisierconfig + " /data_file:\"" + DF.BFDir + "/" + fisiersalvat + "\" /err_file:\"" + DF.BFDir + "/" + fisiersalvat.Replace(".txt", ".err") + "\"";
+            AfiseazaLog("S-a rulat linia de comanda : \nComm2A.exe " + var.StartInfo.Arguments);
             // Start does not wait for Comm2A to finish. The success messages below mean only that
             // the tool was launched; its result goes to the .err file.
             var.Start();

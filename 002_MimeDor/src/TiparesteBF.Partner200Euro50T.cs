@@ -699,8 +699,9 @@ namespace MimeDor
                     string DDDD = Directory.GetCurrentDirectory();
                     System.Diagnostics.Process PP = new System.Diagnostics.Process();
                     PP.StartInfo.FileName = DF.BFDir + "\\Elcomm.exe";
-                    // The full file path is passed with /file:.
-                    PP.StartInfo.Arguments = "/receipt:registration:sale /file:" + DF.BFDir + "/" + NNume;
+                    // The full file path is passed with /file:, quoted so a folder with spaces
+                    // arrives whole.
+                    PP.StartInfo.Arguments = "/receipt:registration:sale /file:\"" + DF.BFDir + "/" + NNume + "\"";
                     AfiseazaLog("S-a rulat linia de coamnda : \nElcomm.exe " + PP.StartInfo.Arguments);
                     // The process is not awaited, so the success below means only that the receipt
                     // was sent.
