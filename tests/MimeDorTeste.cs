@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data.SQLite;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using MimeDor;
@@ -67,8 +68,8 @@ namespace Teste
 		[Fact]
 		public void SumaCuPunctZecimalRamaneSubCulturaRomana()
 		{
-			System.Globalization.CultureInfo c = System.Globalization.CultureInfo.CurrentCulture;
-			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("ro-RO");
+			CultureInfo c = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("ro-RO");
 			try
 			{
 				MidBase mb = new MidBase(Program.GetConect(Comun.BazaNoua()));
@@ -76,7 +77,7 @@ namespace Teste
 				Assert.True(mb.ExecSqlTransaction(new ArrayList { new ArrayList { "C", "12.50" }, new ArrayList { "D", "1.234,56" } }, "insert into admin (Nume,Valoare) values (@p0,@p1)"));
 				Assert.Equal("12.50 1234.56 12.50 1234.56", string.Join(" ", mb.ExecSql("select Valoare from admin where Nume in ('A','B','C','D') order by Nume").Cast<ArrayList>().Select(r => r[0].ToString())));
 			}
-			finally { System.Globalization.CultureInfo.CurrentCulture = c; }
+			finally { CultureInfo.CurrentCulture = c; }
 		}
 
 		// un rand care nu se scrie (Id dublat) anuleaza tot lotul; tranzactia nu ramane deschisa pentru lotul urmator

@@ -69,7 +69,7 @@ namespace Teste
 		}
 
 		// textul PDF-ului, cu spatiile strinse
-		static string Text(string pdf) => Regex.Replace(Comun.Ruleaza("pdftotext", "-layout \"" + pdf.Replace('\\', '/') + "\" -"), @"\s+", " ");
+		static string Text(string pdf, string pagini = "") => Regex.Replace(Comun.Ruleaza("pdftotext", pagini + "-layout \"" + pdf.Replace('\\', '/') + "\" -"), @"\s+", " ");
 
 		static int Pagini(string pdf) => int.Parse(Regex.Match(Comun.Ruleaza("pdfinfo", "\"" + pdf + "\""), @"Pages:\s+(\d+)").Groups[1].Value);
 
@@ -226,8 +226,7 @@ namespace Teste
 			PF.DFe = DF;
 			PF.ListaMon.Add("EUR");
 			string fis = LaImprimanta(() => PF.PrintRegValuta(new ArrayList { zi }, 0, 1));
-			string pagina2 = Regex.Replace(Comun.Ruleaza("pdftotext", "-f 2 -l 2 -layout \"" + fis + "\" -"), @"\s+", " ");
-			Assert.Contains("Report Rulaj 20.00 ", pagina2);
+			Assert.Contains("Report Rulaj 20.00 ", Text(fis, "-f 2 -l 2 "));
 		}
 
 		// doua zile ale registrului, ca in Casa.SoldZi: soldul initial, operatiile, soldul final si randul gol

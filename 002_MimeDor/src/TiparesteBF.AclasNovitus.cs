@@ -333,8 +333,8 @@ namespace MimeDor
                     AfiseazaLog("Se asteapta " + timp.ToString() + " secunde raspunsul de la casa de marcat.");
                     if (econmedia) System.Threading.Thread.Sleep(2000);
                     else System.Threading.Thread.Sleep(1000);
-                    // In econmedia mode success is the absence of erori.txt, which the register
-                    // writes only for a failed receipt. Otherwise success needs the .ok file.
+                    // In econmedia mode success is the absence of erori.txt, the register's error
+                    // file. Otherwise success needs the .ok file.
                     if ((!econmedia && File.Exists(resp)) || ((econmedia) && (!File.Exists(resp))))
                     {
                         AfiseazaLog("S-a tiparit bonul fiscal !!!");
